@@ -1,0 +1,11 @@
+namespace BravoNor.Multiplayer.Networking
+{
+	/// <summary>
+	/// Two-state connection status.
+	/// </summary>
+	public enum Connectivity
+	{
+		Connected,
+		NotConnected,
+    }
+}

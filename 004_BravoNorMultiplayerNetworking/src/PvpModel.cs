@@ -1,0 +1,18 @@
+using BravoNor.Engine.Dtos;
+
+namespace BravoNor.Multiplayer.Networking
+{
+    /// <summary>
+    /// Shared session state for the current match.
+    /// </summary>
+    public class PvpModel
+    {
+        public string MatchmakingTicket;
+        public PlayerSelectionData PlayerSelectionData;
+        public PlayerSelectionData OpponentSelectionData;
+        public string NodeId;
+
+        public Connectivity PlayerConnectivity;
+        public Connectivity OpponentConnectivity;
+    }
+}

@@ -1,0 +1,11 @@
+using strange.extensions.signal.impl;
+
+namespace BravoNor.CopernicusEvents
+{
+	/// <summary>
+	/// Carries the PvP or PvE payload that EndTracking builds.
+	/// </summary>
+	public class SendCopernicusGameplayEventSignal : Signal<IGameplayTrackerPayload>
+	{
+	}
+}

@@ -1,0 +1,21 @@
+using BravoNor.Multiplayer.Networking;
+
+namespace BravoNor.Matchmaking
+{
+    /// <summary>
+    /// Null object: callers hold and cancel it without checking whether anything runs.
+    /// </summary>
+    public class NullCancellable : Cancelable
+    {
+        public NullCancellable()
+        {
+        }
+
+        /// <summary>
+        /// Does nothing, so calling it repeatedly is harmless.
+        /// </summary>
+        public void Cancel()
+        {
+        }
+    }
+}

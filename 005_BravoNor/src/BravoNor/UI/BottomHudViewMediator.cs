@@ -1,0 +1,30 @@
+using BravoNor.Social;
+using BravoNor.Store;
+using BravoNor.Utilities;
+using strange.extensions.mediation.impl;
+using Mediator = strange.extensions.mediation.impl.Mediator;
+
+namespace BravoNor.UI
+{
+  public class BottomHudViewMediator : Mediator
+  {
+    [Inject] public BottomHudView View { private get; set; }
+    [Inject] public EnableBottomHudSignal EnableBottomHudSignal { private get; set; }
+
+    public override void OnRegister ()
+    {
+      // Only enabling is wired here, so nothing in this mediator disables the HUD again.
+      EnableBottomHudSignal.AddListener(EnableBottomHud);
+    }
+
+    public override void OnRemove ()
+    {
+      EnableBottomHudSignal.RemoveListener(EnableBottomHud);
+    }
+
+    private void EnableBottomHud ()
+    {
+      View.SetInteractionDisabled(false);
+    }
+  }
+}

@@ -1,0 +1,9 @@
+using strange.extensions.signal.impl;
+
+namespace BravoNor.UI
+{
+    public class PushTopHudConfigSignal : Signal<TopHudConfig>
+    {
+       
+    }
+}

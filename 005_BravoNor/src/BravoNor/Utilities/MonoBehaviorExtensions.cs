@@ -1,0 +1,23 @@
+using UnityEngine;
+
+namespace BravoNor.Utilities
+{
+    public static class MonoBehaviorExtensions
+    {
+        /// <summary>
+        /// Returns an existing T component. Otherwise it adds a D, which must itself be a T.
+        /// </summary>
+        public static T GetComponentOrDefault<T, D>(this MonoBehaviour behaviour) where D : MonoBehaviour, T where T : class
+        {
+            return behaviour.GetComponent<T>() ?? behaviour.gameObject.AddComponent<D>();
+        }
+
+        /// <summary>
+        /// Same as above, with the added type equal to the looked-up type.
+        /// </summary>
+        public static T GetComponentOrDefault<T>(this MonoBehaviour behaviour) where T : MonoBehaviour
+        {
+            return behaviour.GetComponentOrDefault<T, T>();
+        }
+    }
+}

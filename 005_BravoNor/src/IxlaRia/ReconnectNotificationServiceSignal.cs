@@ -1,0 +1,18 @@
+using strange.extensions.signal.impl;
+
+namespace IxlaRia
+{
+	/// <summary>
+	/// Signal sent to reconnect to the friends notification service
+	/// </summary>
+	public class ReconnectNotificationServiceSignal : Signal
+	{
+		/// <summary>
+		/// Dispatched by the reconnect sequence, and again by the controller after each failed
+		/// attempt.
+		/// </summary>
+		public ReconnectNotificationServiceSignal()
+		{
+		}
+	}
+}

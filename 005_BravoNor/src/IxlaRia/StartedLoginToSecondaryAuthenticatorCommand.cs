@@ -1,0 +1,26 @@
+using strange.extensions.command.impl;
+
+namespace IxlaRia
+{
+	public class StartedLoginToSecondaryAuthenticatorCommand : Command
+	{
+		public StartedLoginToSecondaryAuthenticatorCommand ()
+		{
+		}
+
+		[Inject]
+		public string Authenticator {private get; set;}
+
+		[Inject]
+		public SocialSecondaryAuthenticatorStatusEventSignal SocialSecondaryAuthenticatorStatusEventSignal {private get; set;}
+
+		/// <summary>
+		/// Reports that a login started for the authenticator named by the injected string through
+		/// the shared status signal.
+		/// </summary>
+		public override void Execute ()
+		{
+			SocialSecondaryAuthenticatorStatusEventSignal.Dispatch( new SocialSecondaryAuthenticatorStatusParams( Authenticator, SocialSecondaryAuthenticatorStatusEvent.LoginStarted ) );
+		}
+	}
+}

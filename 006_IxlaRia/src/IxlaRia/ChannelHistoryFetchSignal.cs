@@ -1,0 +1,8 @@
+using Beebyte.Obfuscator;
+using strange.extensions.signal.impl;
+
+namespace IxlaRia
+{
+	public class ChannelHistoryFetchSignal : Signal<FriendRecord>
+	{}
+}

@@ -1,0 +1,7 @@
+using strange.extensions.signal.impl;
+
+namespace IxlaRia
+{
+	public class ChannelMessageSendSignal : Signal<FriendRecord, string>
+	{}
+}

@@ -1,0 +1,9 @@
+using NimbleBridge_CustomMessage;
+using strange.extensions.signal.impl;
+
+namespace IxlaRia
+{
+	public class CustomMessageReceivedSignal : Signal<NimbleBridge_CustomMessage>
+	{
+	}
+}

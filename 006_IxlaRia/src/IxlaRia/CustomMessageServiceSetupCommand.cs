@@ -1,0 +1,25 @@
+using Carrot;
+using NimbleBridge_CustomMessage;
+using strange.extensions.command.impl;
+using UnityEngine;
+using NimbleBridge_MessagingService;
+
+namespace IxlaRia
+{
+	/// <summary>
+	/// Starts the messaging service connection.
+	/// </summary>
+	public class CustomMessageServiceSetupCommand : strange.extensions.command.impl.Command
+	{
+		public CustomMessageServiceSetupCommand()
+		{}
+
+		[Inject]
+		public NimbleMessagingService MessagingService{get; set;}
+
+		public override void Execute()
+		{
+			MessagingService.Connect();
+		}
+	}
+}

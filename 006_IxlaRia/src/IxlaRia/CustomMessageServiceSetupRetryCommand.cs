@@ -1,0 +1,25 @@
+using Carrot;
+using NimbleBridge_CustomMessage;
+using strange.extensions.command.impl;
+using UnityEngine;
+using NimbleBridge_MessagingService;
+
+namespace IxlaRia
+{
+	/// <summary>
+	/// Retries the messaging service connection.
+	/// </summary>
+	public class CustomMessageServiceSetupRetryCommand : strange.extensions.command.impl.Command
+	{
+		public CustomMessageServiceSetupRetryCommand()
+		{}
+
+		[Inject]
+		public NimbleMessagingService MessagingService{get; set;}
+
+		public override void Execute()
+		{
+			MessagingService.RetryConnect();
+		}
+	}
+}

@@ -1,0 +1,44 @@
+using System;
+using System.Collections.Generic;
+
+using Beebyte.Obfuscator;
+using UnityEngine;
+using PulseIQ.Local;
+using IxlaRia;
+using Carrot;
+using NimbleBridge_Constants;
+using NimbleBridge_FriendsService;
+using NimbleBridge_ArrayList;
+using strange.extensions.command.impl;
+using strange.extensions.signal.impl;
+
+namespace IxlaRia
+{
+	/// <summary>
+	/// Any name length passes here. Only single characters are filtered, allowing letters, digits,
+	/// '-', '_' and a space.
+	/// </summary>
+	public class FacebookNameValidatorService : NameValidatorService
+	{
+		public FacebookNameValidatorService() : base()
+		{}
+
+		private static readonly List<char> AcceptedCharacters = new List<char>() {'-', '_', ' '};
+		
+	    public override bool IsNameValid(string text)
+	    {
+			return true;
+	    }
+
+		public override bool IsCharacterValid(char addedChar)
+		{
+			if (Char.IsLetterOrDigit(addedChar))
+				return true;
+			
+			if (AcceptedCharacters.Contains(addedChar))
+				return true;
+			
+			return false;
+		}
+	}
+}

@@ -1,0 +1,8 @@
+using strange.extensions.command.impl;
+using strange.extensions.signal.impl;
+
+namespace IxlaRia
+{
+	public class SocialTriggerSoftRestartSignal : Signal
+	{}
+}
