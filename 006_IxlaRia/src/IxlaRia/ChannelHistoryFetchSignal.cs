@@ -1,4 +1,3 @@
-using Beebyte.Obfuscator;
 using strange.extensions.signal.impl;
 
 namespace IxlaRia

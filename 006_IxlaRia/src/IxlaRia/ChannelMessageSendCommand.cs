@@ -1,4 +1,3 @@
-using Beebyte.Obfuscator;
 using System;
 using System.Collections;
 using strange.extensions.command.impl;

@@ -1,4 +1,3 @@
-using Beebyte.Obfuscator;
 using UnityEngine;
 using Carrot;
 using NimbleBridge_MessagingChannel;

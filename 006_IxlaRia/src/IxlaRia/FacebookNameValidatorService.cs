@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using Beebyte.Obfuscator;
 using UnityEngine;
 using PulseIQ.Local;
 using IxlaRia;

@@ -1,4 +1,3 @@
-using Beebyte.Obfuscator;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,5 @@
 using System.Helpers;
 using UnityEngine;
-using Beebyte.Obfuscator;
 
 namespace IxlaRia
 {

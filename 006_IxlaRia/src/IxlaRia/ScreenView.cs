@@ -1,6 +1,5 @@
 using System.Helpers;
 using UnityEngine;
-using Beebyte.Obfuscator;
 using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using IxlaRia;
-using Beebyte.Obfuscator;
 
 namespace NimbleCommands
 {

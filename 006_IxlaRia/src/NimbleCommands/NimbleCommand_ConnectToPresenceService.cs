@@ -1,4 +1,3 @@
-using Beebyte.Obfuscator;
 using IxlaRia;
 using Carrot;
 

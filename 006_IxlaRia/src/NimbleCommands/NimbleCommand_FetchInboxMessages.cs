@@ -1,5 +1,4 @@
 using IxlaRia;
-using Beebyte.Obfuscator;
 
 namespace NimbleCommands
 {

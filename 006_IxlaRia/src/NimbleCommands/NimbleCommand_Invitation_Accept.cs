@@ -1,4 +1,3 @@
-using Beebyte.Obfuscator;
 using System;
 using IxlaRia;
 using NimbleBridge_FriendsService;

@@ -1,4 +1,3 @@
-using Logic.GameActionResults;
 
 namespace Assets.Scripts.AutomationServer {
 	public interface AutomationRequest {

@@ -1,6 +1,4 @@
-using Logic.GameActionResults;
 using Assets.Scripts.Utilities.Logging;
-using Logic.Board;
 
 namespace Assets.Scripts.AutomationServer
 {

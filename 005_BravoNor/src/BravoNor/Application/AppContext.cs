@@ -1,0 +1,51 @@
+using System.Collections.Generic;
+using strange.extensions.command.api;
+using strange.extensions.command.impl;
+using strange.extensions.context.api;
+using strange.extensions.context.impl;
+using UnityEngine;
+
+namespace BravoNor.Application
+{
+	/// <summary>
+	/// The game's context: signals run commands, every area's binder adds its bindings, and Launch
+	/// starts the app.
+	/// </summary>
+	public class AppContext : MVCSContext
+	{
+		public AppContext(MonoBehaviour view)
+			: base(view, ContextStartupFlags.AUTOMATIC)
+		{
+		}
+
+		protected override void addCoreComponents()
+		{
+			base.addCoreComponents();
+			injectionBinder.Unbind<ICommandBinder>();
+			injectionBinder.Bind<ICommandBinder>().To<SignalCommandBinder>().ToSingleton();
+		}
+
+		/// <summary>
+		/// The binders of the game's areas, in the order they bind.
+		/// </summary>
+		protected virtual IEnumerable<MvcsContextBinder> Binders()
+		{
+			yield break;
+		}
+
+		protected override void mapBindings()
+		{
+			ScanForAnnotatedClasses("BravoNor");
+
+			foreach (var binder in Binders())
+			{
+				binder.Bind(this);
+			}
+		}
+
+		public override void Launch()
+		{
+			Debug.Log("AppContext launched");
+		}
+	}
+}

@@ -1,0 +1,71 @@
+// Stand-in for the game engine's UnityEvent and UnityAction (listeners added in code).
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+	public delegate void UnityAction();
+	public delegate void UnityAction<T0>(T0 arg0);
+	public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
+
+	[Serializable]
+	public class UnityEventBase
+	{
+		public void RemoveAllListeners() { Clear(); }
+		protected virtual void Clear() { }
+	}
+
+	[Serializable]
+	public class UnityEvent : UnityEventBase
+	{
+		readonly List<UnityAction> listeners = new List<UnityAction>();
+
+		public void AddListener(UnityAction call) { listeners.Add(call); }
+		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
+		protected override void Clear() { listeners.Clear(); }
+
+		public void Invoke()
+		{
+			foreach (var l in listeners.ToArray())
+			{
+				l();
+			}
+		}
+	}
+
+	[Serializable]
+	public class UnityEvent<T0> : UnityEventBase
+	{
+		readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
+
+		public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
+		public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
+		protected override void Clear() { listeners.Clear(); }
+
+		public void Invoke(T0 arg0)
+		{
+			foreach (var l in listeners.ToArray())
+			{
+				l(arg0);
+			}
+		}
+	}
+
+	[Serializable]
+	public class UnityEvent<T0, T1> : UnityEventBase
+	{
+		readonly List<UnityAction<T0, T1>> listeners = new List<UnityAction<T0, T1>>();
+
+		public void AddListener(UnityAction<T0, T1> call) { listeners.Add(call); }
+		public void RemoveListener(UnityAction<T0, T1> call) { listeners.Remove(call); }
+		protected override void Clear() { listeners.Clear(); }
+
+		public void Invoke(T0 arg0, T1 arg1)
+		{
+			foreach (var l in listeners.ToArray())
+			{
+				l(arg0, arg1);
+			}
+		}
+	}
+}
