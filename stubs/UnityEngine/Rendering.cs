@@ -72,3 +72,17 @@ namespace UnityEngine
 		public static int sleepTimeout { get; set; }
 	}
 }
+
+namespace UnityEngine
+{
+	/// <summary>A vertex of a UI mesh (no meshes are built here).</summary>
+	public struct UIVertex
+	{
+		public Vector3 position;
+		public Vector3 normal;
+		public Vector4 tangent;
+		public Color32 color;
+		public Vector2 uv0;
+		public Vector2 uv1;
+	}
+}

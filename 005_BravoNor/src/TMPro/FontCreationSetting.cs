@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.TextCore;
 
 #pragma warning disable 0414 // Disabled a few warning messages related to serialization which are not used in this script but might be get used in the future.
 

@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityEngine.Profiling;
-using UnityEngine.TextCore;
 
 namespace TMPro
 {
@@ -122,5 +120,38 @@ namespace TMPro
         /// the text through startIndex and length when exactness matters.
         /// </summary>
         public int hashCode;
+    }
+
+    /// <summary>
+    /// Minimum and maximum corners of a text element's bounds.
+    /// </summary>
+    public struct Extents
+    {
+        public Vector2 min;
+        public Vector2 max;
+    }
+
+    /// <summary>
+    /// Base of the text components: the text, its style and size. There is no font rendering
+    /// here, so mesh work does nothing and sizes are estimated from the text's length.
+    /// </summary>
+    public abstract class TMP_Text : UnityEngine.UI.MaskableGraphic
+    {
+        [SerializeField] protected string m_text = "";
+        [SerializeField] protected float m_fontSize = 36;
+        [SerializeField] protected FontStyles m_fontStyle = FontStyles.Normal;
+
+        public virtual string text { get { return m_text; } set { m_text = value ?? ""; } }
+        public float fontSize { get { return m_fontSize; } set { m_fontSize = value; } }
+        public FontStyles fontStyle { get { return m_fontStyle; } set { m_fontStyle = value; } }
+        public bool enableAutoSizing { get; set; }
+        public float lineSpacing { get; set; }
+        public TextAlignmentOptions alignment { get; set; }
+        public float preferredWidth { get { return text.Length * fontSize * 0.5f; } }
+        public float preferredHeight { get { return fontSize; } }
+
+        public void SetText(string value) { text = value; }
+        public virtual void UpdateMeshPadding() { }
+        public void ForceMeshUpdate() { }
     }
 }

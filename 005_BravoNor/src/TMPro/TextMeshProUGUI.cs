@@ -1,0 +1,9 @@
+namespace TMPro
+{
+    /// <summary>
+    /// Text shown on a canvas.
+    /// </summary>
+    public class TextMeshProUGUI : TMP_Text
+    {
+    }
+}
