@@ -1,5 +1,6 @@
 using ProtoBuf;
 using ProtoBuf.Meta;
+using BravoNor.Core.Systems.Utilities;
 using BravoNor.Engine;
 using BravoNor.Engine.Components;
 using BravoNor.Engine.Components.Data;

@@ -428,11 +428,11 @@ public sealed partial class GalveTix : ProtoBuf.Meta.TypeModel
         knownTypes.Add(typeof(global::BravoNor.Engine.EffectContext), 380);
         // EffectQueue, listed above, shares this 381.
         knownTypes.Add(typeof(global::BravoNor.Engine.EffectCollection), 381);
-        knownTypes.Add(typeof(global::BravoNor.Engine.SuperBlockEffectCollection), 382);
-        knownTypes.Add(typeof(global::BravoNor.Engine.TriggeredEffectCollection), 383);
+        knownTypes.Add(typeof(global::BravoNor.Core.Systems.Utilities.SuperBlockEffectCollection), 382);
+        knownTypes.Add(typeof(global::BravoNor.Core.Systems.Utilities.TriggeredEffectCollection), 383);
         // TriggerData has an entry of its own. It is also used as the key type of the
         // KeyValuePair<TriggerData, List<Effect>> entry near the end.
-        knownTypes.Add(typeof(global::BravoNor.Engine.TriggerData), 384);
+        knownTypes.Add(typeof(global::BravoNor.Core.Systems.Utilities.TriggerData), 384);
         // The nested enum Direction is a separate Type from InAdjacentLaneQuery and needs its own
         // number (385). The enclosing query class is 323 like the other queries.
         knownTypes.Add(typeof(global::BravoNor.Engine.Queries.InAdjacentLaneQuery.Direction), 385);
@@ -493,7 +493,7 @@ public sealed partial class GalveTix : ProtoBuf.Meta.TypeModel
         knownTypes.Add(typeof(global::BravoNor.Engine.Effects.TargetingPhase), 424);
         // The key type TriggerData is 384, and the list holds Effect, which is 379. Concrete
         // effect types inside the list resolve to 379 through their own entries above.
-        knownTypes.Add(typeof(global::System.Collections.Generic.KeyValuePair<global::BravoNor.Engine.TriggerData, global::System.Collections.Generic.List<global::BravoNor.Engine.Effect>>), 425);
+        knownTypes.Add(typeof(global::System.Collections.Generic.KeyValuePair<global::BravoNor.Core.Systems.Utilities.TriggerData, global::System.Collections.Generic.List<global::BravoNor.Engine.Effect>>), 425);
         knownTypes.Add(typeof(global::System.Collections.Generic.KeyValuePair<string, long>), 426);
         // This is the last entry: number 427 and the 428th Add. It matches the capacity given when
         // the dictionary is created.

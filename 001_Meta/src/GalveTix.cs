@@ -10,7 +10,7 @@ using BravoNor.Engine.Utilities;
 /// numbers and wire types used here are the storage format. Changing either one makes existing
 /// saves unreadable or makes them read into the wrong properties.
 /// </summary>
-public sealed class GalveTix : TypeModel
+public sealed partial class GalveTix : TypeModel
 {
 	/// <summary>
 	/// Reads one progression node record. A non-null obj is merged into; its map keeps its old

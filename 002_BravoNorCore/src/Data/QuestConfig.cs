@@ -1,6 +1,7 @@
 using BravoNor.Engine;
 
 using System.Collections.Generic;
+using System.Diagnostics.CodeAnalysis;
 
 namespace BravoNor.Core.Data
 {
@@ -12,9 +13,9 @@ namespace BravoNor.Core.Data
 		public string Description;
 		public FactionType RelevantFactions;
 		/// <summary>
-		/// Filled by the loaded data; starts empty, never null.
+		/// Index of the quest's reward level.
 		/// </summary>
-		public List<int> RewardTiers = new List<int>();
+		public int RewardTier;
 		/// <summary>
 		/// Readonly reference: callers add events to this list but cannot replace it.
 		/// </summary>

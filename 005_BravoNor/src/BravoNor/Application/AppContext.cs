@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using BravoNor.CopernicusEvents;
+using BravoNor.Progression;
 using strange.extensions.command.api;
 using strange.extensions.command.impl;
 using strange.extensions.context.api;
@@ -36,6 +38,8 @@ namespace BravoNor.Application
 		protected override void mapBindings()
 		{
 			ScanForAnnotatedClasses("BravoNor");
+			injectionBinder.Bind<FunnelProgressTracker>().ToSingleton();
+			injectionBinder.Bind<UIBehaviorProgressTracker>().ToSingleton();
 
 			foreach (var binder in Binders())
 			{
@@ -46,6 +50,8 @@ namespace BravoNor.Application
 		public override void Launch()
 		{
 			Debug.Log("AppContext launched");
+			injectionBinder.GetInstance<FunnelProgressTracker>().Initialize();
+			injectionBinder.GetInstance<UIBehaviorProgressTracker>().Initialize();
 		}
 	}
 }

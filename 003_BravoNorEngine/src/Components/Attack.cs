@@ -1,0 +1,3 @@
+namespace BravoNor.Engine.Components {
+    public class Attack : Component { }
+}

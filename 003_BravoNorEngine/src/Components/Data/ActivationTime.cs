@@ -1,0 +1,6 @@
+namespace BravoNor.Engine.Components.Data {
+    public enum ActivationTime {
+        Immediate,
+        OnDestroyed
+    }
+}

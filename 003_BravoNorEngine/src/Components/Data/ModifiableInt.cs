@@ -1,0 +1,3 @@
+namespace BravoNor.Engine.Components.Data {
+    public class ModifiableInt { }
+}

@@ -1,0 +1,3 @@
+namespace BravoNor.Engine.Data {
+    public class CustomDeckList { }
+}

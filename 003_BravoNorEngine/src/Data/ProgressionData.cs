@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+
+namespace BravoNor.Engine.Data {
+    public class ProgressionData {
+        public Dictionary<int, ProgressionNodeRecord> ProgressionNodeRecords;
+    }
+}

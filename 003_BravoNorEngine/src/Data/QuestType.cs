@@ -1,0 +1,4 @@
+namespace BravoNor.Engine.Data {
+    public enum QuestType {
+    }
+}

@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+
+namespace BravoNor.Engine.Data {
+    public class SpkiHashCache {
+        public Dictionary<string, string> SpkiHashCacheRecords;
+    }
+}

@@ -1,0 +1,3 @@
+namespace BravoNor.Engine.Dtos {
+    public class CommandFailureResponseDto { }
+}

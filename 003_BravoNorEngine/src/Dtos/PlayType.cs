@@ -1,0 +1,4 @@
+namespace BravoNor.Engine.Dtos {
+    public enum PlayType {
+    }
+}

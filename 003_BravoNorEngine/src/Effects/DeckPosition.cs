@@ -1,0 +1,4 @@
+namespace BravoNor.Engine.Effects {
+    public enum DeckPosition {
+    }
+}

@@ -1,0 +1,3 @@
+namespace BravoNor.Engine.Effects {
+    public class EndOfTurnBlockingEffect : Effect { }
+}

@@ -1,0 +1,5 @@
+namespace BravoNor.Engine.Effects {
+    public class KeepSuperblockCardEffect : Effect {
+        public int DrawnCardId;
+    }
+}

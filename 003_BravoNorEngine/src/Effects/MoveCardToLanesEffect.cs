@@ -1,0 +1,5 @@
+namespace BravoNor.Engine.Effects {
+    public class MoveCardToLanesEffect : Effect {
+        public int OrderInLane;
+    }
+}

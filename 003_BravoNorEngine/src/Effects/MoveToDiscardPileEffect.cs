@@ -1,0 +1,5 @@
+namespace BravoNor.Engine.Effects {
+    public class MoveToDiscardPileEffect : Effect {
+        public int DiscardPileId;
+    }
+}

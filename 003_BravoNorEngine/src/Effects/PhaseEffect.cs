@@ -1,0 +1,3 @@
+namespace BravoNor.Engine.Effects {
+    public abstract class PhaseEffect<T> : Effect { }
+}

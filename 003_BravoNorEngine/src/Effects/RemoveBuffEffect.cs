@@ -1,0 +1,5 @@
+namespace BravoNor.Engine.Effects {
+    public class RemoveBuffEffect : Effect {
+        public string GroupId;
+    }
+}

@@ -1,0 +1,8 @@
+using BravoNor.Engine.Components;
+
+namespace BravoNor.Engine.Effects {
+    public class RemoveGrantAbilityEffect : Effect {
+        public GrantableAbilityType GrantableAbilityType;
+        public EffectDuration Duration;
+    }
+}

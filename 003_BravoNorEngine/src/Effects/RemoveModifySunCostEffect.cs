@@ -1,0 +1,5 @@
+namespace BravoNor.Engine.Effects {
+    public class RemoveModifySunCostEffect : Effect {
+        public string GroupId;
+    }
+}

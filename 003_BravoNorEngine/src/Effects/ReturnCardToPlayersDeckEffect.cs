@@ -1,0 +1,5 @@
+namespace BravoNor.Engine.Effects {
+    public class ReturnCardToPlayersDeckEffect : Effect {
+        public DeckPosition DeckPosition;
+    }
+}

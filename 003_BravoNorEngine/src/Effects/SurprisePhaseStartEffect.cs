@@ -1,0 +1,5 @@
+using BravoNor.Engine.Records;
+
+namespace BravoNor.Engine.Effects {
+    public class SurprisePhaseStartEffect : PhaseEffect<ZombieSurprisePhaseStartRecord> { }
+}

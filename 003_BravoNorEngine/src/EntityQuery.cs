@@ -1,0 +1,3 @@
+namespace BravoNor.Engine {
+    public abstract class EntityQuery { }
+}

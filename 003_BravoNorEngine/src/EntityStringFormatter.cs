@@ -1,0 +1,5 @@
+namespace BravoNor.Engine {
+    public interface EntityStringFormatter {
+        string Convert(int entityId);
+    }
+}

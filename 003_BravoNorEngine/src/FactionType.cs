@@ -1,0 +1,5 @@
+namespace BravoNor.Engine {
+    public enum FactionType {
+        None
+    }
+}

@@ -1,0 +1,3 @@
+namespace BravoNor.Engine {
+    public class FriendInformation { }
+}

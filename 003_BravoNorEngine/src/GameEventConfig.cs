@@ -1,0 +1,5 @@
+namespace BravoNor.Engine {
+    public abstract class GameEventConfig {
+        public abstract GameEventTriggerConfig GetTriggerConfig();
+    }
+}

@@ -1,0 +1,4 @@
+namespace BravoNor.Engine {
+    public enum PvpMode {
+    }
+}

@@ -1,0 +1,6 @@
+namespace BravoNor.Engine.Queries {
+    public class InAdjacentLaneQuery : EntityQuery {
+        public enum Direction {
+        }
+    }
+}

@@ -1,0 +1,4 @@
+namespace BravoNor.Engine.Queries {
+    public enum StatComparisonOperator {
+    }
+}

@@ -1,0 +1,3 @@
+namespace BravoNor.Engine.Queries {
+    public class TargetQuery : EntityQuery { }
+}

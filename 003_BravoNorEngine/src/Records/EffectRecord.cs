@@ -1,0 +1,5 @@
+namespace BravoNor.Engine.Records {
+    public class EffectRecord {
+        public RecordType RecordType;
+    }
+}

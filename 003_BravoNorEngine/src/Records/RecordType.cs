@@ -1,0 +1,6 @@
+namespace BravoNor.Engine.Records {
+    public enum RecordType {
+        ExtraAttack,
+        FrenzyAttack
+    }
+}

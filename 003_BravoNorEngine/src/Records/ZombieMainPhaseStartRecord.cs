@@ -1,0 +1,3 @@
+namespace BravoNor.Engine.Records {
+    public class ZombieMainPhaseStartRecord { }
+}

@@ -1,0 +1,3 @@
+namespace BravoNor.Engine.Utilities {
+    public class PlayerParameters { }
+}
