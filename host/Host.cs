@@ -17,9 +17,10 @@ namespace Host
 	{
 		static readonly ConcurrentQueue<string> lines = new ConcurrentQueue<string>();
 
-		/// <summary>Creates the scene: the app's root, whose AppRoot starts the app context as it wakes.</summary>
+		/// <summary>Starts the bundle server stand-in, then creates the scene: the app's root, whose AppRoot starts the app context as it wakes.</summary>
 		public static void Start()
 		{
+			BundleServer.FileServer.Start();
 			new GameObject("ApplicationRoot").AddComponent<AppRoot>();
 		}
 

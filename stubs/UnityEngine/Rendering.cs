@@ -86,3 +86,17 @@ namespace UnityEngine
 		public Vector2 uv1;
 	}
 }
+
+namespace UnityEngine
+{
+	/// <summary>Draws an object with a material; material gives the renderer its own copy of the shared one.</summary>
+	public class Renderer : Component
+	{
+		Material shared = new Material();
+		Material own;
+
+		public bool enabled { get; set; } = true;
+		public Material sharedMaterial { get { return shared; } set { shared = value; own = null; } }
+		public Material material { get { return own ?? (own = new Material(shared)); } set { own = value; } }
+	}
+}

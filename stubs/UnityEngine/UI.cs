@@ -15,17 +15,23 @@ namespace UnityEngine.UI
 		[SerializeField] bool m_RaycastTarget = true;
 
 		public virtual Color color { get { return m_Color; } set { m_Color = value; } }
-		public virtual Material material { get { return m_Material; } set { m_Material = value; } }
+		public virtual Material material { get { return m_Material ?? defaultMaterial; } set { if (m_Material != value) { m_Material = value; SetMaterialDirty(); } } }
 		public virtual Material materialForRendering { get { return m_Material; } }
-		public virtual Material defaultMaterial { get { return null; } }
+		static Material uiDefault;
+		public virtual Material defaultMaterial { get { return uiDefault ?? (uiDefault = new Material { name = "Default UI Material" }); } }
 		public bool raycastTarget { get { return m_RaycastTarget; } set { m_RaycastTarget = value; } }
 		public RectTransform rectTransform { get { return (RectTransform)transform; } }
 		public Canvas canvas { get { return GetComponentInParent<Canvas>(); } }
 		public virtual Texture mainTexture { get { return null; } }
 
-		public virtual void SetAllDirty() { }
+		readonly List<Events.UnityAction> dirtyMaterialCallbacks = new List<Events.UnityAction>();
+
+		public void RegisterDirtyMaterialCallback(Events.UnityAction action) { dirtyMaterialCallbacks.Add(action); }
+		public void UnregisterDirtyMaterialCallback(Events.UnityAction action) { dirtyMaterialCallbacks.Remove(action); }
+
+		public virtual void SetAllDirty() { SetMaterialDirty(); }
 		public virtual void SetVerticesDirty() { }
-		public virtual void SetMaterialDirty() { }
+		public virtual void SetMaterialDirty() { foreach (var callback in dirtyMaterialCallbacks.ToArray()) callback(); }
 		public virtual void SetLayoutDirty() { }
 		public virtual void SetNativeSize() { }
 		public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) { var c = color; c.a = alpha; color = c; }

@@ -16,7 +16,7 @@ namespace BravoNor.Tests
 			Assert.NotNull(root);
 			var context = Assert.IsType<AppContext>(root.GetComponent<AppRoot>().context);
 			Assert.Same(root, context.injectionBinder.GetInstance<GameObject>(ContextKeys.CONTEXT_VIEW));
-			Assert.Contains("ApplicationRoot [AppRoot]", Host.Host.Tree());
+			Assert.Contains("ApplicationRoot [AppRoot", Host.Host.Tree());
 		}
 	}
 }

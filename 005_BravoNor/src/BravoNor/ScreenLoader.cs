@@ -22,6 +22,11 @@ namespace BravoNor
         void ReplaceScreenAsync(LoadableScreen request);
 
         /// <summary>
+        /// Replaces the current screen's objects but keeps it on the stack beneath the new one.
+        /// </summary>
+        void ReplaceScreenAndMaintainAsync(LoadableScreen request);
+
+        /// <summary>
         /// Push keeps the current screen loaded beneath the new one, so its non-weak bindings stay
         /// alive. Replace is the other choice.
         /// </summary>
@@ -29,9 +34,13 @@ namespace BravoNor
 
         void PopScreensAndShowPrevious(int popCount);
 
+        void PopScreensAndShowPrevious();
+
         void PopScreens(int popCount);
 
-        void PopScreen(string screenName);
+        void PopScreen();
+
+        void PopScreenByName(string screenName);
         
         void PopToScreen(string screenName);
         

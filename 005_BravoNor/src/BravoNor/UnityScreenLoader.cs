@@ -94,7 +94,7 @@ namespace BravoNor
 
         public void ShowScreenAsync(LoadableScreen request, ScreenStackType stackType)
         {
-            if (stackType == ScreenStackType.FAKE_STACK)
+            if (stackType == ScreenStackType.Push)
                 OverlayAndHideScreenAsync(request);
             else
                 ReplaceScreenAsync(request);
@@ -165,7 +165,12 @@ namespace BravoNor
             return ScreenStack.TryPeekScreenStack();
         }
 
-        public void PopScreen(string screenName)
+        public void PopScreen()
+        {
+            PopScreens(1);
+        }
+
+        public void PopScreenByName(string screenName)
         {
             // Assumes a non-empty stack; a null top throws here. Only the top screen gets a
             // transition; others are removed quietly.
@@ -225,6 +230,20 @@ namespace BravoNor
         public void PopScreensAndShowPrevious(int popCount)
         {
             PopScreens(popCount);
+        }
+
+        public void PopScreensAndShowPrevious()
+        {
+            PopScreens(1);
+        }
+
+        /// <summary>
+        /// Replaces the top screen's objects but keeps its stack entry, so popping the new screen
+        /// reloads it.
+        /// </summary>
+        public void ReplaceScreenAndMaintainAsync(LoadableScreen request)
+        {
+            OverlayAndHideScreenAsync(request);
         }
 
         public void PopScreens(int popCount)

@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using BravoNor.Audio;
+using BravoNor.Common;
 using strange.extensions.command.api;
 using strange.extensions.command.impl;
 using strange.extensions.context.api;
@@ -30,7 +32,9 @@ namespace BravoNor.Application
 		/// </summary>
 		protected virtual IEnumerable<MvcsContextBinder> Binders()
 		{
-			yield break;
+			yield return AudioBinder.GetInstance();
+			yield return ContentDeliveryBinder.GetInstance();
+			yield return new ApplicationBinder();
 		}
 
 		protected override void mapBindings()
@@ -39,6 +43,7 @@ namespace BravoNor.Application
 
 			foreach (var binder in Binders())
 			{
+				Debug.Log("AppContext binds " + binder.GetType().Name);
 				binder.Bind(this);
 			}
 		}
@@ -46,6 +51,7 @@ namespace BravoNor.Application
 		public override void Launch()
 		{
 			Debug.Log("AppContext launched");
+			injectionBinder.GetInstance<AppStartSignal>().Dispatch();
 		}
 	}
 }

@@ -18,6 +18,7 @@ namespace BravoNor.Application
 		/// </summary>
 		private bool LastStatus;
 		private readonly HashSet<Action<WifiStatus>> Listeners;
+		private IEnumerator Polling;
 
 		public WifiEventSubject ()
 		{
@@ -39,7 +40,8 @@ namespace BravoNor.Application
 			// Polling starts when the set goes from empty to one listener.
 			if (ShouldStartCoroutine())
 			{
-				RoutineRunner.StartCoroutine(PollForUpdates());
+				Polling = PollForUpdates();
+				RoutineRunner.StartCoroutine(Polling);
 			}
 		}
 
@@ -59,7 +61,7 @@ namespace BravoNor.Application
 			Listeners.Remove(listener);
 			if (ShouldStopCoroutine())
 			{
-				RoutineRunner.StopCoroutine(PollForUpdates());
+				RoutineRunner.StopCoroutine(Polling);
 			}
 		}
 

@@ -5,7 +5,6 @@ using BravoNor.GameOver;
 using strange.extensions.command.api;
 using strange.extensions.command.impl;
 using strange.extensions.injector.api;
-using StrangeIoC.scripts.strange.extensions.context.api;
 using UnityEngine.UI;
 
 namespace BravoNor.Audio
@@ -20,7 +19,7 @@ namespace BravoNor.Audio
 			return new AudioBinder ();
 		}
 
-		override public void BindInjections(IInjectionBinder injectionBinder)
+		protected override void BindInjections(IInjectionBinder injectionBinder)
 		{
 			// Cross-context singletons, so every context receives the same instance of each.
 			injectionBinder.Bind<SoundBankHandleFactory> ().To<SoundBankHandleFactory>().ToSingleton().CrossContext();
@@ -29,7 +28,7 @@ namespace BravoNor.Audio
 			injectionBinder.Bind<GenericSoundSignal> ().ToSingleton ().CrossContext ();
 		}
 		
-		override public void BindCommands(ICommandBinder commandBinder)
+		protected override void BindCommands(ICommandBinder commandBinder)
 		{
 			// These signals are singletons, so a dispatch from any context reaches these commands.
 			commandBinder.Bind<LoadMenuSoundBankSignal> ().To<LoadMenuSoundBankCommand>();

@@ -73,7 +73,14 @@ namespace BravoNor.Common
             injectionBinder.Bind<AllAssetBundleDownloadsFinishedSignal>().ToSingleton().CrossContext();
 
             injectionBinder.Bind<StreamingAssetsUriCreator>().To<StreamingAssetsUriCreator>().ToSingleton().CrossContext();
-            injectionBinder.Bind<AssetBundleDownloadManagerConfigurationProviderInterface>().To<GatsAssetBundleDownloadManagerConfigurationProvider>().ToSingleton().CrossContext();
+            if (defineReader.IsBundledAssetsEnabled() && defineReader.IsLocalAssetBundleDownloadsEnabled())
+            {
+                injectionBinder.Bind<AssetBundleDownloadManagerConfigurationProviderInterface>().To<LocalAssetBundleDownloadConfigurationProvider>().ToSingleton().CrossContext();
+            }
+            else
+            {
+                injectionBinder.Bind<AssetBundleDownloadManagerConfigurationProviderInterface>().To<GatsAssetBundleDownloadManagerConfigurationProvider>().ToSingleton().CrossContext();
+            }
         }
 
         protected override void BindCommands(ICommandBinder commandBinder)

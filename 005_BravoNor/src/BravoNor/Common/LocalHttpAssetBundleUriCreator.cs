@@ -3,8 +3,8 @@ namespace BravoNor.Common
 	// Create Asset Bundle URLs to point to a local server; Used for local development in concert with Unity's build result.
 	public class LocalHttpAssetBundleUriCreator : AssetBundleUriCreatorInterface
 	{
-		// Note that URI_PREFIX must end in a slash.
-		private const string URI_PREFIX = "http://203.0.113.10:8080/assetbundles/";
+		// Note that URI_PREFIX must end in a slash. The local server's address is the bundle server setting (this machine).
+		private static readonly string URI_PREFIX = new GatsAssetBundleDownloadManagerConfigurationProvider().GetStagingServerEndpointUri();
 
 		public LocalHttpAssetBundleUriCreator()
 		{

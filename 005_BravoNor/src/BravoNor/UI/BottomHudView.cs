@@ -1,6 +1,5 @@
 using BravoNor.Social;
 using BravoNor.Store;
-using BravoNor.User;
 using strange.extensions.mediation.impl;
 using UnityEngine.UI;
 using Mediator = strange.extensions.mediation.impl.Mediator;

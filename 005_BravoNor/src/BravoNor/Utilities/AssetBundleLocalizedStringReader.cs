@@ -29,7 +29,7 @@ namespace BravoNor.Utilities
          */
         void PopulateStringMap(string text, IDictionary<string, string> stringMap)
         {
-            using (ICsvReader csvReader = CsvUtilFactory.CreateCsvStringReader(text))
+            using (IReader csvReader = CsvUtilFactory.CreateCsvStringReader(text))
             {
                 // Every record is read as a pair: field 0 is the key and field 1 is its text.
                 while (csvReader.Read())

@@ -1,5 +1,4 @@
 using BravoNor;
-using BravoNor.Common.Logs;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -21,6 +21,10 @@ namespace BravoNor.Common.AssetBundles
 		
 		private int Score;
 
+		public AssetBundlesDownloadMiniGameView() : this( 0 )
+		{
+		}
+
 		public AssetBundlesDownloadMiniGameView( int score )
 		{
 			Score = score;

@@ -1,0 +1,10 @@
+namespace BravoNor.Common
+{
+	/// <summary>
+	/// A screen view that takes the data its screen was opened with.
+	/// </summary>
+	public interface ContextualScreenView
+	{
+		void SetContext(object context);
+	}
+}

@@ -1,0 +1,8 @@
+using strange.extensions.signal.impl;
+
+namespace BravoNor.Common
+{
+	public class ShowGenericMessageBoxSignal : Signal<GenericMessageBoxParameters>
+	{
+	}
+}

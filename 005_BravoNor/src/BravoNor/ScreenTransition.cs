@@ -1,0 +1,79 @@
+using System.Collections;
+using BravoNor.Common;
+using BravoNor.UI;
+using UnityEngine;
+
+namespace BravoNor
+{
+	/// <summary>
+	/// One queued change of screens: loads the next screen, destroys the screens it replaces,
+	/// leaves only the top screen interactive, applies the next screen's top-HUD config and tells
+	/// listeners the transition is finished.
+	/// </summary>
+	public class ScreenTransition
+	{
+		public readonly string FromScreenName;
+		public readonly string ToScreenName;
+
+		public ScreenRequest NextScreen;
+		public ScreenDestroyer ScreenDestroyer;
+		public ScreenLoadingStrategy LoadStrategy;
+		public ScreenStack ScreenStack;
+
+		private readonly ResourceInstantiator ResourceInstantiator;
+		private readonly ScreenTransitionFinishedSignal ScreenTransitionFinishedSignal;
+		private readonly TopHudConfigStack TopHudConfigStack;
+
+		public ScreenTransition(string fromScreenName, string toScreenName, ResourceInstantiator resourceInstantiator,
+			ScreenTransitionFinishedSignal screenTransitionFinishedSignal, TopHudConfigStack topHudConfigStack)
+		{
+			FromScreenName = fromScreenName;
+			ToScreenName = toScreenName;
+			ResourceInstantiator = resourceInstantiator;
+			ScreenTransitionFinishedSignal = screenTransitionFinishedSignal;
+			TopHudConfigStack = topHudConfigStack;
+		}
+
+		public IEnumerator Run()
+		{
+			Debug.Log("Screen transition " + FromScreenName + " -> " + ToScreenName);
+			if (NextScreen.RootGameObject != null)
+			{
+				yield return LoadStrategy.Load(NextScreen, ResourceInstantiator);
+			}
+			ScreenDestroyer.DestroyScreens(NextScreen);
+
+			// A screen popped again before this transition ran is not shown.
+			if (!ScreenStack.Contains(NextScreen) || NextScreen.RootGameObject == null)
+			{
+				yield break;
+			}
+			if (LoadStrategy.Mode != ScreenLoadingStrategy.LoadMode.None)
+			{
+				NextScreen.Request.OnScreenLoaded();
+			}
+
+			var isTop = ScreenStack.TryPeekScreenStack() == NextScreen;
+			if (isTop)
+			{
+				var belowTop = ScreenStack.FindScreen(FromScreenName);
+				if (belowTop != null && belowTop != NextScreen)
+				{
+					belowTop.SetIsInteractive(false);
+				}
+				var prefabListScreen = NextScreen.Request as PrefabListLoadableScreen;
+				if (prefabListScreen != null && prefabListScreen.ScreenConfig.HudConfig != null)
+				{
+					TopHudConfigStack.SetScreenConfig(prefabListScreen.ScreenConfig.HudConfig);
+				}
+			}
+			NextScreen.Request.OnScreenTransitionComplete();
+			if (isTop && NextScreen.Request.IsShouldBeInteractive())
+			{
+				NextScreen.SetIsInteractive(true);
+				NextScreen.Request.OnScreenInteractive();
+			}
+			ScreenTransitionFinishedSignal.Dispatch(NextScreen);
+		}
+	}
+}

@@ -1,0 +1,6 @@
+namespace BravoNor.UI
+{
+	public class ChatIconView : HudButtonView
+	{
+	}
+}

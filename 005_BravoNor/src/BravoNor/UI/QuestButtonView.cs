@@ -1,0 +1,6 @@
+namespace BravoNor.UI
+{
+	public class QuestButtonView : HudButtonView
+	{
+	}
+}
