@@ -38,21 +38,22 @@ namespace UnityEngine
 		public Object asset { get; internal set; }
 	}
 
+	/// <summary>A loaded bundle: its files are read into memory when it is loaded, as the engine does.</summary>
 	public class AssetBundle : Object
 	{
-		readonly string folder;
+		readonly Dictionary<string, byte[]> files = new Dictionary<string, byte[]>(StringComparer.OrdinalIgnoreCase);
 		bool unloaded;
 
 		internal AssetBundle(string folder, string name)
 		{
-			this.folder = folder;
 			this.name = name;
+			foreach (var file in Directory.GetFiles(folder))
+			{
+				files[Path.GetFileName(file)] = File.ReadAllBytes(file);
+			}
 		}
 
-		public string[] GetAllAssetNames()
-		{
-			return Directory.GetFiles(folder).Select(f => Path.GetFileName(f).ToLowerInvariant()).ToArray();
-		}
+		public string[] GetAllAssetNames() { return files.Keys.Select(k => k.ToLowerInvariant()).ToArray(); }
 
 		public bool Contains(string name) { return FindFile(name) != null; }
 
@@ -71,23 +72,25 @@ namespace UnityEngine
 			{
 				return null;
 			}
+			var data = files[file];
+			var text = System.Text.Encoding.UTF8.GetString(data);
 			if (type == typeof(AssetBundleManifest))
 			{
-				return AssetBundleManifest.Read(File.ReadAllText(file));
+				return AssetBundleManifest.Read(text);
 			}
 			if (file.EndsWith(".prefab", StringComparison.OrdinalIgnoreCase) && (type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)))
 			{
-				var go = Prefabs.Read(File.ReadAllText(file), Path.GetFileNameWithoutExtension(file));
+				var go = Prefabs.Read(text, Path.GetFileNameWithoutExtension(file));
 				return typeof(Component).IsAssignableFrom(type) ? go.GetComponent(type) : go;
 			}
 			if (file.EndsWith(".asset", StringComparison.OrdinalIgnoreCase) && (type == typeof(Object) || typeof(ScriptableObject).IsAssignableFrom(type)))
 			{
-				var so = Prefabs.ReadAsset(File.ReadAllText(file));
+				var so = Prefabs.ReadAsset(text);
 				return type.IsInstanceOfType(so) ? so : null;
 			}
 			if (type == typeof(TextAsset) || type == typeof(Object))
 			{
-				return new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileNameWithoutExtension(file) };
+				return new TextAsset(data) { name = Path.GetFileNameWithoutExtension(file) };
 			}
 			return Placeholders.IsArt(type) ? Placeholders.Blank(type, Path.GetFileNameWithoutExtension(file)) : null;
 		}
@@ -105,15 +108,11 @@ namespace UnityEngine
 
 		string FindFile(string name)
 		{
-			if (!Directory.Exists(folder))
-			{
-				return null;
-			}
 			var wanted = Path.GetFileName(name.Replace('\\', '/'));
-			var files = Directory.GetFiles(folder);
-			return files.FirstOrDefault(f => string.Equals(Path.GetFileName(f), wanted, StringComparison.OrdinalIgnoreCase))
-				?? files.FirstOrDefault(f => string.Equals(Path.GetFileNameWithoutExtension(f), wanted, StringComparison.OrdinalIgnoreCase))
-				?? files.FirstOrDefault(f => string.Equals(Path.GetFileNameWithoutExtension(f), Path.GetFileNameWithoutExtension(wanted), StringComparison.OrdinalIgnoreCase));
+			var names = files.Keys;
+			return names.FirstOrDefault(f => string.Equals(f, wanted, StringComparison.OrdinalIgnoreCase))
+				?? names.FirstOrDefault(f => string.Equals(Path.GetFileNameWithoutExtension(f), wanted, StringComparison.OrdinalIgnoreCase))
+				?? names.FirstOrDefault(f => string.Equals(Path.GetFileNameWithoutExtension(f), Path.GetFileNameWithoutExtension(wanted), StringComparison.OrdinalIgnoreCase));
 		}
 	}
 

@@ -37,7 +37,10 @@ namespace BravoNor
 		public IEnumerator Run()
 		{
 			Debug.Log("Screen transition " + FromScreenName + " -> " + ToScreenName);
-			if (NextScreen.RootGameObject != null)
+			// The strategy was picked when the transition was asked for; a screen loaded by an
+			// earlier transition since then is not loaded again.
+			var loads = NextScreen.RootGameObject != null && NextScreen.NeedsToLoad && LoadStrategy.Mode != ScreenLoadingStrategy.LoadMode.None;
+			if (loads)
 			{
 				yield return LoadStrategy.Load(NextScreen, ResourceInstantiator);
 			}
@@ -48,7 +51,7 @@ namespace BravoNor
 			{
 				yield break;
 			}
-			if (LoadStrategy.Mode != ScreenLoadingStrategy.LoadMode.None)
+			if (loads)
 			{
 				NextScreen.Request.OnScreenLoaded();
 			}

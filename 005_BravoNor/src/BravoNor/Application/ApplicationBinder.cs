@@ -106,6 +106,8 @@ namespace BravoNor.Application
 			mediationBinder.Bind<LayersView>().To<LayersViewMediator>();
 			mediationBinder.Bind<BottomHudView>().To<BottomHudViewMediator>();
 			mediationBinder.Bind<TeamTooSmallPopupView>().To<TeamTooSmallPopupViewMediator>();
+			mediationBinder.Bind<ZombieHeadquartersNarrativeScreenView>().To<ZombieHeadquartersNarrativeScreenViewMediator>();
+			mediationBinder.Bind<PrologueNarrativeView>().To<PrologueNarrativeViewMediator>();
 		}
 	}
 }
