@@ -38,11 +38,11 @@ namespace BravoNor.Tests
 			var tracker = StartApp();
 			var saved = new FunnelProgressSerializer().Deserialize(File.ReadAllBytes(FunnelFile));
 			Assert.Equal(2, saved.FunnelVersion);
-			Assert.Equal((int)CopernicusFunnelEventsVersionTwo.GameStarts, saved.LastCompletedFunnelEvent);
+			Assert.Equal((int)CopernicusFunnelEventsVersionTwo.HeroesSplash, saved.LastCompletedFunnelEvent);
 			tracker.CompleteEvent(CopernicusFunnelEventsVersionTwo.HeroSelection);
 			Reset();
 
-			// The next run loads HeroSelection: the start's GameStarts and an earlier step are done already.
+			// The next run loads HeroSelection: the start's steps and an earlier step are done already.
 			StartApp().CompleteEvent(CopernicusFunnelEventsVersionTwo.EnterPlantHq);
 			saved = new FunnelProgressSerializer().Deserialize(File.ReadAllBytes(FunnelFile));
 			Assert.Equal((int)CopernicusFunnelEventsVersionTwo.HeroSelection, saved.LastCompletedFunnelEvent);

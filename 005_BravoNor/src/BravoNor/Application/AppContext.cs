@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using BravoNor.Audio;
+using BravoNor.Common;
 using BravoNor.CopernicusEvents;
 using BravoNor.Progression;
 using strange.extensions.command.api;
@@ -32,7 +34,9 @@ namespace BravoNor.Application
 		/// </summary>
 		protected virtual IEnumerable<MvcsContextBinder> Binders()
 		{
-			yield break;
+			yield return AudioBinder.GetInstance();
+			yield return ContentDeliveryBinder.GetInstance();
+			yield return new ApplicationBinder();
 		}
 
 		protected override void mapBindings()
@@ -43,6 +47,7 @@ namespace BravoNor.Application
 
 			foreach (var binder in Binders())
 			{
+				Debug.Log("AppContext binds " + binder.GetType().Name);
 				binder.Bind(this);
 			}
 		}
@@ -51,7 +56,7 @@ namespace BravoNor.Application
 		{
 			Debug.Log("AppContext launched");
 			injectionBinder.GetInstance<FunnelProgressTracker>().Initialize();
-			injectionBinder.GetInstance<UIBehaviorProgressTracker>().Initialize();
+			injectionBinder.GetInstance<AppStartSignal>().Dispatch();
 		}
 	}
 }
