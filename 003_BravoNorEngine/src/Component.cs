@@ -1,3 +1,7 @@
+using ProtoBuf;
+
 namespace BravoNor.Engine {
+    [ProtoContract]
+    [ProtoInclude(100, typeof(Components.Player))]
     public abstract class Component { }
 }

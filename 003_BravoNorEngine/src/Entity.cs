@@ -1,10 +1,16 @@
 using System.Collections.Generic;
+using ProtoBuf;
 
 namespace BravoNor.Engine {
+    [ProtoContract]
     public class Entity {
+        [ProtoMember(1)]
         public int Id;
 
+        [ProtoMember(2)]
         readonly List<Component> components = new List<Component>();
+
+        InstanceManager instanceManager;
 
         /// <summary>The entity's components of type T, in a pooled list the caller returns.</summary>
         public PoolableList<Component> GetComponents<T>() where T : Component {
@@ -15,6 +21,16 @@ namespace BravoNor.Engine {
                 }
             }
             return found;
+        }
+
+        /// <summary>Adds a component; the entity then answers GetComponents for its type.</summary>
+        public void AddComponent(Component component) {
+            components.Add(component);
+        }
+
+        /// <summary>The manager the entity's pooled objects go back to.</summary>
+        public void SetInstanceManager(InstanceManager instances) {
+            instanceManager = instances;
         }
     }
 }

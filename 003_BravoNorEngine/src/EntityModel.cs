@@ -1,3 +1,17 @@
+using System.Collections.Generic;
+using ProtoBuf;
+
 namespace BravoNor.Engine {
-    public class EntityModel { }
+    /// <summary>
+    /// The entities of one game.
+    /// </summary>
+    [ProtoContract]
+    public class EntityModel {
+        [ProtoMember(1)]
+        public List<Entity> Entities = new List<Entity>();
+
+        public List<Entity> GetAllEntities() {
+            return Entities;
+        }
+    }
 }

@@ -7,5 +7,7 @@ namespace BravoNor.Multiplayer.Networking
 	{
 		Connected,
 		NotConnected,
+		CONNECTED = Connected,
+		DISCONNECTED = NotConnected,
     }
 }

@@ -17,5 +17,6 @@ namespace BravoNor.Multiplayer.Networking
         void HandleMessagePollError(GameError error, ServerErrorResponseDto serverErrorDto);
         void HandleFailure(ServiceFailure reason);
         void HandleDuplicatePlayReceived();
+        void HandleOpponentGameStateInvalid();
     }
 }

@@ -125,6 +125,14 @@ namespace BravoNor.Multiplayer.Networking
                 {
                     PvpResponseType.FORCE_END_TURN,
                     CreateJsonExecutable<PvpForceEndTurnExecutable>
+                },
+                {
+                    PvpResponseType.PLAY,
+                    CreateJsonExecutable<PvpPlayExecutable>
+                },
+                {
+                    PvpResponseType.INVALID_DECK,
+                    CreateJsonExecutable<InvalidDeckExecutable>
                 }
             };
         }

@@ -13,5 +13,6 @@ namespace BravoNor.Multiplayer.Networking
         void HandleMakeMatchError(ServerErrorResponseDto response);
         void HandleMatchPollingError(ServerErrorResponseDto reponse);
         void HandleError(GameError error);
+        void HandleCreateChallengeError(ServerErrorResponseDto response);
     }
 }

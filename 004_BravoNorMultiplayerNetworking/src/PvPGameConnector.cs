@@ -9,5 +9,9 @@ namespace BravoNor.Multiplayer.Networking
     public interface PvPGameConnector
     {
         void Send(String type, byte[] bytes);
+        /// <summary>
+        /// onSuccess runs when the server accepts the command, onFailure when it finally fails.
+        /// </summary>
+        void Send(String type, byte[] bytes, Action onSuccess, Action onFailure);
     }
 }

@@ -30,9 +30,14 @@ namespace BravoNor.Multiplayer.Networking
         
         public void Send(string type, byte[] bytes)
         {
+            Send(type, bytes, null, null);
+        }
+
+        public void Send(string type, byte[] bytes, Action onSuccess, Action onFailure)
+        {
             string url = MultiplayerConfig.GetUrl(MpCompleteUrl.PvPPlay);
             var body = CreateSerializedMessage(type, bytes);
-            Poster.Post(url, body);
+            Poster.Post(url, body, onSuccess, onFailure);
         }
 
         /// <summary>

@@ -1,7 +1,6 @@
 using BravoNor.Core;
 using BravoNor.Core.Services;
 using BravoNor.Core.Utilities;
-using BravoNor.Multiplayer.Networking.Services;
 using strange.extensions.injector.api;
 
 namespace BravoNor.Multiplayer.Networking

@@ -1,3 +1,4 @@
+using BravoNor.Engine;
 using BravoNor.Engine.Dtos;
 
 namespace BravoNor.Multiplayer.Networking
@@ -11,6 +12,7 @@ namespace BravoNor.Multiplayer.Networking
         public PlayerSelectionData PlayerSelectionData;
         public PlayerSelectionData OpponentSelectionData;
         public string NodeId;
+        public PvpMode Mode;
 
         public Connectivity PlayerConnectivity;
         public Connectivity OpponentConnectivity;

@@ -15,7 +15,15 @@ namespace BravoNor.Multiplayer.Networking
         
         public virtual void Post(string url, string data)
         {
-            var request = new PlayRequest(url, data);
+            Post(url, data, null, null);
+        }
+
+        /// <summary>
+        /// onSuccess runs when the server answers this post, onFailure when it finally fails.
+        /// </summary>
+        public virtual void Post(string url, string data, System.Action onSuccess, System.Action onFailure)
+        {
+            var request = new PlayRequest(url, data, onSuccess, onFailure);
             // The request stays at the head of the queue while posting and is removed only when
             // the post completes.
             Requests.Enqueue(request);
@@ -28,6 +36,11 @@ namespace BravoNor.Multiplayer.Networking
         {
             var error = new GameError(GameErrorCode.PlayResponseError);
             StateUpdateHandler.HandleSendPlayError(error, serverErrorResponse);
+            // A final failure ends its request too, so the plays queued behind it still go out.
+            if (Requests.Count <= 0) return;
+            var failed = Requests.Dequeue();
+            failed.OnFailure?.Invoke();
+            PostNext();
         }
 
         private bool NotCurrentlyPosting()
@@ -39,7 +52,13 @@ namespace BravoNor.Multiplayer.Networking
         {
             // Guards an early or extra completion when nothing is queued.
             if (Requests.Count <= 0) return;
-            Requests.Dequeue();
+            var done = Requests.Dequeue();
+            done.OnSuccess?.Invoke();
+            PostNext();
+        }
+
+        private void PostNext()
+        {
             if (Requests.Count <= 0) return;
             // Peek, not Dequeue: the next request stays queued until its own completion arrives.
             var request = Requests.Peek();
@@ -48,14 +67,18 @@ namespace BravoNor.Multiplayer.Networking
 
         private struct PlayRequest
         {
-            public PlayRequest(string url, string data)
+            public PlayRequest(string url, string data, System.Action onSuccess, System.Action onFailure)
             {
                 Url = url;
                 Data = data;
+                OnSuccess = onSuccess;
+                OnFailure = onFailure;
             }
 
             public readonly string Url;
             public readonly string Data;
+            public readonly System.Action OnSuccess;
+            public readonly System.Action OnFailure;
         }
 
         private readonly Queue<PlayRequest> Requests = new Queue<PlayRequest>();

@@ -18,7 +18,7 @@ namespace BravoNor.Multiplayer.Networking
             var successResponse = new CommandSuccessResponseDto();
             Serializer.Deserialize(Data, successResponse);
             var typeName = successResponse.CommandType;
-            Logger.LogError("PVP",
+            Logger.LogDebug("PVP",
                 $"Success for command: {typeName}");
         }
     }

@@ -26,5 +26,7 @@ namespace BravoNor.Multiplayer.Networking
         public const string CONCEDE = "Concede";
         public const string MATCH_FAILED = "MatchFailed";
         public const string FORCE_END_TURN = "ForceEndTurn";
+        public const string PLAY = "Play";
+        public const string INVALID_DECK = "InvalidDeck";
     }
 }

@@ -26,5 +26,6 @@ namespace BravoNor.Multiplayer.Networking
         public List<WebRequestHeaderProvider> HeaderProviders;
         public int RetryCount;
         public float RetryWaitTimeSeconds;
+        public int ForcedRetryCount;
     }
 }

@@ -1,5 +1,6 @@
 using BravoNor.Engine.Data;
 using BravoNor.Engine.Dtos;
+using BravoNor.Multiplayer.Config;
 using BravoNor.Multiplayer.Identity;
 using BravoNor.Multiplayer.Networking;
 using System;
@@ -22,6 +23,15 @@ namespace BravoNor.Multiplayer.Networking
 
         [Inject]
         public AuthTokenProvider AuthTokenProvider { private get; set; }
+
+        [Inject]
+        public AssetBundleInfoProvider AssetBundleInfoProvider { private get; set; }
+
+        [Inject]
+        public PlatformProvider PlatformProvider { private get; set; }
+
+        [Inject]
+        public BuildInfoProvider BuildInfoProvider { private get; set; }
 
         /// <summary>
         /// The auth header provider needs injected members, so it is made after injection rather
@@ -147,6 +157,14 @@ namespace BravoNor.Multiplayer.Networking
         public virtual void AddAuthTokenHeaders(WebRequest webRequest)
 		{
             AddWebRequestHeader(webRequest, AuthedRequestHeaderProvider);
+        }
+
+        /// <summary>
+        /// Adds the platform, content version and client version headers.
+        /// </summary>
+        public virtual void AddVersionsHeaders(WebRequest webRequest)
+        {
+            AddWebRequestHeader(webRequest, new VersionsRequestHeaderProvider(AssetBundleInfoProvider, PlatformProvider, BuildInfoProvider));
         }
 
         /// <summary>

@@ -17,6 +17,8 @@ namespace strange.extensions.injector.api
 
 	public interface IInjector
 	{
+		/// <summary>The binder this injector resolves from (binders written as static Bind(IInjector) use it).</summary>
+		IInjectionBinder binder { get; }
 		object Inject(object target);
 	}
 
@@ -61,6 +63,8 @@ namespace strange.extensions.injector.impl
 	public class InjectionBinding : IInjectionBinding
 	{
 		internal readonly List<Type> keys = new List<Type>();
+		/// <summary>Bindings this one replaced when Bind registered it unnamed; ToName puts them back.</summary>
+		internal readonly Dictionary<(Type, object), InjectionBinding> displaced = new Dictionary<(Type, object), InjectionBinding>();
 		internal Type concrete;
 		internal object instance;
 		internal bool hasValue;
@@ -90,7 +94,7 @@ namespace strange.extensions.injector.impl
 
 		public IInjectionBinding ToName(object name)
 		{
-			owner.Remove(this);
+			owner.Remove(this, true);
 			this.name = name;
 			owner.Register(this);
 			return this;
@@ -118,6 +122,7 @@ namespace strange.extensions.injector.impl
 		public InjectionBinder crossContextBinder { get; set; }
 
 		public IInjector injector { get { return this; } set { } }
+		public IInjectionBinder binder { get { return this; } }
 
 		public IInjectionBinding Bind<T>() { return Bind(typeof(T)); }
 
@@ -132,17 +137,25 @@ namespace strange.extensions.injector.impl
 		{
 			foreach (var key in binding.keys)
 			{
+				if (bindings.TryGetValue((key, binding.name), out var old) && old != binding)
+				{
+					binding.displaced[(key, binding.name)] = old;
+				}
 				bindings[(key, binding.name)] = binding;
 			}
 		}
 
-		internal void Remove(InjectionBinding binding)
+		internal void Remove(InjectionBinding binding, bool restoreDisplaced = false)
 		{
 			foreach (var key in binding.keys)
 			{
 				if (bindings.TryGetValue((key, binding.name), out var b) && b == binding)
 				{
 					bindings.Remove((key, binding.name));
+					if (restoreDisplaced && binding.displaced.TryGetValue((key, binding.name), out var old))
+					{
+						bindings[(key, binding.name)] = old;
+					}
 				}
 			}
 		}

@@ -1,3 +1,12 @@
+using ProtoBuf;
+
 namespace BravoNor.Engine.Dtos {
-    public class CommandFailureResponseDto { }
+    [ProtoContract]
+    public class CommandFailureResponseDto {
+        [ProtoMember(1)]
+        public string CommandType;
+
+        [ProtoMember(2)]
+        public string Reason;
+    }
 }

@@ -1,3 +1,9 @@
+using ProtoBuf;
+
 namespace BravoNor.Engine.Dtos {
-    public class CommandSuccessResponseDto { }
+    [ProtoContract]
+    public class CommandSuccessResponseDto {
+        [ProtoMember(1)]
+        public string CommandType;
+    }
 }

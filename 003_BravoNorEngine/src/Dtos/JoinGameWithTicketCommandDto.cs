@@ -1,3 +1,9 @@
+using ProtoBuf;
+
 namespace BravoNor.Engine.Dtos {
-    public class JoinGameWithTicketCommandDto { }
+    [ProtoContract]
+    public class JoinGameWithTicketCommandDto {
+        [ProtoMember(1)]
+        public string Ticket;
+    }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using BravoNor.CopernicusEvents;
+using BravoNor.Multiplayer.Networking;
 using BravoNor.Progression;
 using strange.extensions.command.api;
 using strange.extensions.command.impl;
@@ -40,6 +41,14 @@ namespace BravoNor.Application
 			ScanForAnnotatedClasses("BravoNor");
 			injectionBinder.Bind<FunnelProgressTracker>().ToSingleton();
 			injectionBinder.Bind<UIBehaviorProgressTracker>().ToSingleton();
+
+			// PvP networking: its three binders, then what their classes inject. The game server's
+			// base URL is a setting, pointing at the stand-in on this machine (README).
+			PvpClientBinder.BindDependencies(injectionBinder.injector);
+			PvpClientBinder.BindServices(injectionBinder.injector);
+			MatchmakingClientBinder.BindDependencies(injectionBinder.injector);
+			PvpServerCommunicationBinder.BindDependencies(injectionBinder.injector);
+			PvpImplementationBinder.BindDependencies(injectionBinder.injector, Settings.Get("BRAVONOR_GAME_SERVER_URL", "http://127.0.0.1:8480"));
 
 			foreach (var binder in Binders())
 			{

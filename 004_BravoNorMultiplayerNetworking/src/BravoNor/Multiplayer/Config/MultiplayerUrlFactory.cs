@@ -17,6 +17,7 @@ namespace BravoNor.Multiplayer.Config
             {MpCompleteUrl.MatchPoll, "/matchmaking/v1/matchPoll"},
             {MpCompleteUrl.PvPPlay, "/pvp/v1/pvpSendUpdate"},
             {MpCompleteUrl.PvPPoll, "/pvp/v1/pvpPoll"},
+            {MpCompleteUrl.CreateChallenge, "/matchmaking/v1/challenge"},
         };
 
         private readonly string _baseUrl;
@@ -42,6 +43,7 @@ namespace BravoNor.Multiplayer.Config
         PvPPlay,
         InitGame,
         PvPPoll,
-        GameComplete
+        GameComplete,
+        CreateChallenge
     }
 }

@@ -1,0 +1,8 @@
+namespace BravoNor.Core.Utilities
+{
+	public enum GameState
+	{
+		IN_PROGRESS,
+		COMPLETED
+	}
+}

@@ -1,0 +1,6 @@
+using ProtoBuf;
+
+namespace BravoNor.Engine.Dtos {
+    [ProtoContract]
+    public class EndMulliganCommandDto : GameCommandDto { }
+}

@@ -1,0 +1,6 @@
+namespace BravoNor.Engine.Utilities {
+    public enum SyncDataType {
+        Cards,
+        Inventory
+    }
+}

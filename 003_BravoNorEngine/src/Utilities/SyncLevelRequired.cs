@@ -1,0 +1,6 @@
+namespace BravoNor.Engine.Utilities {
+    public enum SyncLevelRequired {
+        Detailed,
+        FullSync
+    }
+}
