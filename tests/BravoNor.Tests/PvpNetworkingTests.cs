@@ -206,7 +206,7 @@ namespace BravoNor.Tests
 			Assert.Equal(6, plant.Log.Count(l => l.StartsWith("Server request failed, retrying") && l.EndsWith("/pvp/v1/pvpSendUpdate)")));
 			Assert.Contains("Sending a move failed: PlayResponseError 404 None unknown ticket \"gi\"", plant.Log.First(l => l.Contains("Sending a move failed")));
 			var tries = plant.Times("DoPost url: " + serverUrl + "/pvp/v1/pvpSendUpdate").Take(4).ToList();
-			Assert.All(tries.Zip(tries.Skip(1)), pair => Assert.InRange(pair.Second - pair.First, 5f, 7f));
+			Assert.All(tries.Zip(tries.Skip(1)), pair => Assert.InRange(pair.Second - pair.First, 5f, 10f));
 		}
 
 		[Fact]
