@@ -3,12 +3,16 @@ using BravoNor.Engine.Utilities;
 namespace BravoNor.Multiplayer.Networking
 {
 	/// <summary>
-	/// Makes HTTP clients whose answers are delivered on the main thread by the routine runner.
+	/// Makes HTTP clients: through the engine's web requests (answers delivered by the routine
+	/// runner), or without the engine on System.Net.Http (answers routed to the main thread).
 	/// </summary>
 	public class UnityHttpFactory : HttpFactory
 	{
 		[Inject]
 		public IRoutineRunner RoutineRunner { private get; set; }
+
+		[Inject]
+		public IActionRouter ActionRouter { private get; set; }
 
 		public IHttp Create()
 		{
@@ -17,7 +21,7 @@ namespace BravoNor.Multiplayer.Networking
 
 		public IHttp CreateWithoutUsingUnity()
 		{
-			return new UnityHttp(RoutineRunner);
+			return new SystemNetHttp(ActionRouter);
 		}
 	}
 }

@@ -32,8 +32,6 @@ namespace BravoNor.Application
 			injectionBinder.Bind<WaitForSecondsFactory>().ToSingleton().CrossContext();
 			injectionBinder.Bind<NimbleNetwork>().ToSingleton().CrossContext();
 			injectionBinder.Bind<WifiEventSubject>().ToSingleton().CrossContext();
-			injectionBinder.Bind<HttpFactory>().To<UnityHttpFactory>().ToSingleton().CrossContext();
-			injectionBinder.Bind<JsonClassDeserializationWrapper>().To<NewtonsoftJsonClassDeserializationWrapper>().ToSingleton().CrossContext();
 			injectionBinder.Bind<FileSystem>().ToSingleton().CrossContext();
 			injectionBinder.Bind<FilePaths>().ToSingleton().CrossContext();
 			injectionBinder.Bind<DeviceSupporter>().To<AllDeviceSupporter>().ToSingleton();
