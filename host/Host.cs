@@ -4,6 +4,8 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using BravoNor.Application;
+using Carrot;
+using IxlaRia;
 using UnityEngine;
 using UnityEngine.EventSystems;
 
@@ -17,10 +19,24 @@ namespace Host
 	{
 		static readonly ConcurrentQueue<string> lines = new ConcurrentQueue<string>();
 
-		/// <summary>Creates the scene: the app's root, whose AppRoot starts the app context as it wakes.</summary>
+		/// <summary>
+		/// Creates the scene: the app's root, whose AppRoot starts the app context as it wakes, and the
+		/// social framework's root, whose IxlaRiaInterface launches the social context as it wakes (its
+		/// logs echo to the console; it starts the social services itself).
+		/// </summary>
 		public static void Start()
 		{
 			new GameObject("ApplicationRoot").AddComponent<AppRoot>();
+
+			var social = new GameObject("IxlaRiaInterface");
+			social.SetActive(false);
+			social.AddComponent<IxlaRiaLog>().log.RepeatToConsole = true;
+			social.AddComponent<PresenceLog>().log.RepeatToConsole = true;
+			social.AddComponent<CarrotMultiLogSystem>();
+			social.AddComponent<CarrotCheatManager>();
+			social.AddComponent<CarrotDataCore>();
+			social.AddComponent<IxlaRiaInterface>().ShouldInitiateSocialComponentsAutomatically = true;
+			social.SetActive(true);
 		}
 
 		public static int Main(string[] args)

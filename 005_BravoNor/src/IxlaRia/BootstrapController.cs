@@ -4,6 +4,7 @@ using strange.extensions.command.api;
 using strange.extensions.command.impl;
 using strange.extensions.injector.api;
 using strange.extensions.signal.impl;
+using BravoNor.Engine.Utilities;
 
 namespace IxlaRia
 {
@@ -111,31 +112,37 @@ namespace IxlaRia
         }
 
         /// <summary>
-        /// Every retry method below delays by the current WaitTime and leaves it unchanged.
+        /// Every retry method below delays by the current WaitTime, then lengthens it for the next
+        /// retry.
         /// </summary>
         public void RetryInitializeNimbleIdentity()
         {
             RoutineRunner.StartCoroutine(DispatchSignalAfterDelay(WaitTime, StartIdentityFlowSignal));
+            CalculateRetryWaitTime();
         }
 
         public void RetrySetupMessagingService()
         {
             RoutineRunner.StartCoroutine(DispatchSignalAfterDelay(WaitTime, RetrySetupMessagingServiceSignal));
+            CalculateRetryWaitTime();
         }
 
         public void RetrySetupPresenceService()
         {
             RoutineRunner.StartCoroutine(DispatchSignalAfterDelay(WaitTime, RetrySetupPresenceServiceSignal));
+            CalculateRetryWaitTime();
         }
 
         public void RetrySetupFriendsNotificationService()
         {
             RoutineRunner.StartCoroutine(DispatchSignalAfterDelay(WaitTime, RetrySetupFriendNotificationsSignal));
+            CalculateRetryWaitTime();
         }
 
         public void RetrySetupInboxNotificationService()
         {
             RoutineRunner.StartCoroutine(DispatchSignalAfterDelay(WaitTime, RetrySetupInboxNotificationsSignal));
+            CalculateRetryWaitTime();
         }
     }
 }

@@ -5,16 +5,8 @@ using UnityEngine;
 using Carrot;
 using NimbleCommands;
 
-using NimbleBridge_ChatService;
-using NimbleBridge_CloudService;
-using NimbleBridge_FriendsNotificationService;
-using NimbleBridge_NotificationStoreService;
-using NimbleBridge_PresenceService;
-using NimbleBridge_StatsService;
-using NimbleBridge_TelemetryService;
-using NimbleBridge_PersonasService;
-using NimbleBridge_EventServerService;
-using NimbleBridge_ChallengeService;
+using static NimbleBridge_FriendsNotificationService;
+using BravoNor.Engine.Utilities;
 
 namespace IxlaRia
 {

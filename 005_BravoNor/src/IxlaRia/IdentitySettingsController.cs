@@ -2,7 +2,6 @@ using UnityEngine.UI;
 using TMPro;
 using strange.extensions.command.impl;
 using UnityEngine;
-using Multiplayer;
 using GooglePlayGames;
 
 namespace IxlaRia

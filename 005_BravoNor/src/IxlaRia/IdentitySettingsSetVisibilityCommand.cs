@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using TMPro;
 using strange.extensions.command.impl;
 using UnityEngine;
-using Multiplayer;
 using GooglePlayGames;
 
 

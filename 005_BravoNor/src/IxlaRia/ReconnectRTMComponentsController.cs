@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using strange.extensions.signal.impl;
 using UnityEngine;
+using BravoNor.Engine.Utilities;
 
 namespace IxlaRia
 {

@@ -1,7 +1,6 @@
 using UnityEngine.UI;
 using UnityEngine;
 using strange.extensions.mediation.impl;
-using useful;
 
 namespace IxlaRia
 {

@@ -2,7 +2,6 @@ using strange.extensions.command.impl;
 using strange.extensions.signal.impl;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
-using UnityEngine.SocialPlatforms.GameCenter;
 
 namespace IxlaRia
 {

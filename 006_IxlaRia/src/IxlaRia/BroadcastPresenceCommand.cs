@@ -1,5 +1,4 @@
 using Carrot;
-using Multiplayer;
 using strange.extensions.command.impl;
 using strange.extensions.signal.impl;
 

@@ -1,6 +1,5 @@
 using System;
 using Carrot;
-using NimbleBridge;
 using NimbleCommands;
 using UnityEngine;
 using strange.extensions.signal.impl;

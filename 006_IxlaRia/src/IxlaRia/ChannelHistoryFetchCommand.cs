@@ -3,11 +3,6 @@ using System.Collections.Generic;
 using strange.extensions.command.impl;
 using UnityEngine;
 using Carrot;
-using NimbleBridge_MessagingChannel;
-using NimbleBridge_MessagingChannelListener;
-using NimbleBridge_MessagingMessageHistoryListener;
-using NimbleBridge_Constants;
-using NimbleBridge_MessagingMessage;
 
 namespace IxlaRia
 {

@@ -4,8 +4,7 @@ using strange.extensions.command.impl;
 using strange.extensions.signal.impl;
 using UnityEngine;
 using Carrot;
-using NimbleBridge_MessagingChannel;
-using NimbleBridge_MessagingChannelListener;
+using BravoNor.Engine.Utilities;
 
 namespace IxlaRia
 {

@@ -1,10 +1,5 @@
 using UnityEngine;
 using Carrot;
-using NimbleBridge_MessagingChannel;
-using NimbleBridge_MessagingChannelListener;
-using NimbleBridge_MessagingMessageHistoryListener;
-using NimbleBridge_Constants;
-using NimbleBridge_MessagingMessage;
 
 namespace IxlaRia
 {

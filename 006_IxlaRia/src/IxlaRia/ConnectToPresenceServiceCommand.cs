@@ -1,6 +1,4 @@
 using Carrot;
-using Fabric;
-using Multiplayer;
 using strange.extensions.command.impl;
 
 namespace IxlaRia

@@ -1,4 +1,5 @@
 using System.Collections;
+using BravoNor.Engine.Utilities;
 using strange.extensions.context.api;
 using UnityEngine;
 
@@ -21,11 +22,11 @@ namespace IxlaRia
 			
 		}
 
-		public Coroutine StartCoroutine(IEnumerator routine)
+		public void StartCoroutine(IEnumerator routine)
 		{
 			// Coroutines run on the context view's GameObject and stop if it is destroyed or
 			// disabled.
-			return mb.StartCoroutine(routine);			
+			mb.StartCoroutine(routine);			
 		}
 
 		public void StopCoroutine(IEnumerator routine)

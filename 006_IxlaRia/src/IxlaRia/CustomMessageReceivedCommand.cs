@@ -1,5 +1,4 @@
 using Carrot;
-using NimbleBridge_CustomMessage;
 using strange.extensions.command.impl;
 using System;
 using UnityEngine;

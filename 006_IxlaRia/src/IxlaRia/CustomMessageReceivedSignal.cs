@@ -1,4 +1,3 @@
-using NimbleBridge_CustomMessage;
 using strange.extensions.signal.impl;
 
 namespace IxlaRia

@@ -1,8 +1,6 @@
 using Carrot;
-using NimbleBridge_CustomMessage;
 using strange.extensions.command.impl;
 using UnityEngine;
-using NimbleBridge_MessagingService;
 
 namespace IxlaRia
 {

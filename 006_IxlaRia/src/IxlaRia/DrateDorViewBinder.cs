@@ -8,7 +8,6 @@ using strange.extensions.injector.api;
 using strange.extensions.mediation.api;
 using strange.extensions.signal.impl;
 using UnityEngine.UI;
-using strange.framework.api;
 
 namespace IxlaRia
 {

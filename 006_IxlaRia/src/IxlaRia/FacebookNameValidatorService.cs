@@ -2,12 +2,8 @@ using System;
 using System.Collections.Generic;
 
 using UnityEngine;
-using PulseIQ.Local;
 using IxlaRia;
 using Carrot;
-using NimbleBridge_Constants;
-using NimbleBridge_FriendsService;
-using NimbleBridge_ArrayList;
 using strange.extensions.command.impl;
 using strange.extensions.signal.impl;
 

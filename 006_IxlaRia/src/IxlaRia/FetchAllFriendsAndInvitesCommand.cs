@@ -38,7 +38,7 @@ namespace IxlaRia
             IxlaRiaWrapper.Instance.ixlaRiaInterface.
                 GetSignal<OnAnonymousFriendsFetchedSignal>().AddListener(OnAnonymousFriendsFetched);
             
-            if (IxlaRiaWrapper.Instance.NimbleFacebook.GetState() == NimbleBridge_FacebookService.State.LoggedIn)
+            if (IxlaRiaWrapper.Instance.NimbleFacebook.GetState() == NimbleBridge_Facebook2.State.LoggedIn)
             {
                 IxlaRiaWrapper.Instance.ixlaRiaInterface.
                     GetSignal<OnFacebookFriendsFetchedSignal>().AddListener(OnFacebookFriendsFetched);

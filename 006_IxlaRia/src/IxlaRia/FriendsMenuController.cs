@@ -1,5 +1,3 @@
-using CarrotCore;
-using FluffyUnderware.DevTools;
 using System;
 using System.Collections.Generic;
 using UnityEngine.UI;

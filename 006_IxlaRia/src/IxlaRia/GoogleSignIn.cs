@@ -1,5 +1,5 @@
 using GooglePlayGames.BasicApi;
-using NimbleBridge_GoogleConnectorService;
+using static NimbleBridge_GoogleConnectorService;
 using SimpleJSON;
 using strange.extensions.command.impl;
 using strange.extensions.signal.impl;

@@ -31,6 +31,8 @@ namespace IxlaRia
 		/// </summary>
 		void SetLocalizerDelegates(LocalizerDelegates delegates);
 
+		void SetSocialLocalizerInterface(ISocialLocalizer socialLocalizer);
+
 		/**
 		 * Returns true if the lookup key matches a localized string
 		 */

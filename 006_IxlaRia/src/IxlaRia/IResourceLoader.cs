@@ -27,5 +27,6 @@ namespace IxlaRia
 		Object LoadResource(string resourcePath);
 		void LoadResourceAsync(string resourcePath, Action<Object> onResourceLoaded);
 		GameObject InstantiatePrefab(GameObject templatePrefab);
+		void SetSocialResourceLoader(ISocialResourceLoader socialResourceLoader);
 	}
 }

@@ -15,6 +15,8 @@ namespace IxlaRia
 		/// </summary>
 		T LoadView<T>(string fullPath, GameObject parent=null)  where T : View;
 		T LoadScreenView<T>(string fullPath)  where T : ScreenView;
+		T LoadView<T>(PrefabPathConfigKey prefabPath, GameObject parent=null)  where T : View;
+		T LoadScreenView<T>(PrefabPathConfigKey prefabPath)  where T : ScreenView;
 		void CloseAllScreenViews();
 		bool AreScreenViewsOpen();
 	}

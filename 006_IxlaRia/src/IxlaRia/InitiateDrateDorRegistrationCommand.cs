@@ -4,6 +4,7 @@ using strange.extensions.command.impl;
 using System;
 using System.Collections;
 using UnityEngine;
+using BravoNor.Engine.Utilities;
 
 namespace IxlaRia
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using strange.extensions.mediation.impl;
 using strange.extensions.mediation.api;
-using DiskUsageStats;
+using BravoNor.Engine.Utilities;
 
 
 namespace IxlaRia

@@ -1,4 +1,3 @@
-using NimbleBridge;
 using strange.extensions.injector.api;
 using strange.extensions.mediation.api;
 using strange.extensions.command.api;

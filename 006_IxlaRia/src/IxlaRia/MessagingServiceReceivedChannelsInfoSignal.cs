@@ -1,5 +1,4 @@
 using IxlaRia;
-using NimbleBridge;
 using strange.extensions.command.impl;
 using strange.extensions.command.api;
 

@@ -1,5 +1,3 @@
-using ParserHolders;
-using NimbleBridge;
 using System;
 
 namespace IxlaRia
@@ -127,14 +125,12 @@ namespace IxlaRia
 			}
 		}
 
-		/// <summary>
-		/// Message listeners are not re-registered here, unlike in OnConnect.
-		/// </summary>
 		private void OnRetryConnect(NimbleBridge_MessagingChannel[] channels, NimbleBridge_Error error)
 		{
 			if (error.IsNull())
 			{
 				IsConnected = true;
+				SubscribeMessageListener();
 				MessagingServiceConnectedSignal.Dispatch();
 				MessagingServiceReceivedChannelsInfoSignal.Dispatch(channels);
 			}

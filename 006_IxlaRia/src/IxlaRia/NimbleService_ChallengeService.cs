@@ -1,4 +1,3 @@
-using NimbleBridge;
 using NimbleCommands;
 using UnityEngine;
 

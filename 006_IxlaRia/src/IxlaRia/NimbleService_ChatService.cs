@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using NimbleBridge;
 using NimbleCommands;
 using UnityEngine;
 

@@ -1,12 +1,10 @@
 using strange.extensions.signal.impl;
-using strange.extensions.promise.impl;
 using strange.extensions.command.impl;
 using Carrot;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using NimbleCommands;
-using NimbleBridge;
 
 namespace IxlaRia
 {

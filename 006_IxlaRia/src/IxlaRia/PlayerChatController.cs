@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using Multiplayer;
-using DiskUsageStats;
 
 namespace IxlaRia
 {

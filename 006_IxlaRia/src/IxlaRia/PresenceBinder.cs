@@ -1,6 +1,5 @@
 using Carrot;
 using UnityEngine;
-using Utility;
 
 namespace IxlaRia
 {

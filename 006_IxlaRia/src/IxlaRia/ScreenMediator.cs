@@ -1,4 +1,3 @@
-using System.Helpers;
 using UnityEngine;
 
 namespace IxlaRia

@@ -1,4 +1,3 @@
-using System.Helpers;
 using UnityEngine;
 using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;

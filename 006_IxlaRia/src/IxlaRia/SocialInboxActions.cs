@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Carrot.Services;
 using strange.extensions.command.impl;
 using strange.extensions.signal.impl;
 using UnityEngine;

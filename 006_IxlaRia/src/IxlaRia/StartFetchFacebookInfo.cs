@@ -1,4 +1,3 @@
-using Multiplayer;
 using strange.extensions.command.impl;
 using strange.extensions.signal.impl;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using NimbleBridge;
 using strange.extensions.command.impl;
 using strange.extensions.command.api;
 

@@ -2,7 +2,6 @@ using Carrot;
 using IxlaRia;
 using UnityEngine;
 using UnityEngine.Serialization;
-using Multiplayer;
 
 namespace NimbleCommands
 {	

@@ -1,6 +1,5 @@
 using System;
 using IxlaRia;
-using NimbleBridge_FriendsService;
 
 namespace NimbleCommands
 {

@@ -1,5 +1,4 @@
 using IxlaRia;
-using NimbleBridge_FriendsService;
 
 namespace NimbleCommands
 {

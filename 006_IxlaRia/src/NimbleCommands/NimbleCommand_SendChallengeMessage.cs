@@ -3,7 +3,6 @@ using Carrot;
 using IxlaRia;
 using UnityEngine;
 using UnityEngine.Serialization;
-using Multiplayer;
 using Random = System.Random;
 
 namespace NimbleCommands

@@ -62,11 +62,14 @@ namespace NimbleCommands
                     IxlaRiaWrapper.Instance.Cheat_UpdateInvitationsDisplay();
                     IxlaRiaWrapper.Instance.ixlaRiaInterface.DispatchSignal<OnInvitesFetchedSignal>();
                 }
+                status = CommandStatus.Success;
             }
             else
             {
                 IxlaRiaLog.LogError("FetchInboundInvitaions failed due to " + error.GetReason());
+                status = CommandStatus.Fail;
             }
+            OnDone();
         }
         void FriendInviteAdded(FriendRecord record) 
         {

@@ -1,0 +1,11 @@
+using strange.extensions.signal.impl;
+
+namespace IxlaRia
+{
+    /// <summary>
+    /// Connects the messaging service during the boot flow (CustomMessageServiceSetupCommand).
+    /// </summary>
+    public class CustomMessageServiceSetupSignal : Signal
+    {
+    }
+}

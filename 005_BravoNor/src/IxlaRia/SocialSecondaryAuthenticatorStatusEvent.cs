@@ -1,0 +1,10 @@
+namespace IxlaRia
+{
+    public enum SocialSecondaryAuthenticatorStatusEvent
+    {
+        LoginStarted,
+        Success,
+        Fail,
+        Logout
+    }
+}

@@ -1,0 +1,9 @@
+namespace IxlaRia
+{
+    public enum SocialViewLayerAction
+    {
+        Show,
+        Hide,
+        Toggle
+    }
+}

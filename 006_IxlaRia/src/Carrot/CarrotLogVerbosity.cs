@@ -1,0 +1,11 @@
+namespace Carrot
+{
+	public enum CarrotLogVerbosity
+	{
+		Verbose,
+		Debug,
+		Info,
+		Warn,
+		Error
+	}
+}

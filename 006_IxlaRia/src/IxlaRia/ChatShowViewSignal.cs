@@ -1,0 +1,11 @@
+using strange.extensions.signal.impl;
+
+namespace IxlaRia
+{
+	/// <summary>
+	/// Opens the chat with a friend.
+	/// </summary>
+	public class ChatShowViewSignal : Signal<FriendRecord>
+	{
+	}
+}

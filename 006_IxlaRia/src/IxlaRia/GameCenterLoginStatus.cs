@@ -1,0 +1,10 @@
+namespace IxlaRia
+{
+	public enum GameCenterLoginStatus
+	{
+		LoggedOut,
+		LoggingIn,
+		LoggedIn,
+		LoginCancelled
+	}
+}

@@ -1,0 +1,11 @@
+using strange.extensions.signal.impl;
+
+namespace IxlaRia
+{
+	/// <summary>
+	/// Fetches the player's inbox messages.
+	/// </summary>
+	public class InboxFetchMessagesSignal : Signal
+	{
+	}
+}

@@ -1,0 +1,11 @@
+using strange.extensions.signal.impl;
+
+namespace IxlaRia
+{
+	/// <summary>
+	/// Fetches the friends and invitations again.
+	/// </summary>
+	public class InitiateRefetchOfSocialDataSignal : Signal
+	{
+	}
+}

@@ -1,0 +1,8 @@
+using strange.extensions.signal.impl;
+
+namespace IxlaRia
+{
+	public class OnSentDirectChatMessageSignal : Signal<ChatEventRecord>
+	{
+	}
+}

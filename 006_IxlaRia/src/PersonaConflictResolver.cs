@@ -1,0 +1,9 @@
+/// <summary>
+/// Settles a persona conflict by naming the persona to keep (PersonaConflictResolverWrapper).
+/// </summary>
+public interface PersonaConflictResolver
+{
+	void ResolveConflict(string activePersonaId);
+	bool IsInvalid { get; }
+	string[] GetConflictedPersonaIds();
+}

@@ -1,0 +1,303 @@
+// Stand-in for the Nimble SDK's identity service (Nexus: anonymous login, the player's persona and
+// display name, persona look-ups) and its DrateDor account service. In memory for the run: the
+// anonymous login makes one persona; look-ups answer from the personas this run knows.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using SimpleJSON;
+using UnityEngine;
+
+public class NimbleBridge_NexusPersona
+{
+	public string personaId;
+	public string displayName;
+}
+
+/// <summary>Settles a persona conflict by naming the persona to keep.</summary>
+public class NimbleBridge_NexusPersonaConflictResolver
+{
+	readonly string[] conflicted;
+	bool resolved;
+
+	internal NimbleBridge_NexusPersonaConflictResolver(string[] conflicted) { this.conflicted = conflicted; }
+
+	public bool IsInvalid { get { return resolved; } }
+	public string[] GetConflictedPersonaIds() { return conflicted; }
+
+	public void ResolveConflict(string activePersonaId)
+	{
+		resolved = true;
+		NimbleBridgeRuntime.World.Nexus.Activate(activePersonaId);
+	}
+}
+
+public class NimbleBridge_NexusService
+{
+	/// <summary>Login states; READY (3) once the anonymous login has a persona.</summary>
+	public enum Status { NONE, INITIALIZING, LOGGING_IN, READY }
+
+	public class StatusInfo
+	{
+		public Status status;
+	}
+
+	public class StatusUpdateListener
+	{
+		internal StatusUpdateCallback callback;
+	}
+
+	public delegate void PersonaConflictCallback(NimbleBridge_NexusPersonaConflictResolver resolver);
+	public delegate void PersonaCallback(NimbleBridge_NexusPersona persona, NimbleBridge_Error error);
+	public delegate void PersonasCallback(Dictionary<string, NimbleBridge_NexusPersona> personas, NimbleBridge_Error error);
+	public delegate void PersonaListCallback(NimbleBridge_NexusPersona[] personas, NimbleBridge_Error error);
+	public delegate void DisplayNameCallback(string displayName, NimbleBridge_Error error);
+	public delegate void StatusUpdateCallback(StatusInfo statusInfo);
+
+	const int MinNameLength = 3;
+	const int MaxNameLength = 20;
+	readonly List<StatusUpdateListener> listeners = new List<StatusUpdateListener>();
+	readonly List<NimbleBridge_NexusPersona> personas = new List<NimbleBridge_NexusPersona>();
+	readonly HashSet<string> authenticators = new HashSet<string>();
+	Status status = Status.NONE;
+	NimbleBridge_NexusPersona persona;
+	string accessToken;
+
+	public static NimbleBridge_NexusService GetComponent() { return NimbleBridgeRuntime.World.Nexus; }
+
+	/// <summary>Starts the anonymous login with the game's shared secret; the persona is ready on a later frame.</summary>
+	public NimbleBridge_Error Initialize(string anonymousSecret, PersonaConflictCallback conflictCallback)
+	{
+		if (string.IsNullOrEmpty(anonymousSecret))
+		{
+			return new NimbleBridge_Error(100, "Missing anonymous secret for this platform", "Nexus");
+		}
+		if (NimbleBridgeRuntime.FailOnce("nexus"))
+		{
+			return new NimbleBridge_Error(1001, "Network unavailable", "Nexus");
+		}
+		if (status != Status.NONE)
+		{
+			return NimbleBridge_Error.None();
+		}
+		SetStatus(Status.LOGGING_IN);
+		NimbleBridgeRuntime.Later(() =>
+		{
+			var id = "1000" + new System.Random().Next(100000000, 999999999);
+			persona = new NimbleBridge_NexusPersona { personaId = id, displayName = "Player" + id.Substring(id.Length - 10) };
+			personas.Add(persona);
+			accessToken = Guid.NewGuid().ToString("N");
+			authenticators.Add("AUTHENTICATOR_ANONYMOUS");
+			SetStatus(Status.READY);
+		});
+		return NimbleBridge_Error.None();
+	}
+
+	void SetStatus(Status value)
+	{
+		status = value;
+		foreach (var l in listeners.ToArray())
+		{
+			l.callback(GetStatusInfo());
+		}
+	}
+
+	internal void Activate(string personaId)
+	{
+		persona = personas.FirstOrDefault(p => p.personaId == personaId) ?? persona;
+	}
+
+	internal NimbleBridge_NexusPersona Find(string personaId) { return personas.FirstOrDefault(p => p.personaId == personaId); }
+
+	internal bool IsReady { get { return status == Status.READY; } }
+
+	internal string PersonaId { get { return persona != null ? persona.personaId : null; } }
+
+	static NimbleBridge_Error NotReady() { return new NimbleBridge_Error(1002, "Nexus not logged in", "Nexus"); }
+
+	public StatusInfo GetStatusInfo() { return new StatusInfo { status = status }; }
+	public NimbleBridge_NexusPersona GetPersona() { return persona; }
+	public string GetDisplayName() { return persona != null ? persona.displayName : null; }
+	public string GetAccessToken() { return accessToken; }
+	public HashSet<string> GetLoggedInAuthenticators() { return new HashSet<string>(authenticators); }
+
+	public StatusUpdateListener AddStatusUpdateListener(StatusUpdateCallback callback)
+	{
+		var listener = new StatusUpdateListener { callback = callback };
+		listeners.Add(listener);
+		return listener;
+	}
+
+	public void RemoveStatusUpdateListener(StatusUpdateListener listener) { listeners.Remove(listener); }
+
+	public void RequestPersona(PersonaCallback callback)
+	{
+		NimbleBridgeRuntime.Later(() => callback(persona, persona != null ? NimbleBridge_Error.None() : NotReady()));
+	}
+
+	/// <summary>The personas linked to the given ids of another authenticator (none are linked in this run).</summary>
+	public void RequestPersonaForFriends(string authenticatorType, HashSet<string> friendIds, PersonasCallback callback)
+	{
+		NimbleBridgeRuntime.Later(() => callback(new Dictionary<string, NimbleBridge_NexusPersona>(), IsReady ? NimbleBridge_Error.None() : NotReady()));
+	}
+
+	public void RequestPersonaForPersonaIds(HashSet<string> personaIds, PersonasCallback callback)
+	{
+		NimbleBridgeRuntime.Later(() => callback(personas.Where(p => personaIds.Contains(p.personaId)).ToDictionary(p => p.personaId), IsReady ? NimbleBridge_Error.None() : NotReady()));
+	}
+
+	public void RequestPersonaForDisplayName(string displayName, PersonaListCallback callback)
+	{
+		NimbleBridgeRuntime.Later(() => callback(personas.Where(p => string.Equals(p.displayName, displayName, StringComparison.OrdinalIgnoreCase)).ToArray(), IsReady ? NimbleBridge_Error.None() : NotReady()));
+	}
+
+	/// <summary>Sets the persona's name: 202/203 too short/long, 204 not letters, digits or '_', 201 taken, 1001 offline.</summary>
+	public void SetDisplayName(string displayName, DisplayNameCallback callback)
+	{
+		NimbleBridgeRuntime.Later(() =>
+		{
+			NimbleBridge_Error error = null;
+			var name = displayName ?? "";
+			if (persona == null)
+				error = NotReady();
+			else if (Application.internetReachability == NetworkReachability.NotReachable)
+				error = new NimbleBridge_Error(1001, "Network unavailable", "Nexus");
+			else if (name.Length < MinNameLength)
+				error = new NimbleBridge_Error(202, "Display name too short", "Nexus");
+			else if (name.Length > MaxNameLength)
+				error = new NimbleBridge_Error(203, "Display name too long", "Nexus");
+			else if (!name.All(c => c < 128 && (char.IsLetterOrDigit(c) || c == '_')))
+				error = new NimbleBridge_Error(204, "Display name not allowed", "Nexus");
+			else if (personas.Any(p => p != persona && string.Equals(p.displayName, name, StringComparison.OrdinalIgnoreCase)))
+				error = new NimbleBridge_Error(201, "Display name taken", "Nexus");
+			if (error == null)
+			{
+				persona.displayName = name;
+			}
+			callback(persona != null ? persona.displayName : null, error ?? NimbleBridge_Error.None());
+		});
+	}
+}
+
+/// <summary>
+/// The DrateDor account service: an email registers with a birth date and gets a code (the mail
+/// the player would get is written to the log); logging in with that code, or with a password,
+/// links the account to the persona.
+/// </summary>
+public class NimbleBridge_NexusDrateDorService
+{
+	public enum State { LOGGED_OUT, AWAITING_CODE, LOGGED_IN }
+
+	public delegate void RequestCallback(JSONNode data, NimbleBridge_Error error);
+
+	class Account
+	{
+		public string email;
+		public string code;
+		public string password;
+		public bool verified;
+	}
+
+	readonly Dictionary<string, Account> accounts = new Dictionary<string, Account>(StringComparer.OrdinalIgnoreCase);
+	State state = State.LOGGED_OUT;
+
+	public static NimbleBridge_NexusDrateDorService GetComponent() { return NimbleBridgeRuntime.World.DrateDor; }
+
+	public State GetState() { return state; }
+
+	static NimbleBridge_Error Fail(int code, string description)
+	{
+		return new NimbleBridge_Error(code, "{\"error\":\"invalid_request\",\"error_description\":\"" + description + "\"}", "DrateDor");
+	}
+
+	static JSONNode Data(Account account)
+	{
+		return JSON.Parse("{\"email\":\"" + account.email + "\",\"pid\":\"" + NimbleBridgeRuntime.World.Nexus.PersonaId + "\"}");
+	}
+
+	void SendCode(Account account)
+	{
+		account.code = new System.Random().Next(100000, 999999).ToString();
+		Debug.Log("NimbleBridge stand-in: mail to " + account.email + ": your DrateDor code is " + account.code);
+	}
+
+	public void RegisterEmail(string email, string dob, string languageCode, string countryCode, RequestCallback callback)
+	{
+		NimbleBridgeRuntime.Later(() =>
+		{
+			Account account;
+			DateTime birth;
+			if (string.IsNullOrEmpty(email) || !email.Contains("@"))
+				callback(null, Fail(400, "Invalid email format."));
+			else if (!DateTime.TryParse(dob, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out birth))
+				callback(null, Fail(400, "Invalid date format."));
+			else if (!NimbleBridge_AgeCompliance.isBirthdateCOPPACompliant(birth))
+				callback(null, Fail(403, "USER_UNDERAGE"));
+			else if (accounts.TryGetValue(email, out account))
+				callback(null, Fail(409, account.verified ? "REQUIRE_PASSWORD_OR_CODE" : "REQUIRE_CODE"));
+			else
+			{
+				account = new Account { email = email };
+				accounts[email] = account;
+				SendCode(account);
+				state = State.AWAITING_CODE;
+				callback(Data(account), NimbleBridge_Error.None());
+			}
+		});
+	}
+
+	public void LoginWithCode(string email, string code, RequestCallback callback)
+	{
+		NimbleBridgeRuntime.Later(() =>
+		{
+			Account account;
+			if (string.IsNullOrEmpty(email) || !email.Contains("@"))
+				callback(null, Fail(400, "Invalid email format."));
+			else if (!accounts.TryGetValue(email, out account) || account.code == null || account.code != code)
+				callback(null, Fail(401, "INVALID_CODE"));
+			else
+			{
+				account.verified = true;
+				account.code = null;
+				state = State.LOGGED_IN;
+				callback(Data(account), NimbleBridge_Error.None());
+			}
+		});
+	}
+
+	public void LoginWithPassword(string email, string password, RequestCallback callback)
+	{
+		NimbleBridgeRuntime.Later(() =>
+		{
+			Account account;
+			if (string.IsNullOrEmpty(email) || !email.Contains("@"))
+				callback(null, Fail(400, "Invalid email format."));
+			else if (!accounts.TryGetValue(email, out account) || account.password == null || account.password != password)
+				callback(null, Fail(401, "INVALID_PASSWORD"));
+			else
+			{
+				state = State.LOGGED_IN;
+				callback(Data(account), NimbleBridge_Error.None());
+			}
+		});
+	}
+
+	public void ResendRegistrationCode(string email, RequestCallback callback)
+	{
+		NimbleBridgeRuntime.Later(() =>
+		{
+			Account account;
+			if (!accounts.TryGetValue(email ?? "", out account))
+				callback(null, Fail(404, "user_status is invalid"));
+			else
+			{
+				SendCode(account);
+				callback(Data(account), NimbleBridge_Error.None());
+			}
+		});
+	}
+
+	public void Logout()
+	{
+		state = State.LOGGED_OUT;
+	}
+}
