@@ -4,11 +4,6 @@
 using System.Collections.Generic;
 using SimpleJSON;
 
-public class NimbleBridge_FacebookService
-{
-	public enum State { LoggedOut, LoggedIn }
-}
-
 public class NimbleBridge_Facebook2
 {
 	public enum State { LoggedOut, LoggedIn }

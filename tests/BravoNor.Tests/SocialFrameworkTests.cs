@@ -1,0 +1,177 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Carrot;
+using IxlaRia;
+using UnityEngine;
+using Xunit;
+
+namespace BravoNor.Tests
+{
+	/// <summary>
+	/// The social framework (IxlaRia) as the host starts it, against the Nimble SDK stand-in.
+	/// </summary>
+	public class SocialFrameworkTests : Scene, IDisposable
+	{
+		readonly List<string> log = new List<string>();
+
+		public SocialFrameworkTests()
+		{
+			Environment.SetEnvironmentVariable("NIMBLE_FAIL_ONCE", null);
+			UnityEngine.Application.logMessageReceived += OnLog;
+		}
+
+		void OnLog(string message, string stackTrace, LogType type) { log.Add(message); }
+
+		public new void Dispose()
+		{
+			UnityEngine.Application.logMessageReceived -= OnLog;
+			Environment.SetEnvironmentVariable("NIMBLE_FAIL_ONCE", null);
+			base.Dispose();
+		}
+
+		static IxlaRiaInterface StartHost()
+		{
+			Host.Host.Start();
+			return GameObject.Find("IxlaRiaInterface").GetComponent<IxlaRiaInterface>();
+		}
+
+		static bool RunUntilBootstrapDone(IxlaRiaInterface ixlaRia, int maxFrames = 200)
+		{
+			var done = false;
+			ixlaRia.GetSignal<BootstrapDoneSignal>().AddListener(() => done = true);
+			return EngineLoop.RunUntil(() => done, maxFrames);
+		}
+
+		[Fact]
+		public void HostStartRunsTheBootFlowFromLaunchToBootstrapDone()
+		{
+			var ixlaRia = StartHost();
+			Assert.IsType<IxlaRiaDefaultContext>(ixlaRia.context);
+
+			Assert.True(RunUntilBootstrapDone(ixlaRia));
+			EngineLoop.RunFrames(3);
+
+			var persona = NimbleBridge_NexusService.GetComponent().GetPersona();
+			Assert.Equal(persona.personaId, IxlaRiaUser.StaticPersonaID);
+			Assert.Equal(persona.displayName, ixlaRia.GetPersonaName());
+			var status = ixlaRia.GetServiceStatus();
+			Assert.True(status.NimbleInitializeInvoked);
+			Assert.True(status.FriendsAndInvitesFetched);
+			Assert.False(ixlaRia.GetInstance<BootstrapController>().IsConnectionInProgress);
+			Assert.True(ixlaRia.GetInstance<NimbleMessagingService>().IsMessagingServiceConnected);
+			Assert.Equal(UserPresenceStandardStatusID.Online, ixlaRia.PresenceGetPlayerCurrent().StatusID);
+			Assert.Contains("=> Nimble persona: " + persona.personaId + " (" + persona.displayName + ")", log);
+		}
+
+		[Fact]
+		public void AFailedSetupIsRetriedAndTheBootFlowStillCompletes()
+		{
+			Environment.SetEnvironmentVariable("NIMBLE_FAIL_ONCE", "nexus,messaging");
+			var ixlaRia = StartHost();
+			var messagingFailures = 0;
+			ixlaRia.GetSignal<SetupMessagingServiceFailedSignal>().AddListener(() => messagingFailures++);
+
+			Assert.True(RunUntilBootstrapDone(ixlaRia));
+
+			Assert.Single(log, line => line.StartsWith("=> Nimble Initialize Error"));
+			Assert.Equal(1, messagingFailures);
+			Assert.True(ixlaRia.GetServiceStatus().NimbleInitializeFailedWithoutIdentityInvoked);
+			Assert.True(ixlaRia.GetInstance<NimbleMessagingService>().IsMessagingServiceConnected);
+			Assert.Equal(NimbleBridge_NexusService.GetComponent().GetPersona().personaId, IxlaRiaUser.StaticPersonaID);
+		}
+
+		/// <summary>An interface that does not start the social services by itself.</summary>
+		static IxlaRiaInterface StartWithoutSocial()
+		{
+			return new GameObject("IxlaRiaInterface").AddComponent<IxlaRiaInterface>();
+		}
+
+		[Fact]
+		public void NoEmbedStartEndsInTheDisabledFlowWithoutTheSocialServices()
+		{
+			var ixlaRia = StartWithoutSocial();
+			var disabledDone = false;
+			ixlaRia.GetSignal<StartDisabledSocialFlowSignal>().AddListener(() => disabledDone = true);
+			ixlaRia.GetSignal<BootstrapDoneSignal>().AddListener(() => Assert.Fail("the social flow ran"));
+
+			ixlaRia.SocialStartService(SocialStartConfig.NoEmbed);
+
+			Assert.True(EngineLoop.RunUntil(() => disabledDone, 100));
+			EngineLoop.RunFrames(5);
+			Assert.False(ixlaRia.GetInstance<IIxlaRiaConfig>().SocialSystemEnabled);
+			Assert.Equal(NimbleBridge_NexusService.GetComponent().GetPersona().personaId, ixlaRia.GetInstance<IxlaRiaUser>().PersonaID);
+			Assert.False(ixlaRia.GetInstance<NimbleMessagingService>().IsMessagingServiceConnected);
+			Assert.False(ixlaRia.GetInstance<BootstrapController>().IsConnectionInProgress);
+			IxlaRiaConfig.Instance.SocialSystemEnabled = true;
+		}
+
+		[Fact]
+		public void BootstrapRetriesWaitLongerEachTimeUntilReset()
+		{
+			var runner = new CoroutineRunner { contextView = new GameObject("Runner") };
+			runner.PostConstruct();
+			var retried = new RetrySetupPresenceServiceSignal();
+			var controller = new BootstrapController { RoutineRunner = runner, RetrySetupPresenceServiceSignal = retried };
+			var delays = new List<float>();
+			float asked = 0;
+			retried.AddListener(() => delays.Add(Time.time - asked));
+			Action retry = () =>
+			{
+				asked = Time.time;
+				controller.RetrySetupPresenceService();
+				var count = delays.Count;
+				EngineLoop.RunUntil(() => delays.Count > count, 100);
+			};
+
+			retry();
+			retry();
+			retry();
+			controller.ResetRetryDelayAndAttempts();
+			retry();
+
+			var expected = new[] { 0.5f, 0.75f, 1.125f, 0.5f };
+			Assert.Equal(expected.Length, delays.Count);
+			for (var i = 0; i < expected.Length; i++)
+			{
+				Assert.InRange(delays[i], expected[i] - 0.01f, expected[i] + 0.11f);
+			}
+		}
+
+		[Fact]
+		public void UserInstanceAndStaticPropertiesShareTheirValues()
+		{
+			var user = new IxlaRiaUser();
+			user.PersonaID = "1000123";
+			user.IsCoppaCompliant = true;
+			user.PlayerPresence = UserPresence.CreateDefault_Busy();
+			Assert.Equal("1000123", IxlaRiaUser.StaticPersonaID);
+			Assert.True(IxlaRiaUser.StaticIsCoppaCompliant);
+			Assert.Equal(UserPresenceStandardStatusID.Busy, IxlaRiaUser.StaticPlayerPresence.StatusID);
+
+			IxlaRiaUser.StaticPlayerFBName = "Ann";
+			IxlaRiaUser.StaticIsCoppaCompliant = false;
+			Assert.Equal("Ann", new IxlaRiaUser().PlayerFBName);
+			Assert.False(user.IsCoppaCompliant);
+		}
+
+		[Fact]
+		public void TheCheatMenuIsBuiltOnceTheCheatManagerExists()
+		{
+			var ixlaRia = StartWithoutSocial();
+			EngineLoop.RunFrames(3);
+			Assert.False(CarrotCheatManager.Exists);
+
+			ixlaRia.gameObject.AddComponent<CarrotCheatManager>();
+			EngineLoop.RunFrames(3);
+
+			var database = CarrotCheatManager.Instance.CommandDatabase;
+			Assert.Equal(new[] { "Name Entry", "Simple Persona", "Reset", "Display Cached Persona", "Coppa" },
+				database.OpenPath("IxlaRiaTestMain", "Persona").Commands.Select(c => c.Name).ToArray());
+			Assert.Contains("Fetch Friends", database.OpenPath("IxlaRiaTestMain", "Friends").Commands.Select(c => c.Name));
+			var coppa = (CheatToggle)database.OpenPath("IxlaRiaTestMain", "Persona").FindGroup("Coppa").Commands[0];
+			coppa.OnActivate("Persona~Coppa");
+			Assert.Equal(coppa.Value, IxlaRiaUser.StaticIsCoppaCompliant);
+		}
+	}
+}
