@@ -14,6 +14,7 @@ namespace BravoNor.Tests
 	public class SocialFrameworkTests : Scene, IDisposable
 	{
 		readonly List<string> log = new List<string>();
+		readonly List<string> exceptions = new List<string>();
 
 		public SocialFrameworkTests()
 		{
@@ -21,10 +22,18 @@ namespace BravoNor.Tests
 			UnityEngine.Application.logMessageReceived += OnLog;
 		}
 
-		void OnLog(string message, string stackTrace, LogType type) { log.Add(message); }
+		void OnLog(string message, string stackTrace, LogType type)
+		{
+			log.Add(message);
+			if (type == LogType.Exception)
+			{
+				exceptions.Add(message);
+			}
+		}
 
 		public new void Dispose()
 		{
+			Assert.Empty(exceptions);
 			UnityEngine.Application.logMessageReceived -= OnLog;
 			Environment.SetEnvironmentVariable("NIMBLE_FAIL_ONCE", null);
 			base.Dispose();
@@ -139,6 +148,21 @@ namespace BravoNor.Tests
 		}
 
 		[Fact]
+		public void ViewSetVisibilityOpensTheLayersView()
+		{
+			var ixlaRia = StartWithoutSocial();
+			EngineLoop.RunFrames(1);
+
+			ixlaRia.ViewSetVisibility(SocialViewLayer.NameEntry, new SocialViewVisibilityParams(SocialViewLayerAction.Show));
+			EngineLoop.RunFrames(2);
+
+			var view = GameObject.Find("IxlaRiaInterface/AntViewRoot/NameEntryPrefab(Clone)");
+			Assert.NotNull(view);
+			Assert.NotNull(view.GetComponent<NameEntryMediator>());
+			Assert.True(ixlaRia.ViewHasAnyOpen());
+		}
+
+		[Fact]
 		public void UserInstanceAndStaticPropertiesShareTheirValues()
 		{
 			var user = new IxlaRiaUser();
@@ -172,6 +196,13 @@ namespace BravoNor.Tests
 			var coppa = (CheatToggle)database.OpenPath("IxlaRiaTestMain", "Persona").FindGroup("Coppa").Commands[0];
 			coppa.OnActivate("Persona~Coppa");
 			Assert.Equal(coppa.Value, IxlaRiaUser.StaticIsCoppaCompliant);
+
+			var showSocialButton = database.OpenPath("IxlaRiaTestMain", "Social").Commands.First(c => c.Name == "Show Social Button");
+			showSocialButton.OnActivate("Social~Show Social Button");
+			EngineLoop.RunFrames(1);
+			var button = GameObject.Find("IxlaRiaInterface/AntViewRoot/SocialButton(Clone)");
+			Assert.NotNull(button);
+			Assert.NotNull(button.GetComponent<SocialButtonMediator>());
 		}
 	}
 }

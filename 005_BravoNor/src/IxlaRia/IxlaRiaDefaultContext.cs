@@ -73,6 +73,10 @@ namespace IxlaRia
             injectionBinder.Bind<ChallengeManager>().ToSingleton();
             injectionBinder.Bind<NimbleTracking>().To<NimbleTrackingWrapper>().ToSingleton();
             injectionBinder.Bind<IxlaRiaLifecycleEventHandler>().ToSingleton();
+            injectionBinder.Bind<IxlaRiaTelemetryModel>().ToSingleton();
+            injectionBinder.Bind<PlayerNameValidatorService>().ToSingleton();
+            injectionBinder.Bind<FacebookNameValidatorService>().ToSingleton();
+            injectionBinder.Bind<PlayerChatValidatorService>().ToSingleton();
 
             injectionBinder.Bind<OnChatMessageReceivedSignal>().ToSingleton();
             injectionBinder.Bind<OnSentDirectChatMessageSignal>().ToSingleton();
@@ -90,6 +94,18 @@ namespace IxlaRia
             injectionBinder.Bind<OnFacebookFriendsFetchedSignal>().ToSingleton();
             injectionBinder.Bind<OnSuccessfullyAddedFriendsAndInvitesToDatabaseSignal>().ToSingleton();
             injectionBinder.Bind<FriendInviteReceivedSignal>().ToSingleton();
+            injectionBinder.Bind<FriendScreenSetVisibilitySignal>().ToSingleton();
+            injectionBinder.Bind<OnChatUnreadMessageCountChangedSignal>().ToSingleton();
+            injectionBinder.Bind<StartFetchDataForIdentityReconciliationSignal>().ToSingleton();
+            injectionBinder.Bind<SocialSoftRestartStartedSignal>().ToSingleton();
+            injectionBinder.Bind<SocialGamePlayerAgeChangedSignal>().ToSingleton();
+            injectionBinder.Bind<IdentitySetReconciliationScreenAllowedSignal>().ToSingleton();
+            injectionBinder.Bind<OnCompleteFetchDataForIdentityReconciliationSignal>().ToSingleton();
+            injectionBinder.Bind<FetchSocialDataSignal>().ToSingleton();
+            injectionBinder.Bind<IdentityPersonaReconcileConflictDueToGameCenterSignal>().ToSingleton();
+            injectionBinder.Bind<IdentitySettingsSetVisibilitySignal>().ToSingleton();
+            injectionBinder.Bind<IdentityPersonaConflictResolverSetVisibilitySignal>().ToSingleton();
+            injectionBinder.Bind<ChallengeShowScreenSignal>().ToSingleton();
         }
 
         /// <summary>
@@ -98,6 +114,7 @@ namespace IxlaRia
         private void BindCommands()
         {
             commandBinder.Bind<SocialStartSignal>().To<SocialStartCommand>();
+            commandBinder.Bind<SocialViewsSetVisibilitySignal>().To<SocialViewsSetVisibilityCommand>();
             commandBinder.Bind<CachePlayerIdentitySignal>().To<CachePlayerIdentityCommand>();
             commandBinder.Bind<InboxNotificationServiceConnectSignal>().To<InboxNotificationServiceConnectCommand>();
             commandBinder.Bind<FriendsFetchInvitesSignal>().To<FriendsFetchInvitesCommand>();
