@@ -49,6 +49,12 @@ namespace IxlaRia
             {
                 IxlaRiaWrapper.ServiceStatus.NimbleInitializeInvoked = true;
                 OnNimbleInitializeInvokedSignal.Dispatch();
+                if (IxlaRiaWrapper.NimbleNexus.IsReady)
+                {
+                    // Logged in by an earlier flow: the ready signal will not come again.
+                    NimbleNexusReadySignal.RemoveListener(OnNexusReady);
+                    OnNexusReady();
+                }
                 return;
             }
             NimbleNexusReadySignal.RemoveListener(OnNexusReady);
