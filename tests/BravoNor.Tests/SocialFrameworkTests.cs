@@ -163,6 +163,39 @@ namespace BravoNor.Tests
 		}
 
 		[Fact]
+		public void EveryCheatOfTheMenuRunsWithoutFailing()
+		{
+			StartHost();
+			EngineLoop.RunFrames(40);
+			var categories = new[] { " Connection", "Persona", "Identity", "Friends", "Presence", "Social", "Facebook", "DrateDor", "Challenge", "Chat", "Inbox" };
+			var failed = new List<string>();
+			foreach (var category in categories)
+			{
+				Activate(CarrotCheatManager.Instance.CommandDatabase.OpenPath("IxlaRiaTestMain", category), category, failed);
+			}
+			Assert.Empty(failed);
+		}
+
+		void Activate(CheatCommandGroup group, string path, List<string> failed)
+		{
+			foreach (var command in group.Commands.ToArray())
+			{
+				if (command is CheatCommandGroup subGroup)
+				{
+					Activate(subGroup, path + CheatPath.PathSeparator + command.Name, failed);
+				}
+				else if (command.Name != "Crash Game" && command.Name != "Create Exception")
+				{
+					var before = exceptions.Count;
+					command.OnActivate(path);
+					EngineLoop.RunFrames(15);
+					failed.AddRange(exceptions.Skip(before).Select(e => command.Name + ": " + e));
+					exceptions.RemoveRange(before, exceptions.Count - before);
+				}
+			}
+		}
+
+		[Fact]
 		public void UserInstanceAndStaticPropertiesShareTheirValues()
 		{
 			var user = new IxlaRiaUser();

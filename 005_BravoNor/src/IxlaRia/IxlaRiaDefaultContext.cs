@@ -74,6 +74,7 @@ namespace IxlaRia
             injectionBinder.Bind<NimbleTracking>().To<NimbleTrackingWrapper>().ToSingleton();
             injectionBinder.Bind<IxlaRiaLifecycleEventHandler>().ToSingleton();
             injectionBinder.Bind<IxlaRiaTelemetryModel>().ToSingleton();
+            injectionBinder.Bind<PlayerChatController>().ToSingleton();
             injectionBinder.Bind<PlayerNameValidatorService>().ToSingleton();
             injectionBinder.Bind<FacebookNameValidatorService>().ToSingleton();
             injectionBinder.Bind<PlayerChatValidatorService>().ToSingleton();
@@ -106,6 +107,10 @@ namespace IxlaRia
             injectionBinder.Bind<IdentitySettingsSetVisibilitySignal>().ToSingleton();
             injectionBinder.Bind<IdentityPersonaConflictResolverSetVisibilitySignal>().ToSingleton();
             injectionBinder.Bind<ChallengeShowScreenSignal>().ToSingleton();
+            injectionBinder.Bind<LogoutFromFacebookSignalSuccessful>().ToSingleton();
+            injectionBinder.Bind<IdentityFakeConflictSignal>().ToSingleton();
+            injectionBinder.Bind<FriendScreenCheatAddEntrySignal>().ToSingleton();
+            injectionBinder.Bind<ChatShowViewSignal>().ToSingleton();
         }
 
         /// <summary>
@@ -115,6 +120,11 @@ namespace IxlaRia
         {
             commandBinder.Bind<SocialStartSignal>().To<SocialStartCommand>();
             commandBinder.Bind<SocialViewsSetVisibilitySignal>().To<SocialViewsSetVisibilityCommand>();
+            commandBinder.Bind<InboxFetchMessagesSignal>().To<InboxFetchMessagesCommand>();
+            commandBinder.Bind<InboxClearInboxMessagesSignal>().To<InboxClearInboxMessagesCommand>();
+            commandBinder.Bind<InboxDeleteMessageSignal>().To<InboxDeleteMessageCommand>();
+            commandBinder.Bind<FriendAddScreenShowSignal>().To<FriendAddScreenShowCommand>();
+            commandBinder.Bind<FriendRemoveScreenShowSignal>().To<FriendRemoveScreenShowCommand>();
             commandBinder.Bind<CachePlayerIdentitySignal>().To<CachePlayerIdentityCommand>();
             commandBinder.Bind<InboxNotificationServiceConnectSignal>().To<InboxNotificationServiceConnectCommand>();
             commandBinder.Bind<FriendsFetchInvitesSignal>().To<FriendsFetchInvitesCommand>();

@@ -585,14 +585,14 @@ namespace IxlaRia
 		}
 
 		/// <summary>
-		/// Adds inbox messages whose content is not valid message JSON.
+		/// Adds inbox messages whose content is no well-formed message (no format, text or actions).
 		/// </summary>
 		public void Cheat_CreateMalformedInboxMessages(int count)
 		{
 			for (int i = 0; i < count; i++)
 			{
 				FakeInboxMessageCount++;
-				GetInboxDatabase().Add(new InboxRecord("debug-" + FakeInboxMessageCount, "{\"Format\":", true));
+				GetInboxDatabase().Add(new InboxRecord("debug-" + FakeInboxMessageCount, "{\"TemplateId\":\"malformed\"}", true));
 			}
 			Cheat_UpdateInboxJsonDisplay();
 		}
