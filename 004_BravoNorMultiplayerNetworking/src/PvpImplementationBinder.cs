@@ -13,7 +13,7 @@ namespace BravoNor.Multiplayer.Networking
 {
     /// <summary>
     /// Binds what the classes of the PvP binders inject: the server's URLs, the transport, JSON
-    /// and protobuf serialization, the main-thread router, the match flow and the identity seam.
+    /// and protobuf serialization, the main-thread router, the match flow and the signed-in identity.
     /// The game's own state and local services come from the game's context.
     /// </summary>
     public class PvpImplementationBinder
@@ -38,7 +38,7 @@ namespace BravoNor.Multiplayer.Networking
             binder.Bind<CancelableDelayHandler>().To<RoutineDelayHandler>().ToSingleton();
             binder.Bind<ServerRequestErrorLogger>().To<ChannelServerRequestErrorLogger>().ToSingleton();
             binder.Bind<MatchmakingStateUpdateHandler>().Bind<GameStateUpdateHandler>().To<PvpFlowHandler>().ToSingleton();
-            binder.Bind<AuthedIdentityProvider>().Bind<AuthTokenProvider>().To<SocialIdentitySeam>().ToSingleton();
+            binder.Bind<AuthedIdentityProvider>().Bind<AuthTokenProvider>().To<SocialIdentityProvider>().ToSingleton();
             binder.Bind<BuildInfoProvider>().Bind<PlatformProvider>().Bind<AssetBundleInfoProvider>().To<ApplicationVersionInfo>().ToSingleton();
             binder.Bind<InvalidDeckExecutable>().To<InvalidDeckExecutable>();
             binder.Bind<DeckValidationFailCounter>().ToSingleton();

@@ -1,5 +1,5 @@
-// Stand-in for the game engine's UI layout components: they keep the values the code sets; there
-// is no layout pass.
+// Stand-in for the game engine's UI layout components and scroll rect: they keep the values the
+// code sets; there is no layout pass, so a forced rebuild has nothing to do.
 namespace UnityEngine.UI
 {
 	public interface ILayoutController
@@ -35,5 +35,13 @@ namespace UnityEngine.UI
 	{
 		public static void MarkLayoutForRebuild(RectTransform rect) { }
 		public static void ForceRebuildLayoutImmediate(RectTransform layoutRoot) { }
+	}
+
+	public class ScrollRect : EventSystems.UIBehaviour
+	{
+		[SerializeField] float m_VerticalNormalizedPosition = 1f;
+
+		/// <summary>0 is the bottom of the scroll range, 1 the top.</summary>
+		public float verticalNormalizedPosition { get { return m_VerticalNormalizedPosition; } set { m_VerticalNormalizedPosition = Mathf.Clamp01(value); } }
 	}
 }

@@ -218,7 +218,7 @@ namespace BravoNor.Tests
 			Assert.True(RunUntil(() => plant.Logged("Matchmaking failed")));
 			Assert.Contains("Matchmaking failed: 400 DataFormation the selection has no player id (" + serverUrl + "/matchmaking/v1/makeMatch)", plant.Log);
 
-			// Without the social framework's identity the requests carry no token or persona.
+			// Without a signed-in identity the requests carry no token or persona.
 			var anonymous = Client(null, FactionType.Zombie);
 			anonymous.Get<IMatchmakingClient>().FindMatchAsync();
 			Assert.True(RunUntil(() => anonymous.Logged("Matchmaking failed")));
@@ -303,10 +303,7 @@ namespace BravoNor.Tests
 			var client = new TestClient(((BravoNor.Application.AppContext)root.GetComponent<AppRoot>().context).injectionBinder);
 			var binder = client.Binder;
 			binder.Bind<ChannelLogger>().ToValue(client);
-			if (persona != null)
-			{
-				binder.Bind<AuthedIdentityProvider>().Bind<AuthTokenProvider>().ToValue(new TestIdentity(persona));
-			}
+			binder.Bind<AuthedIdentityProvider>().Bind<AuthTokenProvider>().ToValue(new TestIdentity(persona));
 			binder.Bind<ISyncCoordinator>().ToValue(client.Sync);
 			binder.Bind<GameModel>().ToValue(client.Game);
 			binder.Bind<EntityModel>().ToValue(new EntityModel());
@@ -369,8 +366,8 @@ namespace BravoNor.Tests
 		class TestIdentity(string persona) : AuthedIdentityProvider, AuthTokenProvider
 		{
 			public string GetIdentity() { return persona; }
-			public bool HasIdentity() { return true; }
-			public string GetCurrentAuthToken() { return "token-" + persona; }
+			public bool HasIdentity() { return persona != null; }
+			public string GetCurrentAuthToken() { return persona == null ? null : "token-" + persona; }
 		}
 
 		/// <summary>The player data sync: records the levels asked for, runs OnSync, then the completion actions.</summary>

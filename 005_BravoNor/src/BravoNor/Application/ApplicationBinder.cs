@@ -30,7 +30,7 @@ namespace BravoNor.Application
 			injectionBinder.Bind<ChannelLogger>().To<UnityChannelLogger>().ToSingleton().CrossContext();
 			injectionBinder.Bind<AsyncScheduler>().ToSingleton().CrossContext();
 			injectionBinder.Bind<WaitForSecondsFactory>().ToSingleton().CrossContext();
-			injectionBinder.Bind<NimbleNetwork>().ToSingleton().CrossContext();
+			injectionBinder.Bind<NimbleNetwork>().To<NimbleNetworkWrapper>().ToSingleton().CrossContext();
 			injectionBinder.Bind<WifiEventSubject>().ToSingleton().CrossContext();
 			injectionBinder.Bind<FileSystem>().ToSingleton().CrossContext();
 			injectionBinder.Bind<FilePaths>().ToSingleton().CrossContext();
