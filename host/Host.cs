@@ -22,6 +22,7 @@ namespace Host
 		{
 			BundleServer.FileServer.Start();
 			new GameObject("ApplicationRoot").AddComponent<AppRoot>();
+			GameObject.Find("ApplicationRoot").AddComponent<BravoNor.Common.ShitThatDoesntBelongInUnityScreenLoader>();
 		}
 
 		public static int Main(string[] args)

@@ -1,4 +1,5 @@
 namespace BravoNor.Engine {
     public enum PvpMode {
+        Casual
     }
 }

@@ -265,7 +265,7 @@ namespace UnityEngine
 
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static bool GetKey(KeyCode key) { return down.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return down.Contains(key); }
+		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
 		public static bool GetMouseButtonDown(int button) { return false; }
 		public static bool GetMouseButton(int button) { return false; }
 		public static bool GetMouseButtonUp(int button) { return false; }

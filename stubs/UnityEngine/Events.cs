@@ -1,6 +1,7 @@
 // Stand-in for the game engine's UnityEvent and UnityAction: listeners added in code, and the
 // persistent calls a prefab sets (m_PersistentCalls: a list of {m_Target: a node of the prefab,
-// m_TargetType: the component on it, m_MethodName, optional m_StringArgument}), invoked first.
+// m_TargetType: the component on it, m_MethodName, optional m_StringArgument or m_ObjectArgument,
+// a node whose component of the method's parameter type is passed}), invoked first.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,6 +20,7 @@ namespace UnityEngine.Events
 		public string m_TargetType;
 		public string m_MethodName;
 		public string m_StringArgument;
+		public Object m_ObjectArgument;
 
 		internal void Invoke(object[] eventArgs)
 		{
@@ -32,12 +34,16 @@ namespace UnityEngine.Events
 			{
 				return;
 			}
-			var args = m_StringArgument != null ? new object[] { m_StringArgument } : eventArgs;
+			var args = m_StringArgument != null ? new object[] { m_StringArgument } : m_ObjectArgument != null ? new object[] { m_ObjectArgument } : eventArgs;
 			var method = target.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
 				.FirstOrDefault(m => m.Name == m_MethodName && m.GetParameters().Length == args.Length);
 			if (method == null)
 			{
 				throw new MissingMethodException(target.GetType().Name, m_MethodName);
+			}
+			if (m_ObjectArgument is Component argument && !method.GetParameters()[0].ParameterType.IsInstanceOfType(argument))
+			{
+				args = new object[] { argument.GetComponent(method.GetParameters()[0].ParameterType) };
 			}
 			method.Invoke(target, args);
 		}

@@ -58,16 +58,19 @@ namespace BravoNor.Tests
 		public void StartShowsInitScreenAndHudThenCachesEveryBundleAndLoadsTheMenuSoundBank()
 		{
 			Start();
+			EngineLoop.RunFrames(2);
+			Assert.Contains("InitScreenUI [Canvas, InitScreenView, InitScreenViewMediator]", Host.Host.Tree());
 
 			RunUntil(() => DownloadComplete);
 			EngineLoop.RunFrames(2);
 
 			var tree = Host.Host.Tree();
-			Assert.Contains("InitScreenUI [Canvas, InitScreenView, InitScreenViewMediator]", tree);
+			Assert.DoesNotContain("InitScreenUI", tree);
+			Assert.Contains("LandingScreen [Canvas, AndroidBackButtonHandler, LandingScreenView]", tree);
 			Assert.Contains("TopHUD [Canvas, HudView]", tree);
 			Assert.Contains("BottomHUD [BottomHudView, BottomHudViewMediator]", tree);
 			Assert.True(Find("TopHUD/BottomHUD/StoreButton").GetComponent<UnityEngine.UI.Button>().interactable);
-			Assert.True(Caching.IsVersionCached("localization", Hash128.Parse("6c6f63616c697a6174696f6e00000001")));
+			Assert.True(Caching.IsVersionCached("localization", Hash128.Parse("6c6f63616c697a6174696f6e00000002")));
 			Assert.True(Caching.IsVersionCached("soundbanks/menu", Hash128.Parse("736f756e6462616e6b736d656e750001")));
 			Assert.True(SoundEngine.IsBankLoaded("menu"));
 			Assert.True(File.Exists(Path.Combine(DataFolder, "AssetBundles", "1", "AssetPathsManifest")));
@@ -131,7 +134,7 @@ namespace BravoNor.Tests
 
 			binder.GetInstance<PopScreensSignal>().Dispatch(1);
 			EngineLoop.RunFrames(3);
-			Assert.Equal("Splash", loader.GetCurrentScreenName());
+			Assert.Equal("LandingScreen", loader.GetCurrentScreenName());
 			Assert.Null(Find("ComingSoon"));
 		}
 

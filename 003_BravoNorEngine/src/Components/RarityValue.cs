@@ -1,10 +1,18 @@
 namespace BravoNor.Engine.Components {
+    /// <summary>
+    /// R0 (Common) is the most common; the named spellings stand for the R values in order.
+    /// </summary>
     public enum RarityValue {
         R0,
         R1,
         R2,
         R3,
         R4,
-        Event
+        Event,
+        Common = R0,
+        Rare = R1,
+        Epic = R2,
+        Legendary = R3,
+        Gold = R4
     }
 }

@@ -1,3 +1,19 @@
+using System;
+using System.Collections.Generic;
+
 namespace BravoNor.Engine.Data {
-    public class LocalData { }
+    /// <summary>
+    /// What the device remembers between runs: the cards and heroes the player has seen, when
+    /// each hero's default deck was last rebuilt or a rebuild last suggested, and the PvP choices.
+    /// </summary>
+    public class LocalData {
+        public HashSet<int> SeenCards = new HashSet<int>();
+        public HashSet<int> SeenCardCopies = new HashSet<int>();
+        public HashSet<string> SeenHeroes = new HashSet<string>();
+        public Dictionary<string, DateTime> LastDeckRefreshedForHero = new Dictionary<string, DateTime>();
+        public Dictionary<string, DateTime> LastDeckRefreshSuggestedForHero = new Dictionary<string, DateTime>();
+        public DateTime LastReceivedNewCards;
+        public PvpMode PvpMode;
+        public FactionType PvpFaction;
+    }
 }

@@ -1,3 +1,5 @@
 namespace BravoNor.Engine.Utilities {
-    public class PlayerParameters { }
+    public class PlayerParameters {
+        public FactionType Faction;
+    }
 }

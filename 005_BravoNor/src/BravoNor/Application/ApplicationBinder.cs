@@ -1,14 +1,27 @@
 using BravoNor.Audio;
+using BravoNor.CardInspection;
 using BravoNor.ComingSoonScreen;
 using BravoNor.Common;
+using BravoNor.Core.Services;
+using BravoNor.Core.Utilities;
+using BravoNor.CustomDeckList;
 using BravoNor.Common.AssetBundles;
 using BravoNor.CopernicusEvents;
 using BravoNor.Engine;
 using BravoNor.Game;
 using BravoNor.HeadQuarters;
+using BravoNor.HeroSelect;
+using BravoNor.Identity;
+using BravoNor.Inventory;
+using BravoNor.LandingScreen;
+using BravoNor.LocalDataStore;
 using BravoNor.Multiplayer.Networking;
+using BravoNor.Progression;
+using BravoNor.PVP;
+using BravoNor.Quests;
 using BravoNor.SplashScreen;
 using BravoNor.Store;
+using BravoNor.Tutorial;
 using BravoNor.UI;
 using BravoNor.Utilities;
 using strange.extensions.command.api;
@@ -69,6 +82,47 @@ namespace BravoNor.Application
 			injectionBinder.Bind<StringLoader>().To<TextAssetStringLoader>().ToSingleton().CrossContext();
 			injectionBinder.Bind<LocalizedStringReader>().To<AssetBundleLocalizedStringReader>().ToSingleton().CrossContext();
 			injectionBinder.Bind<LocalizationMapper>().ToSingleton().CrossContext();
+
+			// The player's cards, heroes and decks, hero select, the team builder and the collection.
+			injectionBinder.Bind<DeckDataService>().To<LocalResourceGameDataProvider>().ToSingleton().ToName("FileLoaderServiceForScriptRefillDeckDataService");
+			injectionBinder.Bind<CardDataProvider>().Bind<HeroDataService>().Bind<DeckDataService>().To<LocalResourceGameDataProvider>().ToSingleton();
+			injectionBinder.Bind<PlayerInventoryHolder>().ToSingleton();
+			injectionBinder.Bind<NewCardDataProvider>().To<LocalNewCardDataProvider>().ToSingleton();
+			injectionBinder.Bind<LocalDataProvider>().ToSingleton();
+			injectionBinder.Bind<UserService>().ToSingleton();
+			injectionBinder.Bind<ThrottleLookup>().ToSingleton();
+			injectionBinder.Bind<ProgressionUtility>().ToSingleton();
+			injectionBinder.Bind<CustomDeckListProvider>().To<CustomDeckListProviderImpl>().ToSingleton();
+			injectionBinder.Bind<CustomDeckListConverter>().ToSingleton();
+			injectionBinder.Bind<LocalCustomDeckListPersister>().ToSingleton();
+			injectionBinder.Bind<CustomDeckValidator>().ToSingleton();
+			injectionBinder.Bind<AutoDeckBuilder>().ToSingleton();
+			injectionBinder.Bind<UnlockedHeroesSelector>().ToSingleton();
+			injectionBinder.Bind<PvpSelectionInitializer>().ToSingleton();
+			injectionBinder.Bind<GameConfig>().ToSingleton();
+			// Hero select is reached from the landing screen's Play, which sets up a PvP match.
+			injectionBinder.Bind<MatchType>().ToValue(MatchType.Pvp);
+			// There is no campaign in this build, so no campaign node's config to grab.
+			injectionBinder.Bind<CurrentNodeConfigGrabber>().ToValue(null);
+			injectionBinder.Bind<ConfigDataProviderDecider>().To<ConfigDataProviderDecider>();
+			injectionBinder.Bind<GameTypeSignalDecider>().ToSingleton();
+			injectionBinder.Bind<CardViewFactory>().ToSingleton();
+			injectionBinder.Bind<CardInHandSpriteLoaderInterface>().To<LocalResourceCardInHandSpriteLoader>().ToSingleton();
+			injectionBinder.Bind<HeroViewFromGuidFactory>().ToSingleton();
+			injectionBinder.Bind<HeroSelectScreenCardViewFactory>().ToSingleton();
+			injectionBinder.Bind<CardInspectionOverlayLoadableScreen>().To<CardInspectionOverlayLoadableScreen>();
+			injectionBinder.Bind<GenericYesNoMessageBoxLoadableScreen>().To<GenericYesNoMessageBoxLoadableScreen>();
+			injectionBinder.Bind<HeroSelectScreenVisibleSignal>().ToSingleton();
+			injectionBinder.Bind<TeamBuilderVisibleSignal>().ToSingleton();
+			injectionBinder.Bind<SelectAndEditDeckSignal>().ToSingleton();
+			injectionBinder.Bind<CustomDeckDeletedSignal>().ToSingleton();
+			injectionBinder.Bind<FinalizeDeckSignal>().ToSingleton();
+			injectionBinder.Bind<TutorialOverlayedSignal>().ToSingleton();
+			injectionBinder.Bind<AutoBuildDeckQuestSignal>().ToSingleton();
+			injectionBinder.Bind<SaveTeamQuestSignal>().ToSingleton();
+			// The store and PvP matchmaking are not in this build: nothing runs on these yet.
+			injectionBinder.Bind<ShowStoreSignal>().ToSingleton();
+			injectionBinder.Bind<StartPvpMatchmakingSignal>().ToSingleton();
 		}
 
 		protected override void BindCommands(ICommandBinder commandBinder)
@@ -88,6 +142,7 @@ namespace BravoNor.Application
 			commandBinder.Bind<AssetBundleDownloadCompleteSignal>()
 				.To<LoadMenuSoundBankCommand>()
 				.To<EnableBottomHudCommand>()
+				.To<DispatchShowWhateverIsAfterTheSplashScreenSignalCommand>()
 				.InSequence();
 
 			commandBinder.Bind<PopScreensSignal>().To<PopScreensCommand>();
@@ -100,6 +155,18 @@ namespace BravoNor.Application
 			commandBinder.Bind<BackOutOfHeadQuartersSignal>().To<BackOutOfHeadQuartersCommand>();
 			commandBinder.Bind<PushTopHudConfigSignal>().To<PushTopHudConfigCommand>();
 			commandBinder.Bind<PopTopHudConfigSignal>().To<PopTopHudConfigCommand>();
+
+			commandBinder.Bind<ShowWhateverIsAfterTheSplashScreenSignal>().To<ShowLandingScreenCommand>();
+			commandBinder.Bind<ShowLandingScreenSignal>().To<ShowLandingScreenCommand>();
+			commandBinder.Bind<ShowHeroSelectSignal>().To<ShowHeroSelectScreenCommand>();
+			commandBinder.Bind<ShowTeamBuilderSignal>()
+				.To<AddTutorialCardsForTeamBuilderCommand>()
+				.To<ShowTeamBuilderCommand>()
+				.InSequence();
+			commandBinder.Bind<ShowDeleteTeamConfirmSignal>().To<ShowDeleteTeamConfirmationCommand>();
+			commandBinder.Bind<AddCardsToLocalPlayerInventorySignal>().To<AddCardsToLocalPlayerInventoryCommand>();
+			commandBinder.Bind<ShowCardInspectionOverlaySignal>().To<ShowCardInspectionOverlayCommand>();
+			commandBinder.Bind<ShowGenericYesNoMessageBoxSignal>().To<ShowGenericYesNoMessageBoxCommand>();
 		}
 
 		protected override void BindMediators(IMediationBinder mediationBinder)
@@ -111,6 +178,12 @@ namespace BravoNor.Application
 			mediationBinder.Bind<TeamTooSmallPopupView>().To<TeamTooSmallPopupViewMediator>();
 			mediationBinder.Bind<ZombieHeadquartersNarrativeScreenView>().To<ZombieHeadquartersNarrativeScreenViewMediator>();
 			mediationBinder.Bind<PrologueNarrativeView>().To<PrologueNarrativeViewMediator>();
+			mediationBinder.Bind<PlantHeadquartersNarrativeScreenView>().To<PlantHeadquartersNarrativeScreenViewMediator>();
+			mediationBinder.Bind<HeroSelectScreenView>().To<HeroSelectScreenViewMediator>();
+			mediationBinder.Bind<DeckChoiceScreenView>().To<DeckChoiceScreenViewMediator>();
+			mediationBinder.Bind<DeleteTeamConfirmScreenView>().To<DeleteTeamConfirmScreenViewMediator>();
+			mediationBinder.Bind<TeamBuilderScreenView>().To<TeamBuilderScreenViewMediator>();
+			mediationBinder.Bind<CardBookView>().To<CardBookViewMediator>();
 		}
 	}
 }

@@ -20,6 +20,8 @@ namespace BravoNor.Common
 
 		public ScreenConfig ScreenConfig = new ScreenConfig();
 
+		public bool EnableTouchScript;
+
 		private readonly Signal ScreenReadySignal = new Signal();
 
 		/// <summary>
@@ -83,7 +85,7 @@ namespace BravoNor.Common
 
 		public bool WantsTouchScript()
 		{
-			return false;
+			return EnableTouchScript;
 		}
 
 		public string GetName()

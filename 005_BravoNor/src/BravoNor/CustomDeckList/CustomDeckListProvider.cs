@@ -17,10 +17,10 @@ namespace BravoNor.CustomDeckList
 		List<BravoNor.Engine.Data.CustomDeckList> GetDeckListsForHero(string heroId);
 
 		/// <summary>
-		/// Clears a deck by name.
+		/// Clears a deck by the file name it is kept under.
 		/// </summary>
-		/// <param name="deckName">Deck name.</param>
-		void ClearDeckAndPersist(string deckName);
+		/// <param name="deckFileName">Deck file name.</param>
+		void ClearDeckAndPersist(string deckFileName);
 
 		/// <summary>
 		/// Clears all decks.

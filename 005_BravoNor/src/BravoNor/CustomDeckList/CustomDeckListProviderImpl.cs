@@ -58,12 +58,11 @@ namespace BravoNor.CustomDeckList
             LocalCustomDeckListPersister.Write(HeroDeckLists);
         }
 
-        public void ClearDeckAndPersist(string deckName)
+        public void ClearDeckAndPersist(string deckFileName)
         {
             if (HeroDeckLists == null) HeroDeckLists = LocalCustomDeckListPersister.LoadOrCreate();
-            // Despite the parameter name, this removes by DeckFileName, and only the first match
-            // across all heroes.
-            FindAndRemove(deckName);
+            // Removes only the first match across all heroes.
+            FindAndRemove(deckFileName);
             LocalCustomDeckListPersister.Write(HeroDeckLists);
         }
 

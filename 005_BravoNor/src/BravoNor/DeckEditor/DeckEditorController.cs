@@ -480,7 +480,7 @@ namespace BravoNor.DeckEditor
 					flyingCardStarter.CaptureArbitraryLocation(deviceScreenRatio);
 					flyingCardStarter.StartFlight(
 						DeckEditorView.CardFlyingTime,
-						DeckEditorView.CardFlyingTime,
+						DeckEditorView.CardFlyingFadeOutTime,
 						DeckEditorView.CardFlyingTweenType);
 				}
 			}

@@ -88,6 +88,22 @@ namespace BravoNor.Game
         {
             return HERO_PREFIX + heroId + NAME_POSTFIX;
         }
+
+        /// <summary>
+        /// The name a hero's automatically built deck is shown under, e.g. "Rose's Team".
+        /// </summary>
+        public static string GetDefaultDeckName(string heroName)
+        {
+            return heroName + "'s Team";
+        }
+
+        /// <summary>
+        /// The file name a hero's automatically built deck is kept under, e.g. "Default_Rose".
+        /// </summary>
+        public static string GetDefaultDeckFileName(string heroId)
+        {
+            return "Default_" + heroId;
+        }
     }
 
     /// <summary>

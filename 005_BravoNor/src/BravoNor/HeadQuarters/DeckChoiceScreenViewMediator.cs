@@ -48,7 +48,7 @@ namespace BravoNor.HeadQuarters
         /// Remembered from the trash press so the delete confirmation, which carries no data, knows
         /// which deck to remove.
         /// </summary>
-        private string SelectedDeckName;
+        private string SelectedDeckFileName;
 
         public override void OnRegister()
         {
@@ -81,20 +81,19 @@ namespace BravoNor.HeadQuarters
 			this.ScreenLoader.PopScreensAndShowPrevious(1);
 
 			List<CustomDeckList> deckLists = this.CustomDeckListProvider.GetDeckListsForHero(GameConfig.PlayerSelectionData.HeroId);
-			// Matched by display name, so two decks sharing a name would resolve to the first one.
-			CustomDeckList selectedDeckList = deckLists.Find(list => list.DeckName == SelectedDeckName);
+			CustomDeckList selectedDeckList = deckLists.Find(list => list.DeckFileName == SelectedDeckFileName);
 
 			// If the deleted deck was the selected one, selection moves to the deck before it, or
-			// to index 0 when it was first. Example: deleting index 2 selects index 1.
+			// to the one after it when it was first. Example: deleting index 2 selects index 1.
 			if (GameConfig.PlayerSelectionData.DeckId == selectedDeckList.DeckFileName)
 			{
-				int previousDeckIndex = Mathf.Max(0, deckLists.IndexOf(selectedDeckList) - 1);
+				int deletedDeckIndex = deckLists.IndexOf(selectedDeckList);
+				int previousDeckIndex = deletedDeckIndex > 0 ? deletedDeckIndex - 1 : 1;
 				GameConfig.PlayerSelectionData.DeckId = deckLists[previousDeckIndex].DeckFileName;
 			}
 
-			// Removes the entry from the returned list before the rebuild reads the provider
-			// again.
-			deckLists.Remove(selectedDeckList);
+			// Removes and saves before the rebuild reads the provider again.
+			this.CustomDeckListProvider.ClearDeckAndPersist(selectedDeckList.DeckFileName);
 			this.BuildButtons();
 		}
 
@@ -139,7 +138,7 @@ namespace BravoNor.HeadQuarters
 
 	    private void OnTrashPressed(DeckChoiceButton button)
 		{
-			this.SelectedDeckName = button.DeckName.text;
+			this.SelectedDeckFileName = this.DeckSlots.Find(s => s.Button == button).DeckList.DeckFileName;
 			this.ShowDeleteTeamConfirmSignal.Dispatch();
 		}
 

@@ -12,7 +12,6 @@ using BravoNor.Engine;
 using BravoNor.Engine.Components;
 using BravoNor.Engine.Data;
 using BravoNor.Game;
-using BravoNor.Game.TopCardMechanics;
 using BravoNor.HeadQuarters;
 using BravoNor.Identity;
 using BravoNor.Inventory;
@@ -424,8 +423,8 @@ namespace BravoNor.HeroSelect
 
             ShowCardInspectionOverlaySignal.Dispatch(new CardInspectionOverlayConfig
             {
-                CardsToBeViewed = cardIds,
-                InitiallyViewedCardIndex = 0,
+                ItemsToBeViewed = cardIds.ConvertAll(id => new InspectionItem(id)),
+                InitiallyViewedItemIndex = 0,
                 Wrapping = false
             });
         }
@@ -498,8 +497,8 @@ namespace BravoNor.HeroSelect
         {
             ShowCardInspectionOverlaySignal.Dispatch(new CardInspectionOverlayConfig
             {
-                CardsToBeViewed = cardGuids,
-                InitiallyViewedCardIndex = indexInList,
+                ItemsToBeViewed = cardGuids.ConvertAll(id => new InspectionItem(id)),
+                InitiallyViewedItemIndex = indexInList,
                 Wrapping = false
             });
         }
@@ -628,7 +627,7 @@ namespace BravoNor.HeroSelect
 
         private void SetHeroLabelText(string heroId)
         {
-            var localizedHeroName = HeroUnlocked(heroId) ? LocalizationMapper.TranslateString(HeroTextConstants.GetName(heroId)) : "???";
+            var localizedHeroName = HeroUnlocked(heroId) ? LocalizationMapper.TranslateString(HeroTextConstants.GetNameLocKey(heroId)) : "???";
             View.SetHeroName(localizedHeroName);
         }
             
@@ -643,7 +642,7 @@ namespace BravoNor.HeroSelect
             var potentiallyValidDeck = SelectedDeckIds.ContainsKey(heroId) 
                 ? SelectedDeckIds[heroId] : string.Empty;
             var deckId = GetValidDeckIdForHero(heroId, potentiallyValidDeck);
-            ShowDeckForHero(heroId, potentiallyValidDeck, deckId);
+            ShowDeckForHero(heroId, LocalizedDefaultDeckName(heroId), deckId);
         }
         #endregion
 
@@ -817,7 +816,7 @@ namespace BravoNor.HeroSelect
         #region Handling deck/hero changes
 
         private string LocalizedDefaultDeckName(string heroId) {
-            return HeroTextConstants.GetDefaultDeckName(LocalizationMapper.TranslateString(HeroTextConstants.GetName(heroId)));
+            return HeroTextConstants.GetDefaultDeckName(LocalizationMapper.TranslateString(HeroTextConstants.GetNameLocKey(heroId)));
         }
 
         private BravoNor.Engine.Data.CustomDeckList GetDefaultDeck(string heroId) {

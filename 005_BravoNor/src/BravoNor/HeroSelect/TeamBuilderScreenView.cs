@@ -1,5 +1,4 @@
 using BravoNor.CardInspection;
-using BravoNor.Core.ConfigData.CsvModels;
 using BravoNor.Core.Utilities;
 using BravoNor.Game;
 using BravoNor.UI;

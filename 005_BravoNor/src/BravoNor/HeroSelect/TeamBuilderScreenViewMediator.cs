@@ -18,7 +18,6 @@ using BravoNor.Quests;
 using BravoNor.UI;
 using BravoNor.HeroSelect;
 using TouchScript.Gestures;
-using TouchScript.Gestures.Simple;
 using strange.extensions.mediation.impl;
 namespace BravoNor.HeroSelect{
 /// <summary>
@@ -198,6 +197,11 @@ public class TeamBuilderScreenViewMediator : Mediator
 		View.TapGesture.Tapped -= TapGestureOnTapped;
 		View.ReleaseGesture.Released -= ReleaseGestureOnReleased;
 		View.OnAutoFillButtonTappedSignal.RemoveListener(OnAutoFillButtonPressed);
+		View.OnPowersActivated.RemoveListener(OnPowerButtonTapped);
+		View.OnTeamActivated.RemoveListener(OnTeamButtonTapped);
+		View.OnCurveButtonTappedSignal.RemoveListener(OnCurveButtonTapped);
+		View.OnDoneButtonTappedSignal.RemoveListener(OnDoneButtonTapped);
+		View.OnTrashButtonTappedSignal.RemoveListener(OnTrashButtonTapped);
 		CustomDeckDeletedSignal.RemoveListener(OnDeckDeleted);
 		View.OnNameButtonTappedSignal.RemoveListener(OnNameButtonTapped);
 		View.OnShowAllButtonTappedSignal.RemoveListener(OnShowAllToggle);
@@ -442,7 +446,7 @@ public class TeamBuilderScreenViewMediator : Mediator
 		if (tappedView != null)
 		{
 			BravoNor.CardInspection.CardInspectionOverlayConfig config = new BravoNor.CardInspection.CardInspectionOverlayConfig();
-			config.CardsToBeViewed = new System.Collections.Generic.List<int> { GetCardInfo(tappedView).Guid };
+			config.ItemsToBeViewed = new System.Collections.Generic.List<BravoNor.CardInspection.InspectionItem> { new BravoNor.CardInspection.InspectionItem(GetCardInfo(tappedView).Guid) };
 			config.Wrapping = false;
 			ShowCardInspectionOverlaySignal.Dispatch(config);
 		}

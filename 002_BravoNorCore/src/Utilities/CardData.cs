@@ -1,0 +1,27 @@
+using BravoNor.Engine;
+using BravoNor.Engine.Components;
+
+namespace BravoNor.Core.Utilities
+{
+	/// <summary>
+	/// One card's fixed data: its id (Guid), the names its art and text are found by, faction,
+	/// class colour, rarity, set, kind, the stats shown on it and what it sells for.
+	/// </summary>
+	public class CardData
+	{
+		public int Guid;
+		public string PrefabName;
+		public string BaseId;
+		public FactionType Faction;
+		public CardColor Color;
+		public RarityValue Rarity;
+		public string Set;
+		public bool IsPower;
+		public bool IsFighter;
+		public bool IgnoreDeckLimit;
+		public int DisplaySunCost;
+		public int DisplayAttack;
+		public int DisplayHealth;
+		public int CraftingSell;
+	}
+}

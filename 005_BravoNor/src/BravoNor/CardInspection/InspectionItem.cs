@@ -1,0 +1,26 @@
+namespace BravoNor.CardInspection
+{
+	/// <summary>
+	/// One thing the inspection overlay can show: a card (by id) or a hero (by id).
+	/// </summary>
+	public class InspectionItem
+	{
+		public readonly int CardId;
+		public readonly string HeroId;
+
+		public InspectionItem(int cardId)
+		{
+			CardId = cardId;
+		}
+
+		public InspectionItem(string heroId)
+		{
+			HeroId = heroId;
+		}
+
+		public bool IsHero
+		{
+			get { return HeroId != null; }
+		}
+	}
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+namespace BravoNor.Common
+{
+	/// <summary>
+	/// The spinner shown while something is loading.
+	/// </summary>
+	public class AssetLoadingSpinnerView : MonoBehaviour
+	{
+		public void Show()
+		{
+			gameObject.SetActive(true);
+		}
+
+		public void Hide()
+		{
+			gameObject.SetActive(false);
+		}
+	}
+}

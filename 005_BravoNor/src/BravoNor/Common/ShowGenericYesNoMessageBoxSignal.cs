@@ -1,0 +1,8 @@
+using strange.extensions.signal.impl;
+
+namespace BravoNor.Common
+{
+	public class ShowGenericYesNoMessageBoxSignal : Signal<GenericYesNoMessageBoxParameters>
+	{
+	}
+}

@@ -1,0 +1,7 @@
+namespace BravoNor.Game
+{
+	public enum IdleType
+	{
+		IdleRegular
+	}
+}

@@ -1,0 +1,8 @@
+using strange.extensions.signal.impl;
+
+namespace BravoNor.LandingScreen
+{
+	public class ShowLandingScreenSignal : Signal
+	{
+	}
+}

@@ -1,0 +1,8 @@
+using strange.extensions.signal.impl;
+
+namespace BravoNor.Store
+{
+	public class ShowStoreSignal : Signal<StoreTab>
+	{
+	}
+}

@@ -1,0 +1,10 @@
+namespace BravoNor.Store
+{
+	/// <summary>
+	/// The store tab to open on.
+	/// </summary>
+	public enum StoreTab
+	{
+		Default
+	}
+}

@@ -1,0 +1,15 @@
+// Stand-in for the game engine's rect-transform helpers: screen and world points are the same
+// here (the camera stand-in maps one to the other unchanged).
+namespace UnityEngine
+{
+	public static class RectTransformUtility
+	{
+		/// <summary>True when the point lies in the rect's world corners.</summary>
+		public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam)
+		{
+			var corners = new Vector3[4];
+			rect.GetWorldCorners(corners);
+			return screenPoint.x >= corners[0].x && screenPoint.x <= corners[2].x && screenPoint.y >= corners[0].y && screenPoint.y <= corners[2].y;
+		}
+	}
+}
