@@ -277,7 +277,8 @@ namespace UnityEngine
 				var active = go.activeInHierarchy;
 				foreach (var g in go.SelfAndDescendants().Reverse().ToArray())
 				{
-					foreach (var c in g.components.ToArray())
+					// The transform goes last: a component's OnDestroy may still walk up the tree.
+					foreach (var c in g.components.Skip(1).Append(g.components[0]).ToArray())
 					{
 						DestroyComponent(c, active && g.activeInHierarchy);
 					}
