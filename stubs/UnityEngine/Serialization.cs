@@ -134,8 +134,26 @@ namespace UnityEngine
 		{
 			foreach (var f in SerializedFields(from.GetType()))
 			{
-				f.SetValue(to, CopyValue(f.GetValue(from), f.FieldType, map));
+				// A field of a type the engine does not serialize (a signal, a delegate, a plain
+				// class) keeps the value the copy's initializer gave it.
+				if (IsSerializableType(f.FieldType))
+				{
+					f.SetValue(to, CopyValue(f.GetValue(from), f.FieldType, map));
+				}
 			}
+		}
+
+		static bool IsSerializableType(Type t)
+		{
+			if (t.IsArray)
+			{
+				return IsSerializableType(t.GetElementType());
+			}
+			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+			{
+				return IsSerializableType(t.GetGenericArguments()[0]);
+			}
+			return t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || IsSerializableClass(t);
 		}
 
 		static object CopyValue(object value, Type type, Dictionary<Object, Object> map)

@@ -37,3 +37,15 @@ namespace UnityEngine.UI
 		public static void ForceRebuildLayoutImmediate(RectTransform layoutRoot) { }
 	}
 }
+
+namespace UnityEngine.UI
+{
+	public class VerticalLayoutGroup : EventSystems.UIBehaviour
+	{
+		public float spacing;
+	}
+
+	public class ContentSizeFitter : EventSystems.UIBehaviour
+	{
+	}
+}

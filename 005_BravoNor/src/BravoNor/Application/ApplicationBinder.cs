@@ -1,10 +1,14 @@
 using BravoNor.Audio;
 using BravoNor.CardInspection;
+using BravoNor.CollectionScreen;
 using BravoNor.ComingSoonScreen;
 using BravoNor.Common;
 using BravoNor.Core.Services;
 using BravoNor.Core.Utilities;
+using BravoNor.Crafting;
 using BravoNor.CustomDeckList;
+using BravoNor.DeckEditor;
+using BravoNor.DeckEditor.Selector;
 using BravoNor.Common.AssetBundles;
 using BravoNor.CopernicusEvents;
 using BravoNor.Engine;
@@ -120,7 +124,18 @@ namespace BravoNor.Application
 			injectionBinder.Bind<TutorialOverlayedSignal>().ToSingleton();
 			injectionBinder.Bind<AutoBuildDeckQuestSignal>().ToSingleton();
 			injectionBinder.Bind<SaveTeamQuestSignal>().ToSingleton();
-			// The store and PvP matchmaking are not in this build: nothing runs on these yet.
+			injectionBinder.Bind<DeckEditorLoadableScreen>().To<DeckEditorLoadableScreen>();
+			injectionBinder.Bind<CollectionScreenController>().To<CollectionScreenController>();
+			injectionBinder.Bind<CollectionScreenDataProvider>().To<CollectionScreenDataProvider>();
+			injectionBinder.Bind<ExcessCardsDataProvider>().To<ExcessCardsDataProviderImpl>().ToSingleton();
+			injectionBinder.Bind<DeckEditorDeckValidator>().ToSingleton();
+			injectionBinder.Bind<SellAllCardsSucceededSignal>().ToSingleton();
+			// The store, PvP matchmaking, the deck selector, the colour descriptions and the
+			// recycling screen are not in this build: nothing runs on these yet.
+			injectionBinder.Bind<ShowRecycleExtraCardsScreenSignal>().ToSingleton();
+			injectionBinder.Bind<ShowDeckSelectorScreenSignal>().ToSingleton();
+			injectionBinder.Bind<ShowCardColorDescriptionSignal>().ToSingleton();
+			injectionBinder.Bind<LockedItemSignal>().ToSingleton();
 			injectionBinder.Bind<ShowStoreSignal>().ToSingleton();
 			injectionBinder.Bind<StartPvpMatchmakingSignal>().ToSingleton();
 		}
@@ -167,6 +182,7 @@ namespace BravoNor.Application
 			commandBinder.Bind<AddCardsToLocalPlayerInventorySignal>().To<AddCardsToLocalPlayerInventoryCommand>();
 			commandBinder.Bind<ShowCardInspectionOverlaySignal>().To<ShowCardInspectionOverlayCommand>();
 			commandBinder.Bind<ShowGenericYesNoMessageBoxSignal>().To<ShowGenericYesNoMessageBoxCommand>();
+			commandBinder.Bind<ShowCollectionScreenSignal>().To<ShowCollectionScreenCommand>();
 		}
 
 		protected override void BindMediators(IMediationBinder mediationBinder)

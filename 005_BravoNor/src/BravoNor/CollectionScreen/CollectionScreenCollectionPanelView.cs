@@ -3,7 +3,7 @@ using BravoNor.Common;
 using BravoNor.Crafting;
 using BravoNor.DeckEditor;
 using BravoNor.Engine;
-using BravoNor.Engine.Cards;
+using BravoNor.HeroSelect;
 using BravoNor.Engine.Components;
 using BravoNor.UI;
 using strange.extensions.signal.impl;

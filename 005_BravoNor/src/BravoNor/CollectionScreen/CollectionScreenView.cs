@@ -24,7 +24,7 @@ namespace BravoNor.CollectionScreen
         [NonSerialized]
         public Signal OnDecksButtonTapped = new Signal();
 
-        public List<DeckHeaderHeroConfig> HeroConfigs = new List<DeckHeaderHeroConfig>();
+        public List<DeckHeaderHeroSelectionPanelHeroConfig> HeroConfigs = new List<DeckHeaderHeroSelectionPanelHeroConfig>();
 
         public List<DeckEditorCardSorter.SortInstruction> NewGroupSortOrder = new List<DeckEditorCardSorter.SortInstruction>();
 

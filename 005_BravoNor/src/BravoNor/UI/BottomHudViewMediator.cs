@@ -1,3 +1,4 @@
+using BravoNor.CollectionScreen;
 using BravoNor.Social;
 using BravoNor.Store;
 using BravoNor.Utilities;
@@ -10,16 +11,19 @@ namespace BravoNor.UI
   {
     [Inject] public BottomHudView View { private get; set; }
     [Inject] public EnableBottomHudSignal EnableBottomHudSignal { private get; set; }
+    [Inject] public ShowCollectionScreenSignal ShowCollectionScreenSignal { private get; set; }
 
     public override void OnRegister ()
     {
       // Only enabling is wired here, so nothing in this mediator disables the HUD again.
       EnableBottomHudSignal.AddListener(EnableBottomHud);
+      View.CollectionButtonView.Button.onClick.AddListener(ShowCollectionScreenSignal.Dispatch);
     }
 
     public override void OnRemove ()
     {
       EnableBottomHudSignal.RemoveListener(EnableBottomHud);
+      View.CollectionButtonView.Button.onClick.RemoveListener(ShowCollectionScreenSignal.Dispatch);
     }
 
     private void EnableBottomHud ()

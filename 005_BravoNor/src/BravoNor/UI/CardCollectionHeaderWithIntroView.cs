@@ -1,4 +1,3 @@
-using _Always.Scripts.Application;
 using BravoNor.Utilities;
 using UnityEngine;
 using UnityEngine.UI;

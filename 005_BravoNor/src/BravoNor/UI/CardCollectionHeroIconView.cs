@@ -1,4 +1,3 @@
-using _Always.Scripts.Application;
 using BravoNor.HeroSelect;
 using strange.extensions.signal.impl;
 using TMPro;

@@ -1,0 +1,28 @@
+using System;
+using UnityEngine;
+
+namespace BravoNor.Utilities
+{
+	/// <summary>
+	/// The game's way to start tweens: value tweens on LeanTween, owned by a game object.
+	/// </summary>
+	public class TweenFactory
+	{
+		private static readonly TweenFactory Instance = new TweenFactory();
+
+		public static TweenFactory GetInstance()
+		{
+			return Instance;
+		}
+
+		public LTDescr Value(GameObject gameObject, Action<float> onUpdate, float from, float to, float time)
+		{
+			return LeanTween.value(gameObject, onUpdate, from, to, time);
+		}
+
+		public LTDescr Value(GameObject gameObject, Action<Color> onUpdate, Color from, Color to, float time)
+		{
+			return LeanTween.value(gameObject, onUpdate, from, to, time);
+		}
+	}
+}
