@@ -14,6 +14,7 @@ using BravoNor.CopernicusEvents;
 using BravoNor.Engine;
 using BravoNor.Game;
 using BravoNor.HeadQuarters;
+using BravoNor.HeroReward;
 using BravoNor.HeroSelect;
 using BravoNor.Identity;
 using BravoNor.Inventory;
@@ -102,6 +103,7 @@ namespace BravoNor.Application
 			injectionBinder.Bind<CustomDeckValidator>().ToSingleton();
 			injectionBinder.Bind<AutoDeckBuilder>().ToSingleton();
 			injectionBinder.Bind<UnlockedHeroesSelector>().ToSingleton();
+			injectionBinder.Bind<UnlockedStarterCardFinder>().ToSingleton();
 			injectionBinder.Bind<PvpSelectionInitializer>().ToSingleton();
 			injectionBinder.Bind<GameConfig>().ToSingleton();
 			// Hero select is reached from the landing screen's Play, which sets up a PvP match.
