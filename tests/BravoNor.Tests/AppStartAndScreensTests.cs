@@ -156,14 +156,16 @@ namespace BravoNor.Tests
 		public void TransitionsQueuedInOneFrameRunInOrderAndAPoppedScreenIsNeverShown()
 		{
 			var binder = Start();
+			RunUntil(() => DownloadComplete);
+			EngineLoop.RunFrames(3);
 			var loader = binder.GetInstance<ScreenLoader>();
 			var shown = new System.Collections.Generic.List<string>();
 			binder.GetInstance<ScreenTransitionFinishedSignal>().AddListener(screen => shown.Add(screen.Name));
 
-			loader.OverlayScreenAsync(Screen(binder, "LandingScreen", "Prefabs/UI/ComingSoon"));
+			loader.OverlayScreenAsync(Screen(binder, "ComingSoon", "Prefabs/UI/ComingSoon"));
 			loader.OverlayScreenAsync(Screen(binder, "HeadQuarters", "Prefabs/UI/ContentLocked"));
 			EngineLoop.RunFrames(6);
-			Assert.Equal(new[] { "Splash", "LandingScreen", "HeadQuarters" }, shown);
+			Assert.Equal(new[] { "ComingSoon", "HeadQuarters" }, shown);
 
 			loader.OverlayScreenAsync(Screen(binder, "Narrative", "Prefabs/UI/ComingSoon"));
 			loader.PopScreens(1);
@@ -171,8 +173,9 @@ namespace BravoNor.Tests
 			Assert.Equal("LandingScreen", loader.GetCurrentScreenName());
 
 			EngineLoop.RunFrames(6);
-			Assert.Equal(new[] { "Splash", "LandingScreen", "HeadQuarters", "LandingScreen" }, shown);
-			Assert.NotNull(Find("LandingScreen/ComingSoon"));
+			Assert.Equal(new[] { "ComingSoon", "HeadQuarters", "LandingScreen" }, shown);
+			Assert.NotNull(Find("LandingScreen/LandingScreen"));
+			Assert.Null(Find("ComingSoon"));
 			Assert.Null(Find("HeadQuarters"));
 			Assert.Null(Find("Narrative"));
 		}
