@@ -142,7 +142,7 @@ namespace BravoNor.Game
 
                 if (cardInHandEntityId == inspectedEntity.Id)
                 {
-                    config.InitiallyViewedItemIndex = handIndex;
+                    config.InitiallyViewedItemIndex = config.ItemsToBeViewed.Count - 1;
                 }
             }
         }
@@ -182,7 +182,7 @@ namespace BravoNor.Game
 
                 if (cardMulliganEntityId == inspectedEntity.Id)
                 {
-                    config.InitiallyViewedItemIndex = cardIndex;
+                    config.InitiallyViewedItemIndex = config.ItemsToBeViewed.Count - 1;
                 }
             }
         }
@@ -193,6 +193,31 @@ namespace BravoNor.Game
         private bool IsCardInLane(Entity cardEntity)
         {
             return cardEntity.HasComponent<LaneElement>();
+        }
+
+        /// <summary>
+        /// Appends the inspectable cards of every lane, lane by lane in board order, each lane's
+        /// environment after its cards, and opens on the inspected card.
+        /// </summary>
+        private void FillWithInspectableCardsInLanes(CardInspectionOverlayConfig config, Entity inspectedEntity)
+        {
+            var lanes = PlayableLocationEntityFinder.FindLanes();
+            LocationSorter.SortLanes(lanes);
+
+            var cardEntities = new List<Entity>();
+            foreach (var lane in lanes)
+            {
+                AddEntitiesInLane(lane, cardEntities);
+            }
+
+            foreach (var cardEntity in cardEntities)
+            {
+                config.ItemsToBeViewed.Add(new InspectionItem(EntityModel.GetComponentByEntityId<Card>(cardEntity.Id).Guid));
+                if (cardEntity.Id == inspectedEntity.Id)
+                {
+                    config.InitiallyViewedItemIndex = config.ItemsToBeViewed.Count - 1;
+                }
+            }
         }
 
         /// <summary>
