@@ -28,7 +28,9 @@ namespace Host
 		public static void Start()
 		{
 			BundleServer.FileServer.Start();
-			new GameObject("ApplicationRoot").AddComponent<AppRoot>();
+			var app = new GameObject("ApplicationRoot");
+			app.AddComponent<AppRoot>();
+			app.AddComponent<BravoNor.Common.ShitThatDoesntBelongInUnityScreenLoader>();
 
 			var social = new GameObject("IxlaRiaInterface");
 			social.SetActive(false);

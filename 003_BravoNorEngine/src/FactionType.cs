@@ -1,12 +1,18 @@
 namespace BravoNor.Engine {
     /// <summary>
-    /// The two sides; the upper-case spellings some callers use name the same values.
+    /// The side a hero or card belongs to. The code spells the two sides several ways (Plant,
+    /// Plants, PLANT, plants ...); each spelling is the same value.
     /// </summary>
     public enum FactionType {
         None,
         Plant,
         Zombie,
+        chosenOne,
+        invalid,
+        Plants = Plant,
         PLANT = Plant,
-        ZOMBIE = Zombie
+        plants = Plant,
+        ZOMBIE = Zombie,
+        zombies = Zombie
     }
 }

@@ -35,8 +35,20 @@ namespace UnityEngine
 		/// <summary>The root GameObjects of the scene.</summary>
 		public static GameObject[] GetRoots() { return Roots.ToArray(); }
 
-		/// <summary>Runs an action on the main thread at the start of the next frame (safe from any thread).</summary>
-		public static void Post(Action action) { mainThread.Enqueue(action); }
+		static int generation;
+
+		/// <summary>Runs an action on the main thread at the start of the next frame (safe from any thread); dropped if the scene is reset first.</summary>
+		public static void Post(Action action)
+		{
+			var posted = generation;
+			mainThread.Enqueue(() =>
+			{
+				if (posted == generation)
+				{
+					action();
+				}
+			});
+		}
 
 		internal static void AddRoot(GameObject go) { if (!roots.Contains(go)) roots.Add(go); }
 		internal static void RemoveRoot(GameObject go) { roots.Remove(go); }
@@ -60,6 +72,7 @@ namespace UnityEngine
 			timed.Clear();
 			destroyQueue.Clear();
 			while (mainThread.TryDequeue(out _)) { }
+			generation++;
 			Input.Clear();
 			Time.Reset();
 			lastTick = RealTime;
@@ -277,7 +290,8 @@ namespace UnityEngine
 				var active = go.activeInHierarchy;
 				foreach (var g in go.SelfAndDescendants().Reverse().ToArray())
 				{
-					foreach (var c in g.components.ToArray())
+					// The transform goes last: a component's OnDestroy may still walk up the tree.
+					foreach (var c in g.components.Skip(1).Append(g.components[0]).ToArray())
 					{
 						DestroyComponent(c, active && g.activeInHierarchy);
 					}

@@ -58,16 +58,19 @@ namespace BravoNor.Tests
 		public void StartShowsInitScreenAndHudThenCachesEveryBundleAndLoadsTheMenuSoundBank()
 		{
 			Start();
+			EngineLoop.RunFrames(2);
+			Assert.Contains("InitScreenUI [Canvas, InitScreenView, InitScreenViewMediator]", Host.Host.Tree());
 
 			RunUntil(() => DownloadComplete);
 			EngineLoop.RunFrames(2);
 
 			var tree = Host.Host.Tree();
-			Assert.Contains("InitScreenUI [Canvas, InitScreenView, InitScreenViewMediator]", tree);
+			Assert.DoesNotContain("InitScreenUI", tree);
+			Assert.Contains("LandingScreen [Canvas, AndroidBackButtonHandler, LandingScreenView]", tree);
 			Assert.Contains("TopHUD [Canvas, HudView]", tree);
 			Assert.Contains("BottomHUD [BottomHudView, BottomHudViewMediator]", tree);
 			Assert.True(Find("TopHUD/BottomHUD/StoreButton").GetComponent<UnityEngine.UI.Button>().interactable);
-			Assert.True(Caching.IsVersionCached("localization", Hash128.Parse("6c6f63616c697a6174696f6e00000001")));
+			Assert.True(Caching.IsVersionCached("localization", Hash128.Parse("6c6f63616c697a6174696f6e00000002")));
 			Assert.True(Caching.IsVersionCached("soundbanks/menu", Hash128.Parse("736f756e6462616e6b736d656e750001")));
 			Assert.True(SoundEngine.IsBankLoaded("menu"));
 			Assert.True(File.Exists(Path.Combine(DataFolder, "AssetBundles", "1", "AssetPathsManifest")));
@@ -131,7 +134,7 @@ namespace BravoNor.Tests
 
 			binder.GetInstance<PopScreensSignal>().Dispatch(1);
 			EngineLoop.RunFrames(3);
-			Assert.Equal("Splash", loader.GetCurrentScreenName());
+			Assert.Equal("LandingScreen", loader.GetCurrentScreenName());
 			Assert.Null(Find("ComingSoon"));
 		}
 
@@ -153,14 +156,16 @@ namespace BravoNor.Tests
 		public void TransitionsQueuedInOneFrameRunInOrderAndAPoppedScreenIsNeverShown()
 		{
 			var binder = Start();
+			RunUntil(() => DownloadComplete);
+			EngineLoop.RunFrames(3);
 			var loader = binder.GetInstance<ScreenLoader>();
 			var shown = new System.Collections.Generic.List<string>();
 			binder.GetInstance<ScreenTransitionFinishedSignal>().AddListener(screen => shown.Add(screen.Name));
 
-			loader.OverlayScreenAsync(Screen(binder, "LandingScreen", "Prefabs/UI/ComingSoon"));
+			loader.OverlayScreenAsync(Screen(binder, "ComingSoon", "Prefabs/UI/ComingSoon"));
 			loader.OverlayScreenAsync(Screen(binder, "HeadQuarters", "Prefabs/UI/ContentLocked"));
 			EngineLoop.RunFrames(6);
-			Assert.Equal(new[] { "Splash", "LandingScreen", "HeadQuarters" }, shown);
+			Assert.Equal(new[] { "ComingSoon", "HeadQuarters" }, shown);
 
 			loader.OverlayScreenAsync(Screen(binder, "Narrative", "Prefabs/UI/ComingSoon"));
 			loader.PopScreens(1);
@@ -168,8 +173,9 @@ namespace BravoNor.Tests
 			Assert.Equal("LandingScreen", loader.GetCurrentScreenName());
 
 			EngineLoop.RunFrames(6);
-			Assert.Equal(new[] { "Splash", "LandingScreen", "HeadQuarters", "LandingScreen" }, shown);
-			Assert.NotNull(Find("LandingScreen/ComingSoon"));
+			Assert.Equal(new[] { "ComingSoon", "HeadQuarters", "LandingScreen" }, shown);
+			Assert.NotNull(Find("LandingScreen/LandingScreen"));
+			Assert.Null(Find("ComingSoon"));
 			Assert.Null(Find("HeadQuarters"));
 			Assert.Null(Find("Narrative"));
 		}

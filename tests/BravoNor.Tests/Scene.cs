@@ -20,6 +20,7 @@ namespace BravoNor.Tests
 		{
 			DataFolder = Path.Combine(Path.GetTempPath(), "bravonor-tests", Guid.NewGuid().ToString("N"));
 			Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", DataFolder);
+			Environment.SetEnvironmentVariable("UNITY_TEMPORARY_CACHE_PATH", Path.Combine(DataFolder, "cache"));
 			Reset();
 		}
 
@@ -35,9 +36,13 @@ namespace BravoNor.Tests
 		public void Dispose()
 		{
 			Reset();
-			if (Directory.Exists(DataFolder))
+			try
 			{
 				Directory.Delete(DataFolder, true);
+			}
+			catch (IOException)
+			{
+				// A download of the ended run may still be writing here; the folder is temporary.
 			}
 		}
 	}

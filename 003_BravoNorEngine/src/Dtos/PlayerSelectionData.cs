@@ -2,7 +2,8 @@ using ProtoBuf;
 
 namespace BravoNor.Engine.Dtos {
     /// <summary>
-    /// What a player brings to a match: their id, faction and deck.
+    /// What a player brings to a match: their id, faction, and the hero and deck they have chosen
+    /// to play with.
     /// </summary>
     [ProtoContract]
     public class PlayerSelectionData {
@@ -15,8 +16,17 @@ namespace BravoNor.Engine.Dtos {
         [ProtoMember(3)]
         public string DeckId;
 
+        [ProtoMember(4)]
+        public string HeroId;
+
+        [ProtoMember(5)]
+        public string HeroAssetId;
+
+        [ProtoMember(6)]
+        public string DeckName;
+
         public override string ToString() {
-            return $"{PlayerId} {Faction} deck {DeckId}";
+            return $"{PlayerId} {Faction} hero {HeroId} deck {DeckId}";
         }
     }
 }
