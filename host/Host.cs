@@ -4,8 +4,6 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using BravoNor.Application;
-using Carrot;
-using IxlaRia;
 using UnityEngine;
 using UnityEngine.EventSystems;
 
@@ -21,24 +19,12 @@ namespace Host
 
 		/// <summary>
 		/// Starts the bundle server stand-in, then creates the scene: the app's root, whose AppRoot
-		/// starts the app context as it wakes, and the social framework's root, whose IxlaRiaInterface
-		/// launches the social context as it wakes (its logs echo to the console; it starts the social
-		/// services itself).
+		/// starts the app context as it wakes (the app's start sequence creates the social layer).
 		/// </summary>
 		public static void Start()
 		{
 			BundleServer.FileServer.Start();
 			new GameObject("ApplicationRoot").AddComponent<AppRoot>();
-
-			var social = new GameObject("IxlaRiaInterface");
-			social.SetActive(false);
-			social.AddComponent<IxlaRiaLog>().log.RepeatToConsole = true;
-			social.AddComponent<PresenceLog>().log.RepeatToConsole = true;
-			social.AddComponent<CarrotMultiLogSystem>();
-			social.AddComponent<CarrotCheatManager>();
-			social.AddComponent<CarrotDataCore>();
-			social.AddComponent<IxlaRiaInterface>().ShouldInitiateSocialComponentsAutomatically = true;
-			social.SetActive(true);
 		}
 
 		public static int Main(string[] args)

@@ -1,3 +1,8 @@
 namespace BravoNor.Engine {
-    public class FriendInformation { }
+    /// <summary>
+    /// What the game keeps of a friend between runs: whether the friend is COPPA compliant.
+    /// </summary>
+    public class FriendInformation {
+        public bool IsCoppaCompliant;
+    }
 }

@@ -1,3 +1,10 @@
+using System.Collections.Generic;
+
 namespace BravoNor.Engine {
-    public class FriendsInformationCache { }
+    /// <summary>
+    /// What the game keeps of each friend, by persona id.
+    /// </summary>
+    public class FriendsInformationCache {
+        public Dictionary<string, FriendInformation> FriendInfo;
+    }
 }

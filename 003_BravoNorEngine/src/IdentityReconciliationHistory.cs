@@ -1,3 +1,10 @@
+using System.Collections.Generic;
+
 namespace BravoNor.Engine {
-    public class IdentityReconciliationHistory { }
+    /// <summary>
+    /// The identity conflicts the player settled, in order.
+    /// </summary>
+    public class IdentityReconciliationHistory {
+        public List<IdentityReconciliationSelections> Selections;
+    }
 }

@@ -9,7 +9,7 @@ using Xunit;
 namespace BravoNor.Tests
 {
 	/// <summary>
-	/// The social framework (IxlaRia) as the host starts it, against the Nimble SDK stand-in.
+	/// The social framework (IxlaRia) as the game's start creates it, against the Nimble SDK stand-in.
 	/// </summary>
 	public class SocialFrameworkTests : Scene, IDisposable
 	{
@@ -39,10 +39,12 @@ namespace BravoNor.Tests
 			base.Dispose();
 		}
 
-		static IxlaRiaInterface StartHost()
+		/// <summary>The host's start; the app's start sequence creates the social layer.</summary>
+		internal static IxlaRiaInterface StartHost()
 		{
 			Host.Host.Start();
-			return GameObject.Find("IxlaRiaInterface").GetComponent<IxlaRiaInterface>();
+			Assert.True(EngineLoop.RunUntil(() => GameObject.Find("ApplicationRoot/IxlaRiaInterface(Clone)") != null, 600, 5), "the start made no social layer");
+			return GameObject.Find("ApplicationRoot/IxlaRiaInterface(Clone)").GetComponent<IxlaRiaInterface>();
 		}
 
 		static bool RunUntilBootstrapDone(IxlaRiaInterface ixlaRia, int maxFrames = 200)

@@ -3,9 +3,10 @@ using strange.extensions.signal.impl;
 namespace IxlaRia
 {
     /// <summary>
-    /// The player dismissed the dialog blocking the identity conflict screen.
+    /// The identity conflict screen, which blocks the game, closed: true when the player switched to
+    /// another persona.
     /// </summary>
-    public class IdentityConflictScreenBlockingDialogDismissedSignal : Signal
+    public class IdentityConflictScreenBlockingDialogDismissedSignal : Signal<bool>
     {
     }
 }

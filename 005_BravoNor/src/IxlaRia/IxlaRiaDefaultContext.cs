@@ -111,6 +111,9 @@ namespace IxlaRia
             injectionBinder.Bind<IdentityFakeConflictSignal>().ToSingleton();
             injectionBinder.Bind<FriendScreenCheatAddEntrySignal>().ToSingleton();
             injectionBinder.Bind<ChatShowViewSignal>().ToSingleton();
+            injectionBinder.Bind<SocialIdentityConflictStatusChangedSignal>().ToSingleton();
+            injectionBinder.Bind<AuthenticatorLoggedOutWhenResolvingConflictSignal>().ToSingleton();
+            injectionBinder.Bind<SocialFriendInfoCacheChangedSignal>().ToSingleton();
         }
 
         /// <summary>

@@ -53,7 +53,7 @@ namespace IxlaRia
 
             if (success)
             {
-				LoginToSecondaryAuthenticatorSuccessfulSignal.Dispatch();
+				LoginToSecondaryAuthenticatorSuccessfulSignal.Dispatch(AuthenticatorKeys.GOOGLE_PLAY);
 				var gpgPlatform = SPCSocial.Active as GooglePlayGames.PlayGamesPlatform;
 				
 				if (gpgPlatform != null)
@@ -81,7 +81,7 @@ namespace IxlaRia
             }
             else
             {
-				LoginToSecondaryAuthenticatorFailedSignal.Dispatch();
+				LoginToSecondaryAuthenticatorFailedSignal.Dispatch(AuthenticatorKeys.GOOGLE_PLAY);
             }
 			Release();
         }

@@ -31,7 +31,7 @@ namespace IxlaRia
 					IxlaRiaWrapper.Instance.NimbleGoogleServiceWrapper.Disconnect();
 				}
 				IxlaRiaLog.Log("GoogleSignOutCommand");
-				LogoutFomSecondaryAuthenticatorSuccessfulSignal.Dispatch();
+				LogoutFomSecondaryAuthenticatorSuccessfulSignal.Dispatch(AuthenticatorKeys.GOOGLE_PLAY);
 		}
 	}
 }

@@ -29,6 +29,11 @@ namespace IxlaRia
 			isDataCorrupt = other.isDataCorrupt;
 		}
 
+		public virtual IdentityData Clone()
+		{
+			return new IdentityData(this);
+		}
+
 		public string GetPersonaID()
 		{
 			return personaID;

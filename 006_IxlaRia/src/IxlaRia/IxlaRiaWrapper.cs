@@ -298,6 +298,7 @@ namespace IxlaRia
 			friend.PresenceStatus = UserPresenceMap.Find(message.State);
 			friend.IxlaRiaVersion = message.IxlaRiaVersion;
 			FriendsCachedInformation.InfoMap[personaId] = new FriendCachedInformation(message.IsCoppaCompliant);
+			ixlaRiaInterface.DispatchSignalWithValues<SocialFriendInfoCacheChangedSignal, string, FriendCachedInformation>(personaId, FriendsCachedInformation.InfoMap[personaId]);
 			friend.GetFriendPresenceUpdatedSignal().Dispatch(friend);
 			ixlaRiaInterface.DispatchSignalWithValue<FriendPresenceUpdatedSignal, FriendRecord>(friend);
 		}

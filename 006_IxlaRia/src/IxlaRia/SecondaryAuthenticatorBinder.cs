@@ -9,11 +9,11 @@ namespace IxlaRia
 {
 	public class StartedLoginToSecondaryAuthenticatorSignal : Signal<string>{}
 	
-	public class LoginToSecondaryAuthenticatorFailedSignal : Signal {}
+	public class LoginToSecondaryAuthenticatorFailedSignal : Signal<string> {}
 
-	public class LoginToSecondaryAuthenticatorSuccessfulSignal : Signal {}
+	public class LoginToSecondaryAuthenticatorSuccessfulSignal : Signal<string> {}
 
-	public class LogoutFomSecondaryAuthenticatorSuccessfulSignal : Signal {}
+	public class LogoutFomSecondaryAuthenticatorSuccessfulSignal : Signal<string> {}
 
 	public class ConflictResolveWithIdentityChangeSignal : Signal {}
 

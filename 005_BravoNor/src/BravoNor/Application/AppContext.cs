@@ -4,6 +4,7 @@ using BravoNor.Common;
 using BravoNor.CopernicusEvents;
 using BravoNor.Multiplayer.Networking;
 using BravoNor.Progression;
+using BravoNor.Social;
 using strange.extensions.command.api;
 using strange.extensions.command.impl;
 using strange.extensions.context.api;
@@ -38,6 +39,7 @@ namespace BravoNor.Application
 			yield return AudioBinder.GetInstance();
 			yield return ContentDeliveryBinder.GetInstance();
 			yield return new ApplicationBinder();
+			yield return new SocialBinder();
 		}
 
 		protected override void mapBindings()

@@ -7,6 +7,7 @@ using BravoNor.Engine;
 using BravoNor.Game;
 using BravoNor.HeadQuarters;
 using BravoNor.Multiplayer.Networking;
+using BravoNor.Social;
 using BravoNor.SplashScreen;
 using BravoNor.Store;
 using BravoNor.UI;
@@ -80,6 +81,7 @@ namespace BravoNor.Application
 				.To<DownloadAssetBundleManifestVersionCommand>()
 				.To<LoadAssetBundlesManifestCommand>()
 				.To<DownloadAssetPathsManifestCommand>()
+				.To<StartSocialServiceCommand>()
 				.InSequence()
 				.Once();
 

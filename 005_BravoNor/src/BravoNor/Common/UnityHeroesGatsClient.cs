@@ -9,7 +9,7 @@ namespace BravoNor.Common
 	{
 		public override string GetPersistentDataPath()
 		{
-			return Application.persistentDataPath;
+			return UnityEngine.Application.persistentDataPath;
 		}
 	}
 }

@@ -21,6 +21,9 @@ namespace BravoNor.CopernicusEvents
         AgeGatePop = 200,
         AgeGateClose = 300,
 
+        UsernamePrompt = 325,
+        UsernameInput = 350,
+
         FirstComicStart = 400,
         FirstComicClose = 500,
 

@@ -49,5 +49,14 @@ namespace BravoNor.Progression
 			File.WriteAllBytes(FilePath, Serializer.Serialize(Progress));
 			Debug.Log(string.Format("Funnel step completed and saved: {0}", funnelEvent));
 		}
+
+		/// <summary>
+		/// A step that took the player some attempts (the name entry's failed submissions).
+		/// </summary>
+		public void CompleteEvent(CopernicusFunnelEventsVersionTwo funnelEvent, int attempts)
+		{
+			Debug.Log(string.Format("Funnel step {0} after {1} failed attempts", funnelEvent, attempts));
+			CompleteEvent(funnelEvent);
+		}
 	}
 }

@@ -8,15 +8,12 @@ using BravoNor.Engine.Data;
 using BravoNor.Game;
 using BravoNor.Identity;
 using BravoNor.LocalDataStore;
-using BravoNor.PVP;
 using BravoNor.UI;
 using BravoNor.Common;
 using BravoNor.Cheats;
 using BravoNor.Progression;
-using AchievementsSystem;
 using strange.extensions.signal.impl;
 using UnityEngine;
-using Localization;
 
 namespace BravoNor.Social
 {
@@ -498,8 +495,8 @@ namespace BravoNor.Social
                 IxlaRiaInterface.GetSignalWithParam<StartFetchDataForIdentityReconciliationSignal, List<string>>();
             sigGetData.AddListener(OnStartFetchDataForIdentityReconciliationSignal);
 
-            SocialTriggerGameToSoftRestartSignal sigReconcilePlayerProfileAndRestart =
-                IxlaRiaInterface.GetSignal<SocialTriggerGameToSoftRestartSignal>();
+            SocialTriggerSoftRestartSignal sigReconcilePlayerProfileAndRestart =
+                IxlaRiaInterface.GetSignal<SocialTriggerSoftRestartSignal>();
             sigReconcilePlayerProfileAndRestart.AddListener(OnPlayerChoseIdentity);
             
             OnLookUpDataForIdentityReconciliationCompletedSignal.AddListener(OnFetchDataForIdentityReconciliationCompleted);
@@ -514,8 +511,8 @@ namespace BravoNor.Social
                 IxlaRiaInterface.GetSignalWithParam<StartFetchDataForIdentityReconciliationSignal, List<string>>();
             sigGetData.RemoveListener(OnStartFetchDataForIdentityReconciliationSignal);
 
-            SocialTriggerGameToSoftRestartSignal sigReconcilePlayerProfileAndRestart =
-                IxlaRiaInterface.GetSignal<SocialTriggerGameToSoftRestartSignal>();
+            SocialTriggerSoftRestartSignal sigReconcilePlayerProfileAndRestart =
+                IxlaRiaInterface.GetSignal<SocialTriggerSoftRestartSignal>();
             sigReconcilePlayerProfileAndRestart.RemoveListener(OnPlayerChoseIdentity);
             
             OnLookUpDataForIdentityReconciliationCompletedSignal.RemoveListener(OnFetchDataForIdentityReconciliationCompleted);
@@ -850,7 +847,7 @@ namespace BravoNor.Social
 
             // The prompt funnel event is recorded before the view is shown, even if the player
             // never submits a name.
-            FunnelProgressTracker.CompleteEvent(CopernicusFunnelEventsVersionThree.UsernamePrompt);
+            FunnelProgressTracker.CompleteEvent(CopernicusFunnelEventsVersionTwo.UsernamePrompt);
 
             // Replaces any earlier callback, so only the most recent caller is notified.
             PersonaNameSetSuccessAction = personaNameSetSuccessAction;
@@ -867,7 +864,7 @@ namespace BravoNor.Social
             }
             else if (data.Action == SocialViewAction.Completed)
             {
-                FunnelProgressTracker.CompleteEvent(CopernicusFunnelEventsVersionThree.UsernameInput, PersonaNameSelectorAttemptsForSuccess);
+                FunnelProgressTracker.CompleteEvent(CopernicusFunnelEventsVersionTwo.UsernameInput, PersonaNameSelectorAttemptsForSuccess);
                 
                 // Only a Completed action runs the stored callback; other actions are ignored
                 // here.

@@ -1,0 +1,33 @@
+using System;
+using System.Collections.Generic;
+
+namespace BravoNor.Social
+{
+	/// <summary>
+	/// The game's access to the social layer (HeroesSocialService).
+	/// </summary>
+	public interface SocialService
+	{
+		/// <summary>
+		/// Creates the social layer; the first callback runs once Nimble is logged in, the second
+		/// when its login failed with no identity yet.
+		/// </summary>
+		void Start(Action onNimbleInitializeInvoked, Action onNimbleInitializeFailedWithoutIdentity);
+
+		void AddFriendRecordFilters();
+
+		void NotifyAboutIdentityReconciliationHistory();
+
+		void NotifyAboutFriendsInformationCache();
+
+		void InitiateSocialComponents();
+
+		bool IsKillSwitched();
+
+		List<string> GetConflictedPersonaIDs();
+
+		void GoogleUnlockAchievement(string achievementId);
+
+		void GoogleShowAchievementsMenu();
+	}
+}
