@@ -307,7 +307,7 @@ namespace IxlaRia
             // Inbox Tests
             if (IxlaRiaConfig.GetBool(GeneralConfigKey.EnableInboxService))
             {
-                group = cheatManager.OpenPath("IxlaRiaTestmain", "Inbox");
+                group = cheatManager.OpenPath("IxlaRiaTestMain", "Inbox");
 
                 group.Add(CheatCommand.Create("Fetch Messages", CommandFetchInboxMessages, string.Empty));
                 group.Add(CheatCommand.Create("Show Messages Json", CommandListInboxMessagesJson, string.Empty));

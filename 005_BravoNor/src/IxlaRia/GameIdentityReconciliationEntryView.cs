@@ -13,6 +13,9 @@ namespace IxlaRia
 		public GameObject NewProfileLabel;
 		public GameObject StartNewGameLabel;
 
+		private string LastPlayedCaption;
+		private string CardsCollectedCaption;
+
         #endregion
 
 		#region Class Methods
@@ -38,11 +41,12 @@ namespace IxlaRia
 			GameIdentityData profile = ( GameIdentityData )data;
 			NameLabel.GetComponent<Text>().text = data.displayName;
 			TextMeshProUGUI lastPlayedText = LastPlayedLabel.GetComponent<TextMeshProUGUI>();
-			// Appends after the caption already in the label, keeping the prefab's text as the
-			// prefix.
-			lastPlayedText.text += " " + profile.lastPlayed;
 			TextMeshProUGUI cardsCollectedText = CardsCollectedLabel.GetComponent<TextMeshProUGUI>();
-			cardsCollectedText.text += " " + profile.cardsCollected;
+			// The prefab's text is the caption each value follows, kept from the first setup.
+			LastPlayedCaption = LastPlayedCaption ?? lastPlayedText.text;
+			CardsCollectedCaption = CardsCollectedCaption ?? cardsCollectedText.text;
+			lastPlayedText.text = LastPlayedCaption + " " + profile.lastPlayed;
+			cardsCollectedText.text = CardsCollectedCaption + " " + profile.cardsCollected;
 			NewProfileLabel.SetActive( false );
 			StartNewGameLabel.SetActive( false );
 		}

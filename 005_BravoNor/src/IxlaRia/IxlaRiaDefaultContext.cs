@@ -27,7 +27,9 @@ namespace IxlaRia
             new SocialButtonBinder(),
             new NameEntryBinder(),
             new InboxViewBinder(),
-            new NotConnectedViewBinder()
+            new NotConnectedViewBinder(),
+            new IdentityReconciliationViewBinder(),
+            new IdentitySettingsViewBinder()
         };
 
         public IxlaRiaDefaultContext(MonoBehaviour view)
@@ -53,6 +55,7 @@ namespace IxlaRia
             }
 
             BindInjections();
+            BindMediators();
             BindCommands();
         }
 
@@ -78,6 +81,9 @@ namespace IxlaRia
             injectionBinder.Bind<PlayerNameValidatorService>().ToSingleton();
             injectionBinder.Bind<FacebookNameValidatorService>().ToSingleton();
             injectionBinder.Bind<PlayerChatValidatorService>().ToSingleton();
+            injectionBinder.Bind<FriendsMenuController>().ToSingleton();
+            injectionBinder.Bind<IdentityReconciliationController>().To<GameIdentityReconciliationController>().ToSingleton();
+            injectionBinder.Bind<IdentitySettingsController>().ToSingleton();
 
             injectionBinder.Bind<OnChatMessageReceivedSignal>().ToSingleton();
             injectionBinder.Bind<OnSentDirectChatMessageSignal>().ToSingleton();
@@ -114,6 +120,28 @@ namespace IxlaRia
             injectionBinder.Bind<SocialIdentityConflictStatusChangedSignal>().ToSingleton();
             injectionBinder.Bind<AuthenticatorLoggedOutWhenResolvingConflictSignal>().ToSingleton();
             injectionBinder.Bind<SocialFriendInfoCacheChangedSignal>().ToSingleton();
+            injectionBinder.Bind<FriendInviteAcceptedSignal>().ToSingleton();
+            injectionBinder.Bind<FriendCameOnlineSignal>().ToSingleton();
+            injectionBinder.Bind<FriendWentOfflineSignal>().ToSingleton();
+            injectionBinder.Bind<FriendAddInvitationSignal>().ToSingleton();
+            injectionBinder.Bind<FriendInviteAcceptedNotificationSignal>().ToSingleton();
+            injectionBinder.Bind<FriendInviteDeclinedNotificationSignal>().ToSingleton();
+            injectionBinder.Bind<ForceUpdateFriendsAndInvitations>().ToSingleton();
+            injectionBinder.Bind<OnUnreadMessageCountChangedNotificationSignal>().ToSingleton();
+        }
+
+        /// <summary>
+        /// The friends menu and its screens, and the chat, that no binder binds.
+        /// </summary>
+        private void BindMediators()
+        {
+            mediationBinder.Bind<FriendsMenuView>().To<FriendsMenuMediator>();
+            mediationBinder.Bind<FriendEntryView>().To<FriendEntryMediator>();
+            mediationBinder.Bind<FriendInvitationEntryView>().To<FriendInvitationEntryMediator>();
+            mediationBinder.Bind<AddFriendView>().To<AddFriendMediator>();
+            mediationBinder.Bind<RemoveFriendView>().To<RemoveFriendMediator>();
+            mediationBinder.Bind<PlayerChatView>().To<PlayerChatMediator>();
+            mediationBinder.Bind<PlayerProfileView>().To<PlayerProfileMediator>();
         }
 
         /// <summary>
@@ -154,6 +182,15 @@ namespace IxlaRia
             commandBinder.Bind<ChallengeShowOpponentIncompatibleToastSignal>().To<ChallengeShowOpponentIncompatibleToastCommand>();
             commandBinder.Bind<ChallengeShowToastSignal>().To<ChallengeShowToastCommand>();
             commandBinder.Bind<OnChallengeStatusChangedSignal>().To<ChallengeSendNimbleTelemetryCommand>();
+            commandBinder.Bind<FriendScreenSetVisibilitySignal>().To<FriendScreenSetVisibilityCommand>();
+            commandBinder.Bind<FriendScreenCheatAddEntrySignal>().To<FriendScreenAddCheatEntriesCommand>();
+            commandBinder.Bind<ChatShowViewSignal>().To<ChatShowViewCommand>();
+            commandBinder.Bind<IdentityPersonaReportConflictSignal>().To<IdentityPersonaReportConflictCommand>();
+            commandBinder.Bind<IdentityResolveConflictSignal>().To<IdentityResolveConflictCommand>();
+            commandBinder.Bind<StartedLoginToSecondaryAuthenticatorSignal>().To<StartedLoginToSecondaryAuthenticatorCommand>();
+            commandBinder.Bind<LoginToSecondaryAuthenticatorSuccessfulSignal>().To<LoginToSecondaryAuthenticatorSuccessfulCommand>();
+            commandBinder.Bind<LoginToSecondaryAuthenticatorFailedSignal>().To<LoginToSecondaryAuthenticatorFailedCommand>();
+            commandBinder.Bind<LogoutFomSecondaryAuthenticatorSuccessfulSignal>().To<LogoutFomSecondaryAuthenticatorSuccessfulCommand>();
             injectionBinder.Bind<ChallengeGetReadyForPlaySignal>().ToSingleton();
             injectionBinder.Bind<ChallengeReadyForPlaySignal>().ToSingleton();
 

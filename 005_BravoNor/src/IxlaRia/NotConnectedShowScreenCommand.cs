@@ -15,14 +15,22 @@ namespace IxlaRia
 		[Inject]
 		public IScreenLoader ScreenLoader { get; set; }
 
+		[Inject]
+		public IxlaRiaWrapper IxlaRiaWrapper { get; set; }
+
 		#endregion
 
 		/// <summary>
-		/// Loads the screen at the NetworkUnavailable prefab key. The returned view is not kept.
+		/// Loads the screen at the NetworkUnavailable prefab key; its Try Again runs the connection
+		/// gate that found the network down again.
 		/// </summary>
 		public override void Execute()
 		{
-			ScreenLoader.LoadScreenView<NameEntryView>(PrefabPathConfigKey.NetworkUnavailable);
+			NotConnectedView view = ScreenLoader.LoadScreenView<NotConnectedView>(PrefabPathConfigKey.NetworkUnavailable);
+			if (view != null)
+			{
+				view.Response = IxlaRiaWrapper.LastConnectionGateResponse;
+			}
 		}
 	}
 }

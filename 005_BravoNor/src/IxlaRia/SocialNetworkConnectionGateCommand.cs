@@ -16,6 +16,7 @@ namespace IxlaRia
 
         public override void Execute()
         {
+            IxlaRiaWrapper.LastConnectionGateResponse = Response;
             bool connected = IxlaRiaWrapper.NimbleNetworkWrapper.GetNetworkStatus() == NimbleBridge_Network.NimbleBridge_Network_Status.STATUS_OK;
             System.Action action = connected ? Response.NetworkConnectedAction : Response.NetworkNotConnectedAction;
             if (action != null)

@@ -1,3 +1,6 @@
+using strange.extensions.signal.impl;
+using UnityEngine.UI;
+
 namespace IxlaRia
 {
 	/// <summary>
@@ -5,5 +8,16 @@ namespace IxlaRia
 	/// </summary>
 	public class AddFriendView : ScreenView
 	{
+		public InputField NameInput;
+		public Button AddButton;
+		public Text StatusText;
+
+		public Signal OnAddButtonClickedSignal = new Signal();
+
+		protected override void Awake()
+		{
+			ViewUtils.BindSignalToButton(AddButton, OnAddButtonClickedSignal);
+			base.Awake();
+		}
 	}
 }

@@ -38,6 +38,18 @@ namespace IxlaRia
 
 		public bool IsAnonymousFriend { get; private set; }
 
+		/// <summary>
+		/// As last heard of the friend (the friends' cached information); false when unknown.
+		/// </summary>
+		public bool IsCoppaCompliant
+		{
+			get
+			{
+				FriendCachedInformation info;
+				return IxlaRiaWrapper.Instance != null && IxlaRiaWrapper.Instance.FriendsCachedInformation.InfoMap.TryGetValue(PersonaId, out info) && info.IsCoppaCompliant;
+			}
+		}
+
 		public NimbleBridge_MessagingChannel ChatChannel { get; set; }
 
 		public ChatChannelListener ChannelListernerInstance { get; set; }

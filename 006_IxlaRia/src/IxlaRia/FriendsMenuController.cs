@@ -70,7 +70,7 @@ namespace IxlaRia
         public void CreateFriendsMenu()
         {
             GetUpdatedDisplayNamesForFriendsIfNotSet();
-            IxlaRiaTelemetryModel.CurrentSocialFeature = IxlaRiaTelemetryModel.LastSocialFeatureAccessed.FRIENDS_LIST;
+            IxlaRiaTelemetryModel.CurrentSocialFeature = TelemetrySocialFeature.FRIENDS_LIST;
         }
 
         /// <summary>

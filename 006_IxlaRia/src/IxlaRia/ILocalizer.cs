@@ -49,6 +49,13 @@ namespace IxlaRia
 		string GetLocalizedStringSafe(string key);
 
 		/**
+		 * The same, for the localization key the config holds under the key
+		 */
+		bool HasLocalization(LocalizationConfigKey key);
+
+		string GetLocalizedString(LocalizationConfigKey key);
+
+		/**
 		 * Returns the number formatted for the current language
 		 */
 		string GetLocalizedNumber(int value);

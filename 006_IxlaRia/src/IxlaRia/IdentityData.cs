@@ -34,6 +34,11 @@ namespace IxlaRia
 			return new IdentityData(this);
 		}
 
+		public int GetIndex()
+		{
+			return index;
+		}
+
 		public string GetPersonaID()
 		{
 			return personaID;

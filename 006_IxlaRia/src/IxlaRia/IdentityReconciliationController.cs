@@ -15,7 +15,7 @@ namespace IxlaRia
         // MARK:- Signals
 
         [Inject]
-        public IScreenLoader ScreenLoader		                        { private get; set; }
+        public IScreenLoader ScreenLoader		                        { protected get; set; }
 
         [Inject]
         public IdentityResolveConflictSignal IdentityResolveConflictSignal      { private get; set; }
@@ -24,13 +24,13 @@ namespace IxlaRia
         public SocialTriggerSoftRestartSignal SocialTriggerSoftRestartSignal    { private get; set; }
 
         [Inject]
-        public IxlaRiaUser IxlaRiaUser                                  { private get; set; }
+        public IxlaRiaUser IxlaRiaUser                                  { protected get; set; }
 
         [Inject]
-        public IxlaRiaTelemetryModel IxlaRiaTelemetryModel              { private get; set; }
+        public IxlaRiaTelemetryModel IxlaRiaTelemetryModel              { protected get; set; }
 
         [Inject]
-        public SendIxlaRiaTelemetrySignal SendIxlaRiaTelemetrySignal    { private get; set; }
+        public SendIxlaRiaTelemetrySignal SendIxlaRiaTelemetrySignal    { protected get; set; }
 
         [Inject]
         public IdentityReconciliationScreenDisplayedSignal IdentityReconciliationScreenDisplayedSignal      { private get; set; }
@@ -53,17 +53,23 @@ namespace IxlaRia
 		[Inject]
 		public IdentityConflictScreenBlockingDialogDismissedSignal IdentityConflictScreenBlockingDialogDismissedSignal	{ get; set; }
 
+        [Inject]
+        public SocialViewStatusEventSignal SocialViewStatusEventSignal  { protected get; set; }
+
+        [Inject]
+        public IIxlaRiaConfig IxlaRiaConfig                            { protected get; set; }
+
         // MARK:- Variables
 
-        protected IdentityData[] IdentityData;
+        protected List<IdentityData> IdentityData;
 
-        IdentityReconciliationMenuView View;
+        protected IdentityReconciliationMenuView View;
 
-        IdentityReconciliationConfirmationMenuView ConfirmationView;
+        protected IdentityReconciliationConfirmationMenuView ConfirmationView;
 
-        IdentityReconciliationEntryView[] Entries;
+        protected List<IdentityReconciliationEntryView> Entries;
 
-        private IdentityData SelectedIdentity;
+        protected IdentityData SelectedIdentity;
 
         private List<string> PersonaIDsToPickFrom;
 
@@ -98,50 +104,68 @@ namespace IxlaRia
         /// </summary>
         public void InitiateIdentityReconciliationFlow(string[] ids)
         {
-            this.IdentityData = new IdentityData[ids.Length];
+            this.IdentityData = new List<IdentityData>(ids.Length);
             PersonaIDsToPickFrom = new List<string>();
             for (int i = 0; i < ids.Length; ++i)
             {
-                this.IdentityData[i] = new IdentityData(i, ids[i]);
+                this.IdentityData.Add(CreateIdentityData(i, ids[i]));
                 PersonaIDsToPickFrom.Add(this.IdentityData[i].GetPersonaID());
             }
 
             GatherIdentityDataForConflictingIDs();
+            InitiateView();
         }
 
+        protected virtual IdentityData CreateIdentityData(int index, string personaId)
+        {
+            return new IdentityData(index, personaId);
+        }
+
+        /// <summary>
+        /// The framework knows nothing more of the profiles than their ids; a game fills in what
+        /// it knows.
+        /// </summary>
         protected virtual void GatherIdentityDataForConflictingIDs()
         {
-            ShowIdentityReconciliationScreen();
+        }
+
+        protected virtual void InitiateView()
+        {
+            if (!CheckAndAutoSelectProfileOnCertainConditions())
+            {
+                ShowIdentityReconciliationScreen();
+            }
         }
 
         /// <summary>
         /// Order matters: pruning runs first so the later checks see only usable profiles. Then a
-        /// single survivor stays local, a remembered choice is replayed, and all-empty profiles go
-        /// remote. Only if none apply is the screen shown.
+        /// single survivor stays local and a remembered choice is replayed. Only if none apply is
+        /// the screen shown.
         /// </summary>
-        protected void ShowIdentityReconciliationScreen()
+        protected virtual bool CheckAndAutoSelectProfileOnCertainConditions()
         {
             PruneCorruptedEntries();
             var needToAutoSelect = CheckIfNeedToAutoSelect();
             if (needToAutoSelect)
             {
                 UseLocalProfile();
-                return;
+                return true;
             }
 
             var previousSelection = CheckIfPlayerHasAlreadyMadeThisChoice();
             if(previousSelection)
             {
                 AutoSelectPreviouslyChosenProfile();
-                return;
+                return true;
             }
-            var fetchedFromRemote = CheckIfNeedToAutoSelectRemoteProfile();
-            if(fetchedFromRemote)
-            {
-                UseRemoteProfile();
-                return;
-            }
+            return false;
+        }
 
+        /// <summary>
+        /// Shows the list of profiles to pick from.
+        /// </summary>
+        protected virtual void ShowIdentityReconciliationScreen()
+        {
             IdentityReconciliationScreenDisplayedSignal.Dispatch();
             View = ScreenLoader.LoadScreenView<IdentityReconciliationMenuView>(GlobalValues.IDENTITY_RECONCILIATION_MENU_PREFAB_PATH);
 
@@ -157,11 +181,11 @@ namespace IxlaRia
         {
             for(int i =0; i< ProfileReconciliationHistory.Selections.Count; ++i)
             {
-                if(IdentityData.Length != ProfileReconciliationHistory.Selections[i].IdentitiesToPickFrom.Count)
+                if(IdentityData.Count != ProfileReconciliationHistory.Selections[i].IdentitiesToPickFrom.Count)
                 continue;
 
                 bool areSelectionsIdentical = true;
-                for(int j=0;j< IdentityData.Length; j++)
+                for(int j=0;j< IdentityData.Count; j++)
                 {
                     if (ProfileReconciliationHistory.Selections[i].IdentitiesToPickFrom.Contains(IdentityData[j].GetPersonaID()) == false)
                         areSelectionsIdentical = false;
@@ -176,40 +200,16 @@ namespace IxlaRia
         }
 
         /// <summary>
-        /// When every profile reports "0" cards there is nothing to lose, so a non-local profile is
-        /// taken without asking. With an empty array, 0 == 0 would also hold, but the earlier
-        /// length check catches that first.
-        /// </summary>
-        bool CheckIfNeedToAutoSelectRemoteProfile()
-        {
-            int numOfProfilesWith0Cards = 0;
-            for (int i = 0; i < IdentityData.Length; i++)
-            {
-                if( String.Equals(IdentityData[i].GetCardsCollected() ,"0"))
-                {
-                    numOfProfilesWith0Cards = numOfProfilesWith0Cards + 1;
-                }
-            }
-
-            if(numOfProfilesWith0Cards == this.IdentityData.Length)
-            {
-                FindAndSelectRemoteIdentity();
-                return true;
-            }
-            return false;
-        }
-
-        /// <summary>
         /// Picks the first profile whose id differs from the local persona. If all match,
         /// SelectedIdentity keeps its prior value.
         /// </summary>
-        private void FindAndSelectRemoteIdentity()
+        protected void FindAndSelectRemoteIdentity()
         {
-            for (int i = 0; i < IdentityData.Length; i++)
+            for (int i = 0; i < IdentityData.Count; i++)
             {
                 if( String.Equals(IdentityData[i].GetPersonaID(), IxlaRiaUser.PersonaID)  == false)
                 {
-                    SelectedIdentity = new IdentityData(IdentityData[i]);
+                    SelectedIdentity = IdentityData[i].Clone();
                     break;
                 }
             }
@@ -222,19 +222,15 @@ namespace IxlaRia
         private void PruneCorruptedEntries()
         {
             var correctIdentityData = new List<IdentityData>();
-            for (int i = 0; i < this.IdentityData.Length; ++i)
+            for (int i = 0; i < this.IdentityData.Count; ++i)
             {
                 if (this.IdentityData[i].isDataCorrupt == false)
                 {
-                    correctIdentityData.Add(this.IdentityData[i]);
+                    correctIdentityData.Add(this.IdentityData[i].Clone());
                 }
             }
 
-            this.IdentityData = new IdentityData[correctIdentityData.Count];
-            for (int i = 0; i < correctIdentityData.Count; ++i)
-            {
-                this.IdentityData[i] = new IdentityData(correctIdentityData[i]);
-            }
+            this.IdentityData = correctIdentityData;
         }
 
         /// <summary>
@@ -243,10 +239,10 @@ namespace IxlaRia
         /// </summary>
         private bool CheckIfNeedToAutoSelect()
         {
-            return this.IdentityData.Length <= 1;
+            return this.IdentityData.Count <= 1;
         }
 
-        private void AddEntriesForConflictingIds()
+        protected virtual void AddEntriesForConflictingIds()
         {
             if (View == null)
             {
@@ -261,17 +257,17 @@ namespace IxlaRia
             );
 
             // The first entry is preselected, so confirming without a tap loads profile 0.
-            Entries = new IdentityReconciliationEntryView[IdentityData.Length];
-            for (int i = 0; i < IdentityData.Length; i++)
+            Entries = new List<IdentityReconciliationEntryView>(IdentityData.Count);
+            for (int i = 0; i < IdentityData.Count; i++)
             {
-                Entries[i] = ScreenLoader.LoadView<IdentityReconciliationEntryView>(GlobalValues.IDENTITY_RECONCILIATION_LIST_ITEM_PREFAB_PATH, View.GetIdentityReconciliationListParent());
+                Entries.Add(ScreenLoader.LoadView<IdentityReconciliationEntryView>(GlobalValues.IDENTITY_RECONCILIATION_LIST_ITEM_PREFAB_PATH, View.GetIdentityReconciliationListParent()));
                 if (Entries[i] != null)
                 {
                     Entries[i].Setup(IdentityData[i]);
                     if (i == 0)
                     {
                         Entries[i].SelectIdentity(true);
-                        SelectedIdentity = new IdentityData(IdentityData[i]);
+                        SelectedIdentity = IdentityData[i].Clone();
                     }
                 }
             }
@@ -283,12 +279,12 @@ namespace IxlaRia
         /// </summary>
         public void SetSelectedIdentity(IdentityData data)
         {
-            SelectedIdentity = new IdentityData(data);
+            SelectedIdentity = data.Clone();
             if (Entries == null)
             {
                 return;
             }
-            for (int i = 0; i < Entries.Length; i++)
+            for (int i = 0; i < Entries.Count; i++)
             {
                 if (Entries[i] == null)
                 {
@@ -305,7 +301,7 @@ namespace IxlaRia
             }
         }
 
-        void ShowIdentityReconciliationConfirmationScreen()
+        protected virtual void ShowIdentityReconciliationConfirmationScreen()
         {
             ConfirmationView = ScreenLoader.LoadScreenView<IdentityReconciliationConfirmationMenuView>(GlobalValues.IDENTITY_RECONCILIATION_CONFIRMATION_MENU_PREFAB_PATH);
             if (ConfirmationView == null)
@@ -346,7 +342,7 @@ namespace IxlaRia
             }
             else
             {
-                for (int i = 0; i < IdentityData.Length; i++)
+                for (int i = 0; i < IdentityData.Count; i++)
                 {
                     if (string.Equals(IdentityData[i].GetPersonaID(), PreviouslySelectedProfileIfOfferedTheSameChoice))
                     {
@@ -378,7 +374,7 @@ namespace IxlaRia
         /// When offline, the switch signals and history save are skipped, but the soft restart and
         /// dismissal still fire.
         /// </summary>
-        void UseRemoteProfile()
+        protected void UseRemoteProfile()
         {
             if(!IsOffline())
             {
@@ -414,8 +410,7 @@ namespace IxlaRia
         }
 
         /// <summary>
-        /// Reruns every auto-select check, not only the list display, before closing the
-        /// confirmation.
+        /// Shows the list again, then closes the confirmation.
         /// </summary>
         public void GoBackToIdentityReconciliationScreen()
         {

@@ -20,23 +20,14 @@ namespace IxlaRia
         public GameObject NameLabel;
 
         [SerializeField]
-        public GameObject LastPlayedLabel;
-
-        [SerializeField]
-        public GameObject CardsCollectedLabel;
-
-        [SerializeField]
-        public GameObject NewProfileLabel; 
-
-        [SerializeField]
-        public GameObject StartNewGameLabel; 
-
-        [SerializeField]
         public Button AcceptIdentityButton;
 
         public Signal OnAcceptIdentityButtonPressedSignal;
 
         public IdentityData IdentityData;
+
+        [Inject]
+        public IIxlaRiaConfig IxlaRiaConfig { get; set; }
 
         protected override void Awake()
         {
@@ -49,35 +40,37 @@ namespace IxlaRia
         {
             // Stores a copy, so the mediator later hands the controller this row's own data and
             // index.
-            IdentityData = new IdentityData(data);
+            IdentityData = data.Clone();
 
             SelectIdentity(false);
 
-            // The card count is compared as text, so the constant's string form must match exactly
-            // what the data returns.
-            if(string.Equals(data.GetCardsCollected(), GlobalValues.CARDS_COLLECTED_FOR_A_NEW_PROFILE.ToString()))
+            if (IsNewProfile(data))
             {
-                NameLabel.SetActive(false);
-                LastPlayedLabel.SetActive(false);
-                CardsCollectedLabel.SetActive(false);
-                NewProfileLabel.SetActive(true);
-                StartNewGameLabel.SetActive(true); 
+                ShowNewProfile();
             }
             else
             {
-                NameLabel.GetComponent<Text>().text = data.GetDisplayName();
-
-                var lastPlayedLabel = LastPlayedLabel.GetComponent<TextMeshProUGUI>();
-                // Appends to the prefab's label text, so calling Setup twice on one instance
-                // repeats the value.
-                lastPlayedLabel.text += " " + data.GetLastPlayed();
-
-                var cardsCollectedLabel = CardsCollectedLabel.GetComponent<TextMeshProUGUI>();
-                cardsCollectedLabel.text += " " + data.GetCardsCollected();
-
-                NewProfileLabel.SetActive(false);
-                StartNewGameLabel.SetActive(false); 
+                ShowProfile(data);
             }
+        }
+
+        /// <summary>
+        /// The card count is compared as text, so the constant's string form must match exactly
+        /// what the data returns.
+        /// </summary>
+        protected virtual bool IsNewProfile(IdentityData data)
+        {
+            return string.Equals(data.GetCardsCollected(), GlobalValues.CARDS_COLLECTED_FOR_A_NEW_PROFILE.ToString());
+        }
+
+        protected virtual void ShowNewProfile()
+        {
+            NameLabel.SetActive(false);
+        }
+
+        protected virtual void ShowProfile(IdentityData data)
+        {
+            NameLabel.GetComponent<Text>().text = data.GetDisplayName();
         }
 
         public void SelectIdentity(bool toggle)

@@ -13,6 +13,11 @@ namespace IxlaRia
 	{
 		public InboxSubField[] Fields;
 
+		public int Count
+		{
+			get { return Fields != null ? Fields.Length : 0; }
+		}
+
 		/// <summary>
 		/// Returns the value of the first entry whose key matches exactly. When Fields is null or
 		/// no key matches, it logs a warning and returns the fallback.
@@ -64,6 +69,7 @@ namespace IxlaRia
 	{
 		public string Type;
 		public string Label;
+		public string Description;
 
 		/// <summary>
 		/// This is a property, not a field, so JsonUtility neither reads nor writes it. Attributes

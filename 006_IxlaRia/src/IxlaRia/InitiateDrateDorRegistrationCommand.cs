@@ -55,6 +55,7 @@ namespace IxlaRia
             {
                 HandleErrorResponses(cheatRegistrationError);
                 DrateDorLoginController.CheatSetRegistrationResponse(String.Empty);
+                Release();
                 return;
             }
 

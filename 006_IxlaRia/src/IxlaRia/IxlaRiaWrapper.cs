@@ -72,6 +72,11 @@ namespace IxlaRia
 		public NimbleNetwork NimbleNetworkWrapper { get; private set; }
 		public NimbleGoogleServiceWrapper NimbleGoogleServiceWrapper { get; private set; }
 
+		/// <summary>
+		/// The connection gate run last, which the network-unavailable screen runs again.
+		/// </summary>
+		public SocialNetworkConnectionGateResponse LastConnectionGateResponse { get; set; }
+
 		public bool HasConflictedIds
 		{
 			get { return ConflictResolver != null && !ConflictResolver.IsInvalid; }
@@ -202,6 +207,18 @@ namespace IxlaRia
 					onPersona();
 				}
 			});
+		}
+
+		/// <summary>
+		/// Keeps the persona picked in a conflict Nimble reported, and caches it as the player's.
+		/// </summary>
+		public void ResolveConflict(string personaId)
+		{
+			if (ConflictResolver != null && !ConflictResolver.IsInvalid)
+			{
+				ConflictResolver.ResolveConflict(personaId);
+				RequestPersona();
+			}
 		}
 
 		public void RequestPersonaForPersonaIds(HashSet<string> personaIds, NimbleBridge_NexusService.PersonasCallback callback)

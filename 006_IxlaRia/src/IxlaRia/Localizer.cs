@@ -11,6 +11,9 @@ namespace IxlaRia
 	/// </summary>
 	public class Localizer : ILocalizer
 	{
+		[Inject]
+		public IIxlaRiaConfig IxlaRiaConfig { get; set; }
+
 		private LocalizerDelegates Delegates;
 		private ISocialLocalizer SocialLocalizer;
 
@@ -44,6 +47,16 @@ namespace IxlaRia
 				return key;
 			}
 			return SocialLocalizer != null ? SocialLocalizer.GetLocalizedString(key) : Delegates.getLocalizedString(key);
+		}
+
+		public bool HasLocalization(LocalizationConfigKey key)
+		{
+			return HasLocalization(IxlaRiaConfig.Get(key));
+		}
+
+		public string GetLocalizedString(LocalizationConfigKey key)
+		{
+			return GetLocalizedString(IxlaRiaConfig.Get(key));
 		}
 
 		public string GetLocalizedStringSafe(string key)

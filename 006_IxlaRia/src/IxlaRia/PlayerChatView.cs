@@ -227,9 +227,9 @@ namespace IxlaRia
 			int num = Mathf.Max(0, this.MessagesContainer.transform.childCount - this.MaxChatMessagesInContainer);
 			for (int i = 0; i < num; i++)
 			{
-				// Index 0 is the oldest message after the previous sort, so trimming removes the
-				// oldest first.
-				UnityEngine.Object.Destroy(this.MessagesContainer.transform.GetChild(0).gameObject);
+				// The oldest messages come first after the previous sort; those destroyed earlier in
+				// this loop are still children until the frame ends, so each pass takes the next.
+				UnityEngine.Object.Destroy(this.MessagesContainer.transform.GetChild(i).gameObject);
 			}
 			if (eventDirection == ChatEventRecord.ChatEventDirection.Incoming && eventType == ChatEventRecord.ChatEventType.DirectChatEvent)
 			{

@@ -1,3 +1,4 @@
+using strange.extensions.signal.impl;
 using UnityEngine.UI;
 
 namespace IxlaRia
@@ -9,7 +10,15 @@ namespace IxlaRia
 	{
 		public Button RemoveButton;
 
+		public Signal OnRemoveButtonClickedSignal = new Signal();
+
 		public FriendRecord FriendRecord { get; set; }
+
+		protected override void Awake()
+		{
+			ViewUtils.BindSignalToButton(RemoveButton, OnRemoveButtonClickedSignal);
+			base.Awake();
+		}
 
 		public void SetRemoveButtonState(bool isAnonymousFriend)
 		{

@@ -20,6 +20,7 @@ namespace IxlaRia
 
         public override void Execute()
         {
+            Retain();
             IxlaRiaWrapper.ResendUserRegistrationCode(DrateDorRegistrationResendCodeData.UserEmail, ResendCodeRequestCallback);
         }
 

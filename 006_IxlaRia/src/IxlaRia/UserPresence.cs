@@ -36,8 +36,7 @@ namespace IxlaRia
 		#region Static Accessors
 
 		/// <summary>
-		/// The fallback meaning counts as online but not challengeable. Its StatusID comes from the
-		/// localization keys, not from the status id constants.
+		/// The fallback meaning counts as online but not challengeable.
 		/// </summary>
 		public static UserPresence CreateDefault_Unknown ()
 		{
@@ -45,7 +44,7 @@ namespace IxlaRia
 			map.CanChatToast = false;
 			map.Challengeable = false;
 			map.IsOnline = true;
-			map.StatusID = UserPresenceStandardLocalizationKeys.Unknown;
+			map.StatusID = UserPresenceStandardStatusID.Unknown;
 			return map;
 		}
 

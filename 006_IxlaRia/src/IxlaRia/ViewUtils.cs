@@ -51,5 +51,16 @@ namespace IxlaRia
 				textMeshPro.text = value;
 			}
 		}
+
+		/// <summary>
+		/// Downloads the image at the URL into the dynamic image; an empty URL changes nothing.
+		/// </summary>
+		public static void SetDynamicImage(DynamicImage image, string url)
+		{
+			if (image != null && !string.IsNullOrEmpty(url))
+			{
+				image.Load(url);
+			}
+		}
 	}
 }
