@@ -1,6 +1,7 @@
 // Stand-in for the Nimble SDK's friends service (friend lists, invitations) and its friends
 // notification service. In memory for the run: relations and invitations exist between the personas
-// this run knows, so an invitation is answered from who it was sent to.
+// this run knows, so an invitation is answered from who it was sent to; the other players' side of
+// an invitation is played by the tests.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -103,6 +104,18 @@ public class NimbleBridge_FriendsService
 	public void DeleteFriend(string userId, ResultCallback callback)
 	{
 		Act(callback, () => friendships.Remove((userId, Self)) | friendships.Remove((Self, userId)) ? null : new NimbleBridge_Error(404, "FRIEND_NOT_FOUND", "Friends"));
+	}
+
+	/// <summary>A player invites another (the other player's side, played by the tests).</summary>
+	internal void Invite(string from, string to) { invitations.Add((from, to)); }
+
+	/// <summary>A player accepts another's invitation (the other player's side, played by the tests).</summary>
+	internal void Accept(string by, string inviter)
+	{
+		if (invitations.Remove((inviter, by)))
+		{
+			friendships.Add((inviter, by));
+		}
 	}
 
 	public void CheckFriendship(string userId, FriendshipCallback callback)

@@ -1,5 +1,5 @@
 // Stand-in for the Nimble SDK's inbox service: the persona's inbox messages (sent by the game's
-// server; none arrive in this run) with their read state, fetch and delete.
+// server, played by the tests) with their read state, fetch and delete.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -30,6 +30,12 @@ public class NimbleBridge_InboxService
 	static NimbleBridge_Error Check()
 	{
 		return NimbleBridgeRuntime.World.Nexus.IsReady ? NimbleBridge_Error.None() : new NimbleBridge_Error(1002, "Nexus not logged in", "Inbox");
+	}
+
+	/// <summary>A message the game's server sends to the player (played by the tests).</summary>
+	internal void Mail(string senderDisplayName, string content)
+	{
+		messages.Add(new NimbleBridge_MessagingInboxMessage { messageId = NimbleBridgeRuntime.World.NewId("inbox-"), senderDisplayName = senderDisplayName, messageContent = content });
 	}
 
 	public void FetchInboxMessages(FetchInboxCallback callback, int maxResults)

@@ -1,6 +1,7 @@
 // Stand-in for the Nimble SDK's messaging service: direct custom messages, chat channels (members,
 // subscriptions, history) and chat invitations. In memory for the run: a channel holds what was sent
 // to it; a direct message reaches the recipient's listeners if the recipient is this run's persona.
+// What the other players send is played by the tests.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -146,15 +147,21 @@ public class NimbleBridge_MessagingChannel
 			var error = Membership();
 			if (error.IsNull())
 			{
-				NimbleBridgeRuntime.World.Messaging.Stamp(message);
-				history.Add(message);
-				foreach (var s in subscribers.ToArray())
-				{
-					s.OnMessageReceived(this, message);
-				}
+				Post(Self, message);
 			}
 			callback(this, message, error);
 		});
+	}
+
+	/// <summary>A member's message (the other players' are played by the tests).</summary>
+	internal void Post(string authorId, NimbleBridge_MessagingMessage message)
+	{
+		NimbleBridgeRuntime.World.Messaging.Stamp(message, authorId);
+		history.Add(message);
+		foreach (var s in subscribers.ToArray())
+		{
+			s.OnMessageReceived(this, message);
+		}
 	}
 }
 
@@ -192,10 +199,10 @@ public class NimbleBridge_MessagingService
 
 	public static NimbleBridge_MessagingService GetComponent() { return NimbleBridgeRuntime.World.Messaging; }
 
-	internal void Stamp(NimbleBridge_MessagingMessage message)
+	internal void Stamp(NimbleBridge_MessagingMessage message, string authorId)
 	{
 		message.messageId = NimbleBridgeRuntime.World.NewId("msg-");
-		message.authorUserId = NimbleBridgeRuntime.World.Nexus.PersonaId;
+		message.authorUserId = authorId;
 		message.timestamp = NimbleBridgeRuntime.Now;
 	}
 
@@ -267,18 +274,24 @@ public class NimbleBridge_MessagingService
 			var error = Ready();
 			if (error.IsNull())
 			{
-				Stamp(message);
-				var custom = message as NimbleBridge_CustomMessage;
-				if (custom != null && custom.recipient == NimbleBridgeRuntime.World.Nexus.PersonaId)
-				{
-					foreach (var l in messageListeners.ToArray())
-					{
-						l.callback(message);
-					}
-				}
+				Deliver(NimbleBridgeRuntime.World.Nexus.PersonaId, message);
 			}
 			callback(error);
 		});
+	}
+
+	/// <summary>A direct message from a persona (the other players' are played by the tests); it reaches this persona's listeners when addressed to it.</summary>
+	internal void Deliver(string authorId, NimbleBridge_MessagingMessage message)
+	{
+		Stamp(message, authorId);
+		var custom = message as NimbleBridge_CustomMessage;
+		if (connected && custom != null && custom.recipient == NimbleBridgeRuntime.World.Nexus.PersonaId)
+		{
+			foreach (var l in messageListeners.ToArray())
+			{
+				l.callback(message);
+			}
+		}
 	}
 
 	/// <summary>Opens a chat channel with the given personas; the channel comes back as a chat invitation.</summary>
@@ -289,19 +302,29 @@ public class NimbleBridge_MessagingService
 			var error = Ready();
 			if (error.IsNull())
 			{
-				var channel = new NimbleBridge_MessagingChannel(NimbleBridgeRuntime.World.NewId("channel-"));
-				channel.members.Add(NimbleBridgeRuntime.World.Nexus.PersonaId);
-				channel.members.AddRange(memberUserIds.Where(m => !channel.members.Contains(m)));
-				channels.Add(channel);
-				NimbleBridgeRuntime.Later(() =>
-				{
-					foreach (var l in invitationListeners.ToArray())
-					{
-						l.callback(new ChatInvitation { channel = channel });
-					}
-				});
+				OpenChat(NimbleBridgeRuntime.World.Nexus.PersonaId, memberUserIds);
 			}
 			callback(error);
 		});
+	}
+
+	/// <summary>A persona opens a chat channel with others (the other players' are played by the tests); this persona hears of it when a member.</summary>
+	internal NimbleBridge_MessagingChannel OpenChat(string openerId, List<string> memberUserIds)
+	{
+		var channel = new NimbleBridge_MessagingChannel(NimbleBridgeRuntime.World.NewId("channel-"));
+		channel.members.Add(openerId);
+		channel.members.AddRange(memberUserIds.Where(m => !channel.members.Contains(m)));
+		channels.Add(channel);
+		if (connected && channel.members.Contains(NimbleBridgeRuntime.World.Nexus.PersonaId))
+		{
+			NimbleBridgeRuntime.Later(() =>
+			{
+				foreach (var l in invitationListeners.ToArray())
+				{
+					l.callback(new ChatInvitation { channel = channel });
+				}
+			});
+		}
+		return channel;
 	}
 }

@@ -1,6 +1,8 @@
 // Stand-in for the Nimble SDK's identity service (Nexus: anonymous login, the player's persona and
-// display name, persona look-ups) and its DrateDor account service. In memory for the run: the
-// anonymous login makes one persona; look-ups answer from the personas this run knows.
+// display name, persona look-ups, the accounts of other authenticators linked to personas) and its
+// DrateDor account service. In memory for the run: the anonymous login makes one persona; look-ups
+// answer from the personas this run knows (the tests add players of other devices). Logging in to
+// an account that is linked to another persona reports a persona conflict.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -58,6 +60,8 @@ public class NimbleBridge_NexusService
 	readonly List<StatusUpdateListener> listeners = new List<StatusUpdateListener>();
 	readonly List<NimbleBridge_NexusPersona> personas = new List<NimbleBridge_NexusPersona>();
 	readonly HashSet<string> authenticators = new HashSet<string>();
+	readonly Dictionary<string, string> links = new Dictionary<string, string>();
+	PersonaConflictCallback conflictCallback;
 	Status status = Status.NONE;
 	NimbleBridge_NexusPersona persona;
 	string accessToken;
@@ -80,11 +84,10 @@ public class NimbleBridge_NexusService
 			return NimbleBridge_Error.None();
 		}
 		SetStatus(Status.LOGGING_IN);
+		this.conflictCallback = conflictCallback;
 		NimbleBridgeRuntime.Later(() =>
 		{
-			var id = "1000" + new System.Random().Next(100000000, 999999999);
-			persona = new NimbleBridge_NexusPersona { personaId = id, displayName = "Player" + id.Substring(id.Length - 10) };
-			personas.Add(persona);
+			persona = Join(null);
 			accessToken = Guid.NewGuid().ToString("N");
 			authenticators.Add("AUTHENTICATOR_ANONYMOUS");
 			SetStatus(Status.READY);
@@ -100,6 +103,39 @@ public class NimbleBridge_NexusService
 			l.callback(GetStatusInfo());
 		}
 	}
+
+	/// <summary>A new persona (a player of another device when not this one's); named as Nimble names new personas unless a name is given.</summary>
+	internal NimbleBridge_NexusPersona Join(string displayName)
+	{
+		var id = "1000" + new System.Random().Next(100000000, 999999999);
+		var joined = new NimbleBridge_NexusPersona { personaId = id, displayName = displayName ?? "Player" + id.Substring(id.Length - 10) };
+		personas.Add(joined);
+		return joined;
+	}
+
+	/// <summary>Links an account of another authenticator to a persona.</summary>
+	internal void Link(string authenticator, string account, string personaId) { links[authenticator + ":" + account] = personaId; }
+
+	/// <summary>
+	/// The persona logs in to an account of another authenticator: an account linked to another
+	/// persona reports the conflict between the two; else the account is linked to this persona.
+	/// </summary>
+	internal void LogIn(string authenticator, string account)
+	{
+		string linked;
+		authenticators.Add(authenticator);
+		if (links.TryGetValue(authenticator + ":" + account, out linked) && linked != PersonaId)
+		{
+			if (conflictCallback != null)
+			{
+				conflictCallback(new NimbleBridge_NexusPersonaConflictResolver(new[] { PersonaId, linked }));
+			}
+			return;
+		}
+		Link(authenticator, account, PersonaId);
+	}
+
+	internal void LogOut(string authenticator) { authenticators.Remove(authenticator); }
 
 	internal void Activate(string personaId)
 	{
@@ -134,10 +170,15 @@ public class NimbleBridge_NexusService
 		NimbleBridgeRuntime.Later(() => callback(persona, persona != null ? NimbleBridge_Error.None() : NotReady()));
 	}
 
-	/// <summary>The personas linked to the given ids of another authenticator (none are linked in this run).</summary>
+	/// <summary>The personas linked to the given account ids of another authenticator, by account id.</summary>
 	public void RequestPersonaForFriends(string authenticatorType, HashSet<string> friendIds, PersonasCallback callback)
 	{
-		NimbleBridgeRuntime.Later(() => callback(new Dictionary<string, NimbleBridge_NexusPersona>(), IsReady ? NimbleBridge_Error.None() : NotReady()));
+		NimbleBridgeRuntime.Later(() =>
+		{
+			string linked;
+			var found = friendIds.Where(id => links.TryGetValue(authenticatorType + ":" + id, out linked)).ToDictionary(id => id, id => Find(links[authenticatorType + ":" + id]));
+			callback(found, IsReady ? NimbleBridge_Error.None() : NotReady());
+		});
 	}
 
 	public void RequestPersonaForPersonaIds(HashSet<string> personaIds, PersonasCallback callback)
@@ -197,12 +238,20 @@ public class NimbleBridge_NexusDrateDorService
 		public bool verified;
 	}
 
+	internal const string Authenticator = "AUTHENTICATOR_EA";
 	readonly Dictionary<string, Account> accounts = new Dictionary<string, Account>(StringComparer.OrdinalIgnoreCase);
 	State state = State.LOGGED_OUT;
 
 	public static NimbleBridge_NexusDrateDorService GetComponent() { return NimbleBridgeRuntime.World.DrateDor; }
 
 	public State GetState() { return state; }
+
+	/// <summary>An account made elsewhere (on the web, on another device) with its password, linked to that persona.</summary>
+	internal void AddAccount(string email, string password, string personaId)
+	{
+		accounts[email] = new Account { email = email, password = password, verified = true };
+		NimbleBridgeRuntime.World.Nexus.Link(Authenticator, email, personaId);
+	}
 
 	static NimbleBridge_Error Fail(int code, string description)
 	{
@@ -259,6 +308,7 @@ public class NimbleBridge_NexusDrateDorService
 				account.verified = true;
 				account.code = null;
 				state = State.LOGGED_IN;
+				NimbleBridgeRuntime.World.Nexus.LogIn(Authenticator, account.email);
 				callback(Data(account), NimbleBridge_Error.None());
 			}
 		});
@@ -276,6 +326,7 @@ public class NimbleBridge_NexusDrateDorService
 			else
 			{
 				state = State.LOGGED_IN;
+				NimbleBridgeRuntime.World.Nexus.LogIn(Authenticator, account.email);
 				callback(Data(account), NimbleBridge_Error.None());
 			}
 		});
@@ -299,5 +350,6 @@ public class NimbleBridge_NexusDrateDorService
 	public void Logout()
 	{
 		state = State.LOGGED_OUT;
+		NimbleBridgeRuntime.World.Nexus.LogOut(Authenticator);
 	}
 }

@@ -101,10 +101,16 @@ public class NimbleBridge_PresenceService
 			});
 			return;
 		}
-		statuses[self] = status;
-		if (subscribed.Contains(self))
+		Publish(self, status);
+	}
+
+	/// <summary>A persona's status reaches those subscribed to it (the other players' broadcasts are played by the tests).</summary>
+	internal void Publish(string personaId, string status)
+	{
+		statuses[personaId] = status;
+		if (subscribed.Contains(personaId))
 		{
-			Notify(self, status);
+			Notify(personaId, status);
 		}
 	}
 
