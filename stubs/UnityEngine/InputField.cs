@@ -1,6 +1,7 @@
 // Stand-in for the engine's UI text input field: keeps its text, tells its listeners when the text
 // changes (onValueChanged) and holds the edit-ended event (onEndEdit) and the typed-character filter
-// (onValidateInput). No drawing and no keyboard.
+// (onValidateInput). No drawing and no keyboard: the tests type (each character through the filter,
+// as the engine does for a key press).
 using System;
 using UnityEngine.Events;
 
@@ -28,6 +29,19 @@ namespace UnityEngine.UI
 				{
 					m_Text = v;
 					onValueChanged.Invoke(m_Text);
+				}
+			}
+		}
+
+		/// <summary>Types the characters at the end of the text; the filter drops those it answers '\0' for.</summary>
+		internal void Type(string characters)
+		{
+			foreach (var c in characters)
+			{
+				var added = onValidateInput != null ? onValidateInput(text, text.Length, c) : c;
+				if (added != '\0')
+				{
+					text += added;
 				}
 			}
 		}

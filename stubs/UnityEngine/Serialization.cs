@@ -134,8 +134,18 @@ namespace UnityEngine
 		{
 			foreach (var f in SerializedFields(from.GetType()))
 			{
-				f.SetValue(to, CopyValue(f.GetValue(from), f.FieldType, map));
+				if (IsSerializedType(f.FieldType))
+				{
+					f.SetValue(to, CopyValue(f.GetValue(from), f.FieldType, map));
+				}
 			}
+		}
+
+		/// <summary>The engine serializes no field of another class or interface type (a signal, a delegate): a copy keeps the value its own constructor gave.</summary>
+		static bool IsSerializedType(Type t)
+		{
+			return !(t.IsClass || t.IsInterface) || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || t.IsArray
+				|| (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) || IsSerializableClass(t);
 		}
 
 		static object CopyValue(object value, Type type, Dictionary<Object, Object> map)

@@ -185,6 +185,8 @@ namespace IxlaRia
             commandBinder.Bind<FriendScreenSetVisibilitySignal>().To<FriendScreenSetVisibilityCommand>();
             commandBinder.Bind<FriendScreenCheatAddEntrySignal>().To<FriendScreenAddCheatEntriesCommand>();
             commandBinder.Bind<ChatShowViewSignal>().To<ChatShowViewCommand>();
+            commandBinder.Bind<FriendPresenceUpdatedSignal>().To<FriendPresenceUpdatedCommand>();
+            commandBinder.Bind<FriendCameOnlineSignal>().To<SubscribeToChannelOnFriendOnlineCommand>();
             commandBinder.Bind<IdentityPersonaReportConflictSignal>().To<IdentityPersonaReportConflictCommand>();
             commandBinder.Bind<IdentityResolveConflictSignal>().To<IdentityResolveConflictCommand>();
             commandBinder.Bind<StartedLoginToSecondaryAuthenticatorSignal>().To<StartedLoginToSecondaryAuthenticatorCommand>();

@@ -5,8 +5,8 @@ namespace IxlaRia
 {
 	/// <summary>
 	/// An invitation's entry: accept makes the sender a friend (listed offline until the
-	/// presence comes), decline drops it; both take the entry off and refetch the invitations, so
-	/// their count follows.
+	/// presence comes), decline drops it and fetches the invitations again; either way the entry
+	/// goes and the count of invitations follows.
 	/// </summary>
 	public class FriendInvitationEntryMediator : Mediator
 	{
@@ -49,7 +49,6 @@ namespace IxlaRia
 				{
 					FriendInviteAcceptedNotificationSignal.Dispatch(friend.PersonaId);
 					FriendWentOfflineSignal.Dispatch(friend);
-					FriendsFetchInvitesSignal.Dispatch();
 				}
 			});
 		}

@@ -1,0 +1,157 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BravoNor.Application;
+using BravoNor.Social;
+using IxlaRia;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+namespace BravoNor.Tests
+{
+	/// <summary>
+	/// The social features as the game's start brings them up, against the Nimble stand-in; the
+	/// tests play the other players of the service and the accounts on the device.
+	/// </summary>
+	public class SocialFeaturesTests : Scene, IDisposable
+	{
+		const string Root = "ApplicationRoot/IxlaRiaInterface(Clone)/AntViewRoot/";
+		readonly List<string> log = new List<string>();
+		readonly List<string> exceptions = new List<string>();
+		IxlaRiaInterface ixlaRia;
+		string me;
+
+		public SocialFeaturesTests()
+		{
+			Environment.SetEnvironmentVariable("NIMBLE_BIRTHDATE", "1990-01-01");
+			UnityEngine.Application.logMessageReceived += OnLog;
+		}
+
+		void OnLog(string message, string stackTrace, LogType type)
+		{
+			log.Add(message);
+			if (type == LogType.Exception)
+			{
+				exceptions.Add(message);
+			}
+		}
+
+		public new void Dispose()
+		{
+			UnityEngine.Application.logMessageReceived -= OnLog;
+			Environment.SetEnvironmentVariable("NIMBLE_BIRTHDATE", null);
+			Environment.SetEnvironmentVariable("UNITY_REACHABILITY", null);
+			GooglePlayGames.PlayGamesPlatform.Instance.SignOut();
+			((GooglePlayGames.PlayGamesLocalUser)GooglePlayGames.PlayGamesPlatform.Instance.localUser).account = null;
+			UnityEngine.Social.Active = null;
+			base.Dispose();
+			Assert.Empty(exceptions);
+		}
+
+		static NimbleBridgeWorld World { get { return NimbleBridgeRuntime.World; } }
+
+		static T App<T>()
+		{
+			return ((BravoNor.Application.AppContext)GameObject.Find("ApplicationRoot").GetComponent<AppRoot>().context).injectionBinder.GetInstance<T>();
+		}
+
+		static HeroesSocialService SocialService { get { return (HeroesSocialService)App<SocialService>(); } }
+
+		/// <summary>The host's start, until the social boot flow is done.</summary>
+		void Start()
+		{
+			ixlaRia = SocialFrameworkTests.StartHost();
+			var done = false;
+			ixlaRia.GetSignal<BootstrapDoneSignal>().AddListener(() => done = true);
+			Assert.True(EngineLoop.RunUntil(() => done, 200));
+			EngineLoop.RunFrames(5);
+			me = World.Nexus.GetPersona().personaId;
+		}
+
+		static GameObject Find(string path)
+		{
+			return GameObject.Find(Root + path);
+		}
+
+		static void Click(string path)
+		{
+			Assert.True(EventSystem.Click(Find(path)), "nothing to click at " + path);
+			EngineLoop.RunFrames(5);
+		}
+
+		static void Type(string path, string text)
+		{
+			Find(path).GetComponent<InputField>().Type(text);
+		}
+
+		static string Text(string path)
+		{
+			return Find(path).GetComponent<Text>().text;
+		}
+
+		static string Presence(string state, bool coppa = true)
+		{
+			return new UserPresenceMessage(new Dictionary<string, object> { { UserPresenceMessageID.STATE, state }, { UserPresenceMessageID.ISCOPPACOMPLIANT, coppa }, { UserPresenceMessageID.IXLARIAVERSION, "1.0.1" } }).Serialize();
+		}
+
+		/// <summary>Another player who is the player's friend, online; the friends are fetched again.</summary>
+		string Friend(string name)
+		{
+			var friend = World.Nexus.Join(name).personaId;
+			World.Friends.Invite(friend, me);
+			World.Friends.Accept(me, friend);
+			World.Presence.Publish(friend, Presence(UserPresenceStandardStatusID.Online));
+			ixlaRia.DispatchSignal<FriendsFetchWithPresenceSubscribeSignal>();
+			EngineLoop.RunFrames(10);
+			return friend;
+		}
+
+		[Fact]
+		public void FriendsMenuListsInvitationsAndFriendsAcceptsDeclinesAddsAndRemoves()
+		{
+			Start();
+			var ann = World.Nexus.Join("Ann").personaId;
+			var cid = World.Nexus.Join("Cid").personaId;
+			var bob = World.Nexus.Join("Bob").personaId;
+			World.Friends.Invite(ann, me);
+			World.Friends.Invite(cid, me);
+			var invites = new List<int>();
+			ixlaRia.GetSignalWithParam<OnNumberOfInvitesChangedSignal, int>().AddListener(invites.Add);
+			ixlaRia.DispatchSignal<FriendsFetchInvitesSignal>();
+			EngineLoop.RunFrames(5);
+
+			SocialService.SetFriendsListVisibility(SocialViewLayerAction.Show);
+			EngineLoop.RunFrames(5);
+			var entries = Find("MenuFriends(Clone)/InvitationsList").GetComponentsInChildren<FriendInvitationEntryView>();
+			Assert.Equal(new[] { "Ann", "Cid" }, entries.Select(e => e.NameText.text).OrderBy(n => n));
+			EventSystem.Click(entries.First(e => e.NameText.text == "Ann").AcceptButton.gameObject);
+			EngineLoop.RunFrames(10);
+			EventSystem.Click(Find("MenuFriends(Clone)/InvitationsList").GetComponentInChildren<FriendInvitationEntryView>().DeclineButton.gameObject);
+			EngineLoop.RunFrames(10);
+
+			Assert.Equal(new[] { 2, 1, 0 }, invites);
+			Assert.Null(Find("MenuFriends(Clone)/InvitationsList/MenuInboundInvite(Clone)"));
+			Assert.Equal("Ann", Text("MenuFriends(Clone)/OfflineList/FriendListItem(Clone)/NameText"));
+			Assert.Equal("0/1", Text("MenuFriends(Clone)/FriendsStatusText"));
+
+			Click("MenuFriends(Clone)/AddFriendButton");
+			Type("MenuAddFriend(Clone)/NameInput", "Nobody");
+			Click("MenuAddFriend(Clone)/AddButton");
+			Assert.Equal("PersonaNameInvalid", Text("MenuAddFriend(Clone)/StatusText"));
+			Find("MenuAddFriend(Clone)/NameInput").GetComponent<InputField>().text = "Bob";
+			Click("MenuAddFriend(Clone)/AddButton");
+			Assert.Null(Find("MenuAddFriend(Clone)"));
+			World.Friends.Accept(bob, me);
+
+			ixlaRia.DispatchSignalWithValue<FriendRemoveScreenShowSignal, FriendRecord>(IxlaRiaWrapper.Instance.GetFriendsDatabase().GetRecordForPersonaId(ann));
+			EngineLoop.RunFrames(2);
+			Click("MenuRemoveFriend(Clone)/RemoveButton");
+			Assert.Null(Find("MenuFriends(Clone)/OfflineList/FriendListItem(Clone)"));
+			ixlaRia.DispatchSignal<FriendsFetchWithPresenceSubscribeSignal>();
+			EngineLoop.RunFrames(10);
+			Assert.Equal(new[] { bob }, IxlaRiaWrapper.Instance.GetFriendsDatabase().FriendRecords.Select(f => f.PersonaId));
+		}
+	}
+}
