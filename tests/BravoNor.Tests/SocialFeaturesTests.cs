@@ -34,7 +34,8 @@ namespace BravoNor.Tests
 			log.Add(message);
 			if (type == LogType.Exception)
 			{
-				exceptions.Add(message);
+				exceptions.Add(message + stackTrace);
+				System.IO.File.AppendAllText("/tmp/i6/exc.txt", message + "\n" + stackTrace + "\n");
 			}
 		}
 
@@ -152,6 +153,42 @@ namespace BravoNor.Tests
 			ixlaRia.DispatchSignal<FriendsFetchWithPresenceSubscribeSignal>();
 			EngineLoop.RunFrames(10);
 			Assert.Equal(new[] { bob }, IxlaRiaWrapper.Instance.GetFriendsDatabase().FriendRecords.Select(f => f.PersonaId));
+		}
+
+		[Fact]
+		public void ChatSendsTheValidatedMessageIntoTheChannelAndCountsTheFriendsUnreadOnceSubscribed()
+		{
+			Start();
+			var ann = Friend("Ann");
+			SocialService.SetFriendsListVisibility(SocialViewLayerAction.Show);
+			EngineLoop.RunFrames(5);
+			Click("MenuFriends(Clone)/OnlineList/FriendListItem(Clone)/ChatButton");
+			Type("PlayerChatPrefab(Clone)/MessageInput", "hi\ud83d\ude00");
+			Click("PlayerChatPrefab(Clone)/SubmitButton");
+			EngineLoop.RunFrames(10);
+
+			var record = IxlaRiaWrapper.Instance.GetFriendsDatabase().GetRecordForPersonaId(ann);
+			string[] history = null;
+			record.ChatChannel.FetchMessageHistory(10, (c, messages, e) => history = messages.Select(m => ((NimbleBridge_ChatMessage)m).GetText()).ToArray());
+			EngineLoop.RunFrames(2);
+			Assert.Equal(new[] { "hi" }, history);
+			Assert.Contains(Find("PlayerChatPrefab(Clone)/MessagesContainer").GetComponentsInChildren<TextMessageView>(), m => m.MessageText.text == "hi");
+			Click("PlayerChatPrefab(Clone)/CloseButton");
+
+			var bob = Friend("Bob");
+			World.Presence.Publish(bob, Presence(UserPresenceStandardStatusID.Offline));
+			EngineLoop.RunFrames(5);
+			var channel = World.Messaging.OpenChat(bob, new List<string> { me });
+			EngineLoop.RunFrames(10);
+			channel.Post(bob, new NimbleBridge_ChatMessage("yo"));
+			EngineLoop.RunFrames(5);
+			Assert.Equal(0, SocialService.GetChatUnreadMessageCount());
+			var unread = new List<ChatLog>();
+			App<OnChatMessageSignal>().AddListener(unread.Add);
+			World.Presence.Publish(bob, Presence(UserPresenceStandardStatusID.Online));
+			EngineLoop.RunFrames(10);
+			Assert.Equal(1, SocialService.GetChatUnreadMessageCount());
+			Assert.Equal("yo", unread.Last().Log.Single().Message);
 		}
 	}
 }

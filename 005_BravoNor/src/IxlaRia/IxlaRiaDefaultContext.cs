@@ -185,6 +185,7 @@ namespace IxlaRia
             commandBinder.Bind<FriendScreenSetVisibilitySignal>().To<FriendScreenSetVisibilityCommand>();
             commandBinder.Bind<FriendScreenCheatAddEntrySignal>().To<FriendScreenAddCheatEntriesCommand>();
             commandBinder.Bind<ChatShowViewSignal>().To<ChatShowViewCommand>();
+            commandBinder.Bind<ChatSendPendingMessagesSignal>().To<ChatSendPendingMessagesCommand>();
             commandBinder.Bind<FriendPresenceUpdatedSignal>().To<FriendPresenceUpdatedCommand>();
             commandBinder.Bind<FriendCameOnlineSignal>().To<SubscribeToChannelOnFriendOnlineCommand>();
             commandBinder.Bind<IdentityPersonaReportConflictSignal>().To<IdentityPersonaReportConflictCommand>();

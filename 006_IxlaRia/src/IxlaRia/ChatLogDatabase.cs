@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using strange.extensions.signal.impl;
 using UnityEngine;
 
 namespace IxlaRia
@@ -33,10 +34,17 @@ namespace IxlaRia
 			return signal;
 		}
 
+		/// <summary>
+		/// A friend's log whose count of unread messages may have changed.
+		/// </summary>
+		public readonly Signal<ChatLog> UnreadCountChangedSignal = new Signal<ChatLog>();
+
 		public void Add(ChatEventRecord record)
 		{
-			GetChatLogForPersonaId(record.PersonaId).Log.Add(record);
+			ChatLog log = GetChatLogForPersonaId(record.PersonaId);
+			log.Log.Add(record);
 			GetEventAddedSignal(record.PersonaId).Dispatch(record);
+			UnreadCountChangedSignal.Dispatch(log);
 		}
 
 		public int GetUnreadMessageCount()
@@ -55,6 +63,7 @@ namespace IxlaRia
 			{
 				record.IsRead = true;
 			}
+			UnreadCountChangedSignal.Dispatch(GetChatLogForPersonaId(personaId));
 		}
 
 		public void Clear()

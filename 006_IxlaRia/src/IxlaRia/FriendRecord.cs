@@ -17,6 +17,7 @@ namespace IxlaRia
 			DisplayName = displayName;
 			IsAnonymousFriend = true;
 			PresenceStatus = UserPresence.CreateDefault_Offline();
+			IxlaRiaVersion = AntConfig.UnknownVersion.ToString();
 			ChatChannelPendingMessages = new PendingChatMessages();
 		}
 

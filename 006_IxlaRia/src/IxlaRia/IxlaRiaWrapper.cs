@@ -108,6 +108,7 @@ namespace IxlaRia
 			dataCore.Add(ChatDatabaseName, chatDatabase);
 			OnChatMessageReceivedSignal.AddListener((record, isOld) => chatDatabase.Add(record));
 			OnSentDirectChatMessageSignal.AddListener(chatDatabase.Add);
+			chatDatabase.UnreadCountChangedSignal.AddListener(log => ixlaRiaInterface.DispatchSignalWithValue<OnChatUnreadMessageCountChangedSignal, ChatLog>(log));
 			IdentityPersonaReportConflictSignal.AddListener(resolver => ConflictResolver = resolver);
 
 			UserDisplay = CreateDisplay("IxlaRia User");

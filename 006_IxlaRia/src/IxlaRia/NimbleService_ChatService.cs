@@ -28,6 +28,9 @@ namespace IxlaRia
         [Inject]
         public ChannelHistoryFetchSignal ChannelHistoryFetchSignal { private get; set; }
 
+        [Inject]
+        public ChatSendPendingMessagesSignal ChatSendPendingMessagesSignal { private get; set; }
+
         public string MessageCustomType
         {
             get { return "chat"; }
@@ -253,6 +256,8 @@ namespace IxlaRia
                         friendRecord.ChatChannel = channel;
                     }
                     ChannelHistoryFetchSignal.Dispatch(friendRecord);
+                    // The messages typed while the channel was being made go out now.
+                    ChatSendPendingMessagesSignal.Dispatch(friendRecord);
                 }
             }, friendRecord.ChannelListernerInstance);
         }

@@ -13,5 +13,15 @@ namespace IxlaRia
 		{
 			Messages.Add(new KeyValuePair<string, string>(personaId, message));
 		}
+
+		/// <summary>
+		/// The messages waiting, in order; none wait afterwards.
+		/// </summary>
+		public List<string> TakeMessages()
+		{
+			List<string> messages = Messages.ConvertAll(pair => pair.Value);
+			Messages.Clear();
+			return messages;
+		}
 	}
 }

@@ -186,7 +186,7 @@ namespace IxlaRia
 			{
 				this.ChannelMessageSendSignal.Dispatch(friend, message);
 			}
-			else if (friend.IxlaRiaVersion.CompareTo(AntConfig.ChannelSupportMinimumVersion) >= 0)
+			else if (new Version(friend.IxlaRiaVersion).CompareTo(AntConfig.ChannelSupportMinimumVersion) >= 0)
 			{
 				this.ChatService.CreateChatChannelWithFriendIfMissing(friend);
 				// The message is queued because the channel is created here and does not exist
