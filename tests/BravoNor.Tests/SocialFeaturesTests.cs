@@ -4,6 +4,7 @@ using System.Linq;
 using BravoNor.Application;
 using BravoNor.Social;
 using IxlaRia;
+using NimbleCommands;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -189,6 +190,107 @@ namespace BravoNor.Tests
 			EngineLoop.RunFrames(10);
 			Assert.Equal(1, SocialService.GetChatUnreadMessageCount());
 			Assert.Equal("yo", unread.Last().Log.Single().Message);
+		}
+
+		[Fact]
+		public void PresenceBroadcastsOnlineAfterCoppaOfflineOnPauseWithTheGamesMetadataAndHearsFriends()
+		{
+			Start();
+			var ann = Friend("Ann");
+			Func<UserPresenceMessage> mine = () => UserPresenceMessage.Deserialize(World.Presence.StatusOf(me));
+			Assert.Equal(UserPresenceStandardStatusID.Online, mine().State);
+			Assert.True(mine().IsCoppaCompliant);
+
+			App<BravoNor.Social.SocialPresenceSetCustomMetadataSignal>().Dispatch("deck:plants");
+			EngineLoop.Broadcast("OnApplicationPause", true);
+			EngineLoop.RunFrames(5);
+			Assert.Equal(UserPresenceStandardStatusID.Offline, mine().State);
+			Assert.Equal("deck:plants", mine().GameCustom);
+			EngineLoop.Broadcast("OnApplicationPause", false);
+			EngineLoop.RunFrames(5);
+			Assert.Equal(UserPresenceStandardStatusID.Online, mine().State);
+
+			World.Presence.Publish(ann, Presence(UserPresenceStandardStatusID.Busy));
+			EngineLoop.RunFrames(5);
+			var annRecord = IxlaRiaWrapper.Instance.GetFriendsDatabase().GetRecordForPersonaId(ann);
+			Assert.Equal(UserPresenceStandardStatusID.Busy, annRecord.PresenceStatus.StatusID);
+			Assert.False(annRecord.PresenceStatus.Challengeable);
+		}
+
+		[Fact]
+		public void InboxFetchesShowsPassesTheActionToTheGameDeletesAndClears()
+		{
+			Start();
+			World.Inbox.Mail("Heroes", "{\"Format\":\"BasicAction\",\"Text\":{\"Fields\":[{\"Key\":\"title\",\"Value\":\"Gift\"},{\"Key\":\"body\",\"Value\":\"A pack for you\"}]},\"Actions\":[{\"Type\":\"ClaimReward\",\"Label\":\"Claim\",\"Data\":\"pack:1\"}]}");
+			World.Inbox.Mail("Heroes", "{\"Format\":\"BasicText\",\"Text\":{\"Fields\":[{\"Key\":\"title\",\"Value\":\"News\"}]}}");
+			ixlaRia.DispatchSignal<InboxFetchMessagesSignal>();
+			EngineLoop.RunFrames(5);
+			ixlaRia.DispatchSignal<InboxShowViewSignal>();
+			EngineLoop.RunFrames(5);
+			var passed = new List<string>();
+			ixlaRia.GetSignalWithParams<SocialInboxActionPassToGameSignal, string, InboxAction>().AddListener((key, action) => passed.Add(key + " " + action.Type + " " + action.Data));
+
+			Assert.Equal("News", Text("InboxListPrefab(Clone)/MessagesContainer/InboxMessagePlaintext(Clone)/TitleText"));
+			Assert.Equal("A pack for you", Text("InboxListPrefab(Clone)/MessagesContainer/InboxMessagePlainAction(Clone)/MessageText"));
+			Click("InboxListPrefab(Clone)/MessagesContainer/InboxMessagePlainAction(Clone)/ActionButton");
+			var inbox = IxlaRiaWrapper.Instance.GetInboxDatabase();
+			var gift = inbox.InboxRecords.Single(r => r.Content.Format == InboxMessageFormat.BasicAction);
+			Assert.Equal(new[] { gift.MessageId + " ClaimReward pack:1" }, passed);
+
+			ixlaRia.DispatchSignalWithValue<InboxDeleteMessageSignal, InboxRecord>(gift);
+			EngineLoop.RunFrames(5);
+			Assert.Null(Find("InboxListPrefab(Clone)/MessagesContainer/InboxMessagePlainAction(Clone)"));
+			ixlaRia.DispatchSignal<InboxClearInboxMessagesSignal>();
+			EngineLoop.RunFrames(5);
+			Assert.Empty(inbox.InboxRecords);
+			ixlaRia.DispatchSignal<InboxFetchMessagesSignal>();
+			EngineLoop.RunFrames(5);
+			Assert.Empty(inbox.InboxRecords);
+		}
+
+		void Challenge(string from, string challengeEvent, string id)
+		{
+			World.Messaging.Deliver(from, new NimbleBridge_CustomMessage(me, "challenge", ChallengeMessage.BuildChallengeMessage(challengeEvent, "meta:" + from, id)));
+			EngineLoop.RunFrames(5);
+		}
+
+		[Fact]
+		public void ChallengesAreSentAcceptedDeclinedAutoDeclinedAndReadyForPlayStartsTheGamesMatch()
+		{
+			Start();
+			var ann = Friend("Ann");
+			var bob = Friend("Bob");
+			var manager = ixlaRia.GetInstance<ChallengeManager>();
+			var matches = new List<ChallengeState>();
+			App<StartChallengeGameSignal>().AddListener(matches.Add);
+			var denied = new List<string>();
+			App<BravoNor.Social.SocialChallengeAllowClientOpponentDenialSignal>().AddListener((friend, deny) => { if (friend.DisplayName == "Bob") { denied.Add(friend.DisplayName); deny(); } });
+
+			ixlaRia.DispatchSignalWithValues<ChallengeInviteSignal, string, Action<Carrot.Command>>(ann, c => { });
+			EngineLoop.RunFrames(5);
+			Assert.Equal(ChallengeStatus.ChallengeSent, manager.CurrentStatus);
+			Challenge(ann, NimbleChallengeMessage.AcceptBattle, manager.ChallengeID);
+			Assert.Equal(ann, matches.Single().PersonaID);
+			Assert.Equal("meta:" + ann, matches.Single().GameMetadataOpponent);
+			Assert.Equal(ChallengeStatus.None, manager.CurrentStatus);
+
+			Challenge(ann, NimbleChallengeMessage.InviteToBattle, "c2");
+			Assert.Equal(ChallengeStatus.ChallengeReceived, manager.CurrentStatus);
+			Assert.Contains(IxlaRiaWrapper.Instance.GetChatDatabase().GetChatLogForPersonaId(ann).Log, r => r.EventType == ChatEventRecord.ChatEventType.SystemChatEvent);
+			ixlaRia.DispatchSignalWithValue<ChallengeDeclineSignal, Action<Carrot.Command>>(c => { });
+			EngineLoop.RunFrames(5);
+			Assert.Equal(ChallengeStatus.None, manager.CurrentStatus);
+
+			Challenge(bob, NimbleChallengeMessage.InviteToBattle, "c3");
+			Assert.Equal(new[] { "Bob" }, denied);
+			Assert.Equal(ChallengeStatus.None, manager.CurrentStatus);
+			Assert.Contains(log, l => l.Contains("Incoming Challenge Blocked"));
+
+			Challenge(ann, NimbleChallengeMessage.InviteToBattle, "c4");
+			ixlaRia.DispatchSignalWithValue<ChallengeAcceptSignal, Action<Carrot.Command>>(c => { });
+			EngineLoop.RunFrames(5);
+			Assert.Equal(2, matches.Count);
+			Assert.Equal(ann, matches.Last().PersonaID);
 		}
 	}
 }
