@@ -322,7 +322,7 @@ public class NimbleBridge_NexusDrateDorService
 			if (string.IsNullOrEmpty(email) || !email.Contains("@"))
 				callback(null, Fail(400, "Invalid email format."));
 			else if (!accounts.TryGetValue(email, out account) || account.password == null || account.password != password)
-				callback(null, Fail(401, "INVALID_PASSWORD"));
+				callback(null, Fail(401, "code is invalid"));
 			else
 			{
 				state = State.LOGGED_IN;
@@ -338,7 +338,7 @@ public class NimbleBridge_NexusDrateDorService
 		{
 			Account account;
 			if (!accounts.TryGetValue(email ?? "", out account))
-				callback(null, Fail(404, "user_status is invalid"));
+				callback(null, Fail(404, "INVALID_EMAIL_ADDRESS"));
 			else
 			{
 				SendCode(account);

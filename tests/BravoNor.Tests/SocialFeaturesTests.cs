@@ -292,5 +292,52 @@ namespace BravoNor.Tests
 			Assert.Equal(2, matches.Count);
 			Assert.Equal(ann, matches.Last().PersonaID);
 		}
+
+		string MailedCode()
+		{
+			var line = log.Last(l => l.Contains("your DrateDor code is "));
+			return line.Substring(line.LastIndexOf(' ') + 1);
+		}
+
+		[Fact]
+		public void DrateDorRegistersAnEmailLogsInWithTheCodeAndWithAPasswordAndShowsTheServiceErrors()
+		{
+			Start();
+			ixlaRia.DispatchSignal<OpenDrateDorLoginViewSignal>();
+			EngineLoop.RunFrames(2);
+			Type("DrateDorLoginPrefab(Clone)/Email", "nobody");
+			Click("DrateDorLoginPrefab(Clone)/RegisterEmailButton");
+			Assert.Equal("Invalid email format.", Find("DrateDorLoginPrefab(Clone)/MoreInfo").GetComponent<TMPro.TextMeshProUGUI>().text);
+
+			Find("DrateDorLoginPrefab(Clone)/Email").GetComponent<InputField>().text = "me@example.com";
+			Click("DrateDorLoginPrefab(Clone)/RegisterEmailButton");
+			var first = MailedCode();
+			Click("DrateDorLoginPrefab(Clone)/ResendCodeButton");
+			Assert.NotEqual(first, MailedCode());
+			Type("DrateDorLoginPrefab(Clone)/AuthCode", first);
+			Click("DrateDorLoginPrefab(Clone)/VerifyCodeButton");
+			Assert.Equal("INVALID_CODE", Find("DrateDorLoginPrefab(Clone)/MoreInfo").GetComponent<TMPro.TextMeshProUGUI>().text);
+			Find("DrateDorLoginPrefab(Clone)/AuthCode").GetComponent<InputField>().text = MailedCode();
+			Click("DrateDorLoginPrefab(Clone)/VerifyCodeButton");
+			EngineLoop.RunFrames(5);
+			Assert.Null(Find("DrateDorLoginPrefab(Clone)"));
+			Assert.NotNull(Find("DrateDorSuccessfullyCreatedPrefab(Clone)"));
+			Assert.True(IxlaRiaWrapper.Instance.IsDrateDorLoggedIn());
+			Assert.Equal("me@example.com", ixlaRia.GetInstance<IxlaRiaUser>().PlayerEAEmailId);
+
+			World.DrateDor.Logout();
+			World.DrateDor.AddAccount("web@example.com", "secret", me);
+			var loggedIn = new List<string>();
+			ixlaRia.GetSignalWithParam<LoginToDrateDorSuceededSignal, string>().AddListener(loggedIn.Add);
+			ixlaRia.DispatchSignal<OpenDrateDorLoginViewSignal>();
+			EngineLoop.RunFrames(2);
+			ixlaRia.DispatchSignalWithValue<LoginToDrateDorWithPaswordSignal, DrateDorLoginWithPasswordData>(new DrateDorLoginWithPasswordData { UserEmail = "web@example.com", AccountPassword = "guess" });
+			EngineLoop.RunFrames(3);
+			Assert.Equal("code is invalid", Find("DrateDorLoginPrefab(Clone)/MoreInfo").GetComponent<TMPro.TextMeshProUGUI>().text);
+			ixlaRia.DispatchSignalWithValue<LoginToDrateDorWithPaswordSignal, DrateDorLoginWithPasswordData>(new DrateDorLoginWithPasswordData { UserEmail = "web@example.com", AccountPassword = "secret" });
+			EngineLoop.RunFrames(3);
+			Assert.Single(loggedIn);
+			Assert.True(IxlaRiaWrapper.Instance.IsDrateDorLoggedIn());
+		}
 	}
 }

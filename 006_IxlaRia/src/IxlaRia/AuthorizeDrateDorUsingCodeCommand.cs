@@ -10,6 +10,9 @@ namespace IxlaRia
     public class AuthorizeDrateDorUsingCodeCommand : Command
     {
         [Inject]
+        public IxlaRiaUser IxlaRiaUser { private get; set; }
+
+        [Inject]
         public IxlaRiaWrapper IxlaRiaWrapper { private get; set; }
 
         [Inject]
@@ -66,6 +69,7 @@ namespace IxlaRia
                 var accountDataString = string.IsNullOrEmpty(data) ? string.Empty : data.ToString(string.Empty);
 
                 IxlaRiaLog.Log("=> LoginToDrateDorWithCode Success with Data: " + accountDataString);
+                IxlaRiaUser.PlayerEAEmailId = DrateDorLoginWithCodeData.UserEmail;
 
                 DrateDorRegistrationCompleteSignal.Dispatch();
             }
