@@ -61,8 +61,9 @@ public class NimbleBridge_Facebook2
 				callback(null, NotLoggedIn());
 				return;
 			}
-			SetState(State.LoggedIn);
+			state = State.LoggedIn;
 			callback(JSON.Parse("{\"accessToken\":\"" + GetAccessToken() + "\"}"), NimbleBridge_Error.None());
+			SetState(State.LoggedIn);
 		});
 	}
 

@@ -48,6 +48,7 @@ namespace BravoNor.Tests
 			GooglePlayGames.PlayGamesPlatform.Instance.SignOut();
 			((GooglePlayGames.PlayGamesLocalUser)GooglePlayGames.PlayGamesPlatform.Instance.localUser).account = null;
 			UnityEngine.Social.Active = null;
+			NimbleFacebookWrapper.isLoggedIn = false;
 			base.Dispose();
 			Assert.Empty(exceptions);
 		}
@@ -338,6 +339,45 @@ namespace BravoNor.Tests
 			EngineLoop.RunFrames(3);
 			Assert.Single(loggedIn);
 			Assert.True(IxlaRiaWrapper.Instance.IsDrateDorLoggedIn());
+		}
+
+		[Fact]
+		public void GooglePlayAndFacebookSignInFetchTheirDataAndAchievementsAreKept()
+		{
+			Start();
+			var statuses = new List<SocialSecondaryAuthenticatorStatusEvent>();
+			ixlaRia.GetSignalWithParam<SocialSecondaryAuthenticatorStatusEventSignal, SocialSecondaryAuthenticatorStatusParams>().AddListener(p => statuses.Add(p.Status));
+			SocialService.GoogleSignIn();
+			EngineLoop.RunFrames(10);
+			Assert.Equal(new[] { SocialSecondaryAuthenticatorStatusEvent.LoginStarted, SocialSecondaryAuthenticatorStatusEvent.Fail }, statuses);
+			Assert.False(SocialService.IsAuthenticatedByGooglePlay());
+
+			var google = GooglePlayGames.PlayGamesPlatform.Instance;
+			((GooglePlayGames.PlayGamesLocalUser)google.localUser).account = "me@gmail.example";
+			SocialService.GoogleSignIn();
+			EngineLoop.RunFrames(10);
+			Assert.Equal(SocialSecondaryAuthenticatorStatusEvent.Success, statuses.Last());
+			Assert.True(SocialService.IsAuthenticatedByGooglePlay());
+			SocialService.GoogleUnlockAchievement("first_win");
+			SocialService.GoogleIncrementAchievement("ten_wins", 3);
+			SocialService.GoogleShowAchievementsMenu();
+			EngineLoop.RunFrames(5);
+			Assert.Equal(100, google.achievements["first_win"]);
+			Assert.Equal(3, google.achievements["ten_wins"]);
+			Assert.Contains(log, l => l.StartsWith("Play Games stand-in: achievements of me@gmail.example"));
+
+			var ann = World.Nexus.Join("Ann #1").personaId;
+			World.Nexus.Link("AUTHENTICATOR_FACEBOOK", "fb2", ann);
+			World.Facebook.account = "fb1";
+			World.Facebook.accountName = "Me";
+			World.Facebook.friends["fb2"] = "Ann";
+			IxlaRiaWrapper.Instance.LoginToFacebook();
+			EngineLoop.RunFrames(20);
+			Assert.True(IxlaRiaWrapper.Instance.IsFacebookLoggedIn());
+			Assert.Equal("Me", IxlaRiaUser.StaticPlayerFBName);
+			var annRecord = IxlaRiaWrapper.Instance.GetFriendsDatabase().GetRecordForPersonaId(ann);
+			Assert.False(annRecord.IsAnonymousFriend);
+			Assert.Equal("Ann ?1", annRecord.DisplayName);
 		}
 	}
 }
