@@ -379,5 +379,50 @@ namespace BravoNor.Tests
 			Assert.False(annRecord.IsAnonymousFriend);
 			Assert.Equal("Ann ?1", annRecord.DisplayName);
 		}
+
+		[Fact]
+		public void IdentitySettingsLogInToGooglePlayAndAConflictingAccountShowsTheReconciliationThatSwitchesPersona()
+		{
+			Start();
+			SocialService.ShowIdentitySettingsScreen();
+			EngineLoop.RunFrames(3);
+			var rows = Find("MenuIdentitySettings(Clone)/IdentitiesListContainer").GetComponentsInChildren<IdentitySettingsEntryView>();
+			Assert.Equal(3, rows.Length);
+			((GooglePlayGames.PlayGamesLocalUser)GooglePlayGames.PlayGamesPlatform.Instance.localUser).account = "me@gmail.example";
+			EventSystem.Click(rows[2].GooglePlayLoginButton.gameObject);
+			EngineLoop.RunFrames(10);
+			var googleRow = Find("MenuIdentitySettings(Clone)/IdentitiesListContainer").GetComponentsInChildren<IdentitySettingsEntryView>()[2];
+			Assert.True(googleRow.GooglePlayLogoutContainer.activeSelf);
+			Assert.Equal("me@gmail.example", googleRow.GooglePlayPlayerName.text);
+
+			var ann = World.Nexus.Join("Ann").personaId;
+			World.DrateDor.AddAccount("ann@example.com", "secret", ann);
+			var conflicts = new List<bool>();
+			ixlaRia.GetSignalWithParam<SocialIdentityConflictStatusChangedSignal, bool>().AddListener(conflicts.Add);
+			var identityChanged = 0;
+			App<BravoNor.Identity.IdentityChangedSignal>().AddListener(() => identityChanged++);
+			ixlaRia.DispatchSignal<OpenDrateDorLoginViewSignal>();
+			ixlaRia.DispatchSignalWithValue<LoginToDrateDorWithPaswordSignal, DrateDorLoginWithPasswordData>(new DrateDorLoginWithPasswordData { UserEmail = "ann@example.com", AccountPassword = "secret" });
+			EngineLoop.RunFrames(10);
+
+			Assert.Equal(new[] { true }, conflicts);
+			Assert.True(SocialService.IdentityHasConflicts());
+			var entries = Find("MenuIdentityReconciliation(Clone)/IdentitiesListContainer").GetComponentsInChildren<GameIdentityReconciliationEntryView>();
+			Assert.Equal(new[] { "Profile 1", "Ann" }, entries.Select(e => e.NameLabel.GetComponent<Text>().text));
+			Assert.EndsWith(" " + DateTime.Now.ToString("D"), entries[0].LastPlayedLabel.GetComponent<TMPro.TextMeshProUGUI>().text);
+			Assert.StartsWith("Last played: ", entries[0].LastPlayedLabel.GetComponent<TMPro.TextMeshProUGUI>().text.Replace(":  ", ": "));
+			EventSystem.Click(entries[1].AcceptIdentityButton.gameObject);
+			Click("MenuIdentityReconciliation(Clone)/LoadProfileButton");
+			Assert.Equal("Ann", Text("MenuIdentityReconciliationConfirmation(Clone)/ProfileNameText"));
+			Click("MenuIdentityReconciliationConfirmation(Clone)/ConfirmButton");
+
+			Assert.Equal(ann, World.Nexus.GetPersona().personaId);
+			Assert.Equal(ann, IxlaRiaUser.StaticPersonaID);
+			Assert.False(SocialService.IdentityHasConflicts());
+			Assert.Equal(1, identityChanged);
+			var history = App<BravoNor.LocalDataStore.LocalDataProvider>().LoadOrCreate().ProfileSelectionHistory.Selections.Single();
+			Assert.Equal(new[] { me, ann }, history.IdentitiesToPickFrom);
+			Assert.Equal(ann, history.IdentityPicked);
+		}
 	}
 }

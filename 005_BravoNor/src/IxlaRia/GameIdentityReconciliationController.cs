@@ -38,8 +38,9 @@ namespace IxlaRia
 			{
 				personaIds.Add(IdentityData[i].personaID);
 			}
-			IxlaRiaWrapper.Instance.ixlaRiaInterface.DispatchSignalWithValue<StartFetchDataForIdentityReconciliationSignal , List<string>>( personaIds );
+			// Listening first, since the game may answer at once.
 			OnCompleteFetchDataForIdentityReconciliationSignal.AddOnce( OnIdentityDataPopulated );
+			IxlaRiaWrapper.Instance.ixlaRiaInterface.DispatchSignalWithValue<StartFetchDataForIdentityReconciliationSignal , List<string>>( personaIds );
 		}
 		protected override IdentityData CreateIdentityData(int index , string personaId)
 		{

@@ -3,8 +3,8 @@ using strange.extensions.command.impl;
 namespace IxlaRia
 {
 	/// <summary>
-	/// Only Show is supported: it shows the list of conflicting profiles again. Hide and Toggle
-	/// log an error.
+	/// Only Show is supported: while personas are in conflict it shows the list of them again.
+	/// Hide and Toggle log an error.
 	/// </summary>
 	public class IdentityPersonaConflictResolverSetVisibilityCommand : Command
 	{
@@ -14,12 +14,18 @@ namespace IxlaRia
 		[Inject]
 		public SocialViewVisibilityParams Params { get; set; }
 
+		[Inject]
+		public IxlaRiaWrapper IxlaRiaWrapper { get; set; }
+
 		public override void Execute()
 		{
 			switch (Params.Action)
 			{
 				case SocialViewLayerAction.Show:
-					Controller.GoBackToIdentityReconciliationScreen();
+					if (IxlaRiaWrapper.HasConflictedIds)
+					{
+						Controller.GoBackToIdentityReconciliationScreen();
+					}
 					break;
 				default:
 					IxlaRiaLog.LogError("IdentityPersonaConflictResolverSetVisibility: " + Params.Action + " Unsupported");

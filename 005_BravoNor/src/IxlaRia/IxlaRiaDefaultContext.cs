@@ -110,8 +110,6 @@ namespace IxlaRia
             injectionBinder.Bind<OnCompleteFetchDataForIdentityReconciliationSignal>().ToSingleton();
             injectionBinder.Bind<FetchSocialDataSignal>().ToSingleton();
             injectionBinder.Bind<IdentityPersonaReconcileConflictDueToGameCenterSignal>().ToSingleton();
-            injectionBinder.Bind<IdentitySettingsSetVisibilitySignal>().ToSingleton();
-            injectionBinder.Bind<IdentityPersonaConflictResolverSetVisibilitySignal>().ToSingleton();
             injectionBinder.Bind<ChallengeShowScreenSignal>().ToSingleton();
             injectionBinder.Bind<LogoutFromFacebookSignalSuccessful>().ToSingleton();
             injectionBinder.Bind<IdentityFakeConflictSignal>().ToSingleton();
@@ -185,6 +183,8 @@ namespace IxlaRia
             commandBinder.Bind<FriendScreenSetVisibilitySignal>().To<FriendScreenSetVisibilityCommand>();
             commandBinder.Bind<FriendScreenCheatAddEntrySignal>().To<FriendScreenAddCheatEntriesCommand>();
             commandBinder.Bind<ChatShowViewSignal>().To<ChatShowViewCommand>();
+            commandBinder.Bind<InitiateDrateDorLoginFlowSignal>().To<InitiateDrateDorLoginFlowCommand>();
+            commandBinder.Bind<LogoutOfDrateDorSignal>().To<LogoutOfDrateDorCommand>();
             commandBinder.Bind<ChatSendPendingMessagesSignal>().To<ChatSendPendingMessagesCommand>();
             commandBinder.Bind<FriendPresenceUpdatedSignal>().To<FriendPresenceUpdatedCommand>();
             commandBinder.Bind<FriendCameOnlineSignal>().To<SubscribeToChannelOnFriendOnlineCommand>();

@@ -10,5 +10,6 @@ namespace IxlaRia
         public static readonly string GAME_CENTER = "GAMECENTER";
         public static readonly string FACEBOOK = "FACEBOOK";
         public static readonly string GOOGLE_PLAY = "GOOGLE";
+        public static readonly string EA_ACCOUNT = "EA_ACCOUNT";
     }
 }

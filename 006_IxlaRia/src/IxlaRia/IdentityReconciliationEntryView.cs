@@ -26,8 +26,13 @@ namespace IxlaRia
 
         public IdentityData IdentityData;
 
-        [Inject]
-        public IIxlaRiaConfig IxlaRiaConfig { get; set; }
+        /// <summary>
+        /// The framework's settings; the row is set up before it joins the context.
+        /// </summary>
+        protected IIxlaRiaConfig IxlaRiaConfig
+        {
+            get { return IxlaRia.IxlaRiaConfig.Instance; }
+        }
 
         protected override void Awake()
         {

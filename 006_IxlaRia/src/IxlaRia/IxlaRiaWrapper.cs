@@ -410,6 +410,11 @@ namespace IxlaRia
 			return state;
 		}
 
+		public void LogoutOfDrateDor()
+		{
+			NimbleDrateDor.Logout();
+		}
+
 		public bool IsDrateDorLoggedIn()
 		{
 			return NimbleDrateDor.GetLoginState() == NimbleBridge_NexusDrateDorService.State.LOGGED_IN;
