@@ -248,6 +248,18 @@ public class NimbleBridge_MessagingService
 		}
 	}
 
+	/// <summary>The socket is lost (a network error; played by the tests): the persona is told of the disconnection.</summary>
+	internal void Drop()
+	{
+		var listener = notificationListener;
+		connected = false;
+		notificationListener = null;
+		if (listener != null)
+		{
+			NimbleBridgeRuntime.Later(() => listener.OnDisconnect(DisconnectionReason.CONNECTION_ERROR));
+		}
+	}
+
 	public MessageReceivedListener AddMessageReceivedListener(MessageReceivedCallback callback)
 	{
 		var listener = new MessageReceivedListener { callback = callback };

@@ -424,5 +424,78 @@ namespace BravoNor.Tests
 			Assert.Equal(new[] { me, ann }, history.IdentitiesToPickFrom);
 			Assert.Equal(ann, history.IdentityPicked);
 		}
+
+		[Fact]
+		public void NameEntrySetsTheDisplayNameTheValidatorAndNimbleAccept()
+		{
+			Start();
+			World.Nexus.Join("Ann_1");
+			var named = 0;
+			SocialService.ShowPersonaNameSelector(() => named++);
+			EngineLoop.RunFrames(3);
+			Assert.False(Find("NameEntryPrefab(Clone)/Submit").GetComponent<Button>().interactable);
+			Type("NameEntryPrefab(Clone)/NameInput", "An#n_1");
+			Assert.Equal("Ann_1", Find("NameEntryPrefab(Clone)/NameInput").GetComponent<InputField>().text);
+			Assert.True(Find("NameEntryPrefab(Clone)/Submit").GetComponent<Button>().interactable);
+			Click("NameEntryPrefab(Clone)/Submit");
+			Assert.True(Find("NameEntryPrefab(Clone)").GetComponent<NameEntryView>().DuplicateText.activeSelf);
+			Assert.Equal(0, named);
+
+			Find("NameEntryPrefab(Clone)/NameInput").GetComponent<InputField>().text = "Hero_7";
+			Click("NameEntryPrefab(Clone)/Submit");
+			Assert.Null(Find("NameEntryPrefab(Clone)"));
+			Assert.Equal(1, named);
+			Assert.Equal("Hero_7", World.Nexus.GetDisplayName());
+			Assert.Equal("Hero_7", SocialService.GetUserPersonaDisplayName());
+			Assert.True(SocialService.IsUserPersonaDisplayNameSet());
+		}
+
+		[Fact]
+		public void ToastSocialButtonNetworkGateReconnectAndInvalidation()
+		{
+			Start();
+			var ann = Friend("Ann");
+			var annRecord = IxlaRiaWrapper.Instance.GetFriendsDatabase().GetRecordForPersonaId(ann);
+			ixlaRia.DispatchSignalWithValues<ToasterShowSignal, ChatEventRecord, FriendRecord>(ChatEventRecord.CreateIncomingSystemInternalMsg(ann, "hello", 0), annRecord);
+			EngineLoop.RunFrames(2);
+			Assert.Equal("hello", Text("ToasterPrefab(Clone)/PlayerChatInviteText"));
+			EngineLoop.RunFrames(40);
+			Assert.Null(Find("ToasterPrefab(Clone)"));
+
+			ixlaRia.DispatchSignalWithValue<SocialButtonSetVisibilitySignal, SocialViewVisibilityParams>(new SocialViewVisibilityParams(SocialViewLayerAction.Show));
+			EngineLoop.RunFrames(2);
+			Click("SocialButton(Clone)/Button");
+			var menu = Find("MenuFriends(Clone)");
+			Assert.True(menu.activeSelf);
+			Click("SocialButton(Clone)/Button");
+			Assert.False(menu.activeSelf);
+			ixlaRia.DispatchSignalWithValue<SocialButtonSetVisibilitySignal, SocialViewVisibilityParams>(new SocialViewVisibilityParams(SocialViewLayerAction.Hide));
+			EngineLoop.RunFrames(2);
+			Assert.Null(Find("SocialButton(Clone)"));
+
+			var gate = new List<string>();
+			Environment.SetEnvironmentVariable("UNITY_REACHABILITY", "NotReachable");
+			SocialService.DoNetworkConnectionGate(() => gate.Add("connected"), () => { gate.Add("not connected"); ixlaRia.DispatchSignal<ShowNetworkNotAvailableScreenSignal>(); });
+			EngineLoop.RunFrames(2);
+			Environment.SetEnvironmentVariable("UNITY_REACHABILITY", null);
+			Click("MenuNotConnected(Clone)/TryAgainButton");
+			Assert.Equal(new[] { "not connected", "connected" }, gate);
+			Assert.Null(Find("MenuNotConnected(Clone)"));
+
+			var messaging = ixlaRia.GetInstance<NimbleMessagingService>();
+			var lost = 0;
+			var reconnected = false;
+			ixlaRia.GetSignal<ReconnectOnSocketConnectionLostSignal>().AddListener(() => lost++);
+			ixlaRia.GetSignal<ReconnectRTMComponentsDoneSignal>().AddListener(() => reconnected = true);
+			World.Messaging.Drop();
+			Assert.True(EngineLoop.RunUntil(() => reconnected, 100));
+			Assert.Equal(1, lost);
+			Assert.True(messaging.IsMessagingServiceConnected);
+
+			ixlaRia.DispatchSignal<InitiateInvalidPlayerDataSignal>();
+			EngineLoop.RunFrames(5);
+			Assert.Empty(IxlaRiaWrapper.Instance.GetFriendsDatabase().FriendRecords);
+			Assert.Equal(0, SocialService.GetChatUnreadMessageCount());
+		}
 	}
 }

@@ -120,8 +120,11 @@ namespace IxlaRia
 
 			if (ListOfAntelopeComponentsToReconnect.Count > 0) 
 			{
-				ListOfAntelopeComponentsToReconnect [0].Dispatch ();
+				// Taken off the list before it is dispatched, since a component that reconnects at
+				// once starts the next one from inside this dispatch.
+				Signal next = ListOfAntelopeComponentsToReconnect [0];
 				ListOfAntelopeComponentsToReconnect.RemoveAt(0);
+				next.Dispatch ();
 
 				// Release happens right after the done signal is dispatched.
 				if (ListOfAntelopeComponentsToReconnect.Count == 0) 
