@@ -35,8 +35,7 @@ namespace BravoNor.Tests
 			log.Add(message);
 			if (type == LogType.Exception)
 			{
-				exceptions.Add(message + stackTrace);
-				System.IO.File.AppendAllText("/tmp/i6/exc.txt", message + "\n" + stackTrace + "\n");
+				exceptions.Add(message);
 			}
 		}
 
@@ -496,6 +495,47 @@ namespace BravoNor.Tests
 			EngineLoop.RunFrames(5);
 			Assert.Empty(IxlaRiaWrapper.Instance.GetFriendsDatabase().FriendRecords);
 			Assert.Equal(0, SocialService.GetChatUnreadMessageCount());
+		}
+
+		[Fact]
+		public void AFailedReconnectIsRetriedAfterALongerWaitAndAnotherLossIsIgnoredMeanwhile()
+		{
+			Start();
+			Environment.SetEnvironmentVariable("NIMBLE_FAIL_ONCE", "messaging");
+			var controller = ixlaRia.GetInstance<ReconnectRTMComponentsController>();
+			float failedAt = 0, retriedAt = 0;
+			var done = 0;
+			ixlaRia.GetSignal<RetryMessagingServiceReconnectSignal>().AddListener(() => failedAt = Time.time);
+			ixlaRia.GetSignal<ReconnectMessagingServiceSignal>().AddListener(() => retriedAt = Time.time);
+			ixlaRia.GetSignal<ReconnectRTMComponentsDoneSignal>().AddListener(() => done++);
+			World.Messaging.Drop();
+			EngineLoop.RunUntil(() => failedAt > 0, 50);
+			controller.OnSocketConnectionLost();
+			Assert.True(EngineLoop.RunUntil(() => done > 0, 100));
+			EngineLoop.RunFrames(5);
+			Environment.SetEnvironmentVariable("NIMBLE_FAIL_ONCE", null);
+
+			Assert.InRange(retriedAt - failedAt, 0.74f, 0.86f);
+			Assert.Contains(log, l => l.Contains("IsReconnecting flag is currently set to TRUE"));
+			Assert.True(ixlaRia.GetInstance<NimbleMessagingService>().IsMessagingServiceConnected);
+		}
+
+		[Fact]
+		public void ValidatorsKeepNamesAndMessagesToWhatTheyAllow()
+		{
+			var player = new PlayerNameValidatorService();
+			Assert.False(player.IsNameValid(""));
+			Assert.False(player.IsNameValid("ab"));
+			Assert.True(player.IsNameValid("Ann_1"));
+			Assert.False(player.IsNameValid(new string('a', 21)));
+			Assert.True(player.IsCharacterValid('_') && player.IsCharacterValid('7'));
+			Assert.False(player.IsCharacterValid('#') || player.IsCharacterValid(' '));
+			var facebook = new FacebookNameValidatorService();
+			Assert.True(facebook.IsCharacterValid(' ') && facebook.IsCharacterValid('-'));
+			Assert.False(facebook.IsCharacterValid('#'));
+			var chat = new PlayerChatValidatorService();
+			Assert.True(chat.IsCharacterValid('#'));
+			Assert.False(chat.IsCharacterValid('\ud83d') || chat.IsCharacterValid('\ude00'));
 		}
 	}
 }

@@ -239,5 +239,83 @@ namespace BravoNor.Tests
 			Assert.NotNull(button);
 			Assert.NotNull(button.GetComponent<SocialButtonMediator>());
 		}
+
+		static T App<T>()
+		{
+			return ((BravoNor.Application.AppContext)GameObject.Find("ApplicationRoot").GetComponent<BravoNor.Application.AppRoot>().context).injectionBinder.GetInstance<T>();
+		}
+
+		[Fact]
+		public void TheGamesStartCreatesOneSocialLayerUnderTheApplicationRootAndGoesOnOnceNimbleLoggedIn()
+		{
+			var ixlaRia = StartHost();
+			Assert.True(RunUntilBootstrapDone(ixlaRia));
+			EngineLoop.RunFrames(3);
+
+			Assert.Single(UnityEngine.Object.FindObjectsOfType<IxlaRiaInterface>());
+			Assert.Equal("ApplicationRoot", ixlaRia.transform.parent.name);
+			Assert.NotNull(GameObject.Find("ApplicationRoot/AntViewHeroes(Clone)"));
+			Assert.Contains(log, l => l.Contains("StartSocialServiceCommand took"));
+			var social = (BravoNor.Social.HeroesSocialService)App<BravoNor.Social.SocialService>();
+			Assert.False(social.IsKillSwitched());
+			Assert.Equal(NimbleBridge_NexusService.GetComponent().GetDisplayName(), social.GetUserPersonaDisplayName());
+		}
+
+		[Fact]
+		public void SocialSwitchedOffByGatsStartsWithoutTheSocialServices()
+		{
+			System.IO.Directory.CreateDirectory(DataFolder);
+			System.IO.File.WriteAllText(System.IO.Path.Combine(DataFolder, "GatsProperties.json"), "{\"AntelopeSocialActive\": false}");
+			var ixlaRia = StartHost();
+			var disabledDone = false;
+			ixlaRia.GetSignal<StartDisabledSocialFlowSignal>().AddListener(() => disabledDone = true);
+			Assert.True(EngineLoop.RunUntil(() => disabledDone, 100));
+			EngineLoop.RunFrames(3);
+
+			var social = (BravoNor.Social.HeroesSocialService)App<BravoNor.Social.SocialService>();
+			Assert.True(social.IsKillSwitched());
+			Assert.False(IxlaRiaConfig.Instance.SocialSystemEnabled);
+			Assert.Equal(string.Empty, social.GetUserPersonaDisplayName());
+			Assert.False(ixlaRia.GetInstance<NimbleMessagingService>().IsMessagingServiceConnected);
+			IxlaRiaConfig.Instance.SocialSystemEnabled = true;
+		}
+
+		[Fact]
+		public void APersonaPickedBeforeSettlesTheSameConflictAndTheRestartWaitsForTheNetwork()
+		{
+			var ixlaRia = StartHost();
+			Assert.True(RunUntilBootstrapDone(ixlaRia));
+			var world = NimbleBridgeRuntime.World;
+			var me = world.Nexus.GetPersona().personaId;
+			var ann = world.Nexus.Join("Ann").personaId;
+			var localData = App<BravoNor.LocalDataStore.LocalDataProvider>();
+			localData.GetLocalData().ProfileSelectionHistory = new BravoNor.Engine.IdentityReconciliationHistory
+			{
+				Selections = new List<BravoNor.Engine.IdentityReconciliationSelections> { new BravoNor.Engine.IdentityReconciliationSelections { IdentitiesToPickFrom = new List<string> { ann, me }, IdentityPicked = me } }
+			};
+			var social = (BravoNor.Social.HeroesSocialService)App<BravoNor.Social.SocialService>();
+			social.NotifyAboutIdentityReconciliationHistory();
+			var keptMine = 0;
+			ixlaRia.GetSignal<ConflictResolveWithoutIdentityChangeSignal>().AddListener(() => keptMine++);
+			world.DrateDor.AddAccount("ann@example.com", "secret", ann);
+			ixlaRia.DispatchSignal<OpenDrateDorLoginViewSignal>();
+			ixlaRia.DispatchSignalWithValue<LoginToDrateDorWithPaswordSignal, DrateDorLoginWithPasswordData>(new DrateDorLoginWithPasswordData { UserEmail = "ann@example.com", AccountPassword = "secret" });
+			EngineLoop.RunFrames(10);
+
+			Assert.Equal(1, keptMine);
+			Assert.Null(GameObject.Find("ApplicationRoot/IxlaRiaInterface(Clone)/AntViewRoot/MenuIdentityReconciliation(Clone)"));
+			Assert.Equal(me, world.Nexus.GetPersona().personaId);
+
+			var onlineRequired = 0;
+			var identityChanged = 0;
+			App<BravoNor.Identity.OnlineRequiredForIdentityReconciliationSignal>().AddListener(() => onlineRequired++);
+			App<BravoNor.Identity.IdentityChangedSignal>().AddListener(() => identityChanged++);
+			Environment.SetEnvironmentVariable("UNITY_REACHABILITY", "NotReachable");
+			ixlaRia.DispatchSignal<SocialTriggerSoftRestartSignal>();
+			Environment.SetEnvironmentVariable("UNITY_REACHABILITY", null);
+			ixlaRia.DispatchSignal<SocialTriggerSoftRestartSignal>();
+			Assert.Equal(1, onlineRequired);
+			Assert.Equal(1, identityChanged);
+		}
 	}
 }

@@ -37,6 +37,16 @@ namespace IxlaRia
         {
         }
 
+        /// <summary>
+        /// The reconciliation controller is made first: it hears from the start the history of
+        /// picks the game hands over.
+        /// </summary>
+        public override void Launch()
+        {
+            injectionBinder.GetInstance<IdentityReconciliationController>();
+            base.Launch();
+        }
+
         protected override void mapBindings()
         {
             base.mapBindings();

@@ -67,7 +67,7 @@ namespace IxlaRia
 
         protected IdentityReconciliationConfirmationMenuView ConfirmationView;
 
-        protected List<IdentityReconciliationEntryView> Entries;
+        protected List<IdentityReconciliationEntryView> Entries = new List<IdentityReconciliationEntryView>();
 
         protected IdentityData SelectedIdentity;
 
