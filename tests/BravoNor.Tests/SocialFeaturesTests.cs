@@ -537,5 +537,32 @@ namespace BravoNor.Tests
 			Assert.True(chat.IsCharacterValid('#'));
 			Assert.False(chat.IsCharacterValid('\ud83d') || chat.IsCharacterValid('\ude00'));
 		}
+
+		[Fact]
+		public void GameCenterSignInOnIosThroughThePluginAndTheSocialApi()
+		{
+			Environment.SetEnvironmentVariable("UNITY_PLATFORM", "IPhonePlayer");
+			try
+			{
+				UnityEngine.Social.Active = new UnityEngine.SocialPlatforms.Local { account = "GC Me" };
+				ixlaRia = new GameObject("IxlaRiaInterface").AddComponent<IxlaRiaInterface>();
+				var done = false;
+				ixlaRia.GetSignal<BootstrapDoneSignal>().AddListener(() => done = true);
+				ixlaRia.SocialStartService(SocialStartConfig.Normal);
+				Assert.True(EngineLoop.RunUntil(() => done, 200));
+				var succeeded = 0;
+				ixlaRia.GetSignal<OnGameCenterLoginSuccededSignal>().AddListener(() => succeeded++);
+
+				ixlaRia.GameCenterStartLogin();
+				EngineLoop.RunFrames(5);
+				Assert.Equal(1, succeeded);
+				Assert.True(ixlaRia.IsAuthenticatedByGameCenter());
+				Assert.Equal("GC Me", IxlaRiaUser.StaticPlayerGameCenterAlias);
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("UNITY_PLATFORM", null);
+			}
+		}
 	}
 }

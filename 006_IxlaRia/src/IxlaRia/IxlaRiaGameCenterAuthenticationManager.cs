@@ -126,31 +126,34 @@ namespace IxlaRia
 		#region Plugin implementation
 
 		/// <summary>
-		/// The bridge methods below have no native calls here, so login never moves past LoggingIn
-		/// unless OnLoginStatusChanged is called from outside.
+		/// The native plugin answers a login with a GameCenterLoginChanged message to the object
+		/// named by SetGameCenterObjectName.
 		/// </summary>
 		static void IxlaRiaBridge_LoginToGameCenter ()
 		{
 			//Login From Cold Start
+			IxlaRiaGameCenterPlugin.Login ();
 		}
 
 		static void IxlaRiaBridge_LoginToGameCenterFromLoginView ()
 		{
 			//Login From Login Screen
+			IxlaRiaGameCenterPlugin.Login ();
 		}
 
 		static void IxlaRiaBridge_SetGameCenterObjectName (string objectName)
 		{
+			IxlaRiaGameCenterPlugin.SetObjectName (objectName);
 		}
 
 		static string IxlaRiaBridge_GetUserGameCenterAlias ()
 		{
-			string gamerCenterAlias = string.Empty;
-			return gamerCenterAlias;
+			return IxlaRiaGameCenterPlugin.GetAlias ();
 		}
 
 		static void IxlaRiaBridge_LoginFromSoftRestart ()
 		{
+			IxlaRiaGameCenterPlugin.Login ();
 		}
 
 		#endregion
