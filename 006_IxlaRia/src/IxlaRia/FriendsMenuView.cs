@@ -36,7 +36,6 @@ namespace IxlaRia
 		private readonly Dictionary<string, FriendInvitationEntryView> Invitations = new Dictionary<string, FriendInvitationEntryView>();
 		private readonly Dictionary<string, FriendEntryView> OnlineFriends = new Dictionary<string, FriendEntryView>();
 		private readonly Dictionary<string, FriendEntryView> OfflineFriends = new Dictionary<string, FriendEntryView>();
-		private ILocalizer Localizer;
 		private bool InBulkChange;
 
 		protected override void Awake()
@@ -45,9 +44,12 @@ namespace IxlaRia
 			base.Awake();
 		}
 
+		/// <summary>
+		/// The menu's labels in the player's language.
+		/// </summary>
 		public void SetLocalizer(ILocalizer localizer)
 		{
-			Localizer = localizer;
+			localizer.UpdateLocalizedStrings(gameObject);
 		}
 
 		public void BeginBulkChange()
