@@ -4,7 +4,8 @@ using System.Collections.Generic;
 namespace BravoNor.Engine.Data {
     /// <summary>
     /// What the device remembers between runs: the cards and heroes the player has seen, when
-    /// each hero's default deck was last rebuilt or a rebuild last suggested, and the PvP choices.
+    /// each hero's default deck was last rebuilt or a rebuild last suggested, the PvP choices, the
+    /// identity conflicts settled and what is known of each friend.
     /// </summary>
     public class LocalData {
         public HashSet<int> SeenCards = new HashSet<int>();
@@ -15,5 +16,7 @@ namespace BravoNor.Engine.Data {
         public DateTime LastReceivedNewCards;
         public PvpMode PvpMode;
         public FactionType PvpFaction;
+        public IdentityReconciliationHistory ProfileSelectionHistory;
+        public FriendsInformationCache FriendsInformationCache;
     }
 }

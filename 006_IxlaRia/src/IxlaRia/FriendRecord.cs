@@ -17,6 +17,7 @@ namespace IxlaRia
 			DisplayName = displayName;
 			IsAnonymousFriend = true;
 			PresenceStatus = UserPresence.CreateDefault_Offline();
+			IxlaRiaVersion = AntConfig.UnknownVersion.ToString();
 			ChatChannelPendingMessages = new PendingChatMessages();
 		}
 
@@ -37,6 +38,18 @@ namespace IxlaRia
 		public string IxlaRiaVersion { get; set; }
 
 		public bool IsAnonymousFriend { get; private set; }
+
+		/// <summary>
+		/// As last heard of the friend (the friends' cached information); false when unknown.
+		/// </summary>
+		public bool IsCoppaCompliant
+		{
+			get
+			{
+				FriendCachedInformation info;
+				return IxlaRiaWrapper.Instance != null && IxlaRiaWrapper.Instance.FriendsCachedInformation.InfoMap.TryGetValue(PersonaId, out info) && info.IsCoppaCompliant;
+			}
+		}
 
 		public NimbleBridge_MessagingChannel ChatChannel { get; set; }
 

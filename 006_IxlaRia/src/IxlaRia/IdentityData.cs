@@ -29,6 +29,16 @@ namespace IxlaRia
 			isDataCorrupt = other.isDataCorrupt;
 		}
 
+		public virtual IdentityData Clone()
+		{
+			return new IdentityData(this);
+		}
+
+		public int GetIndex()
+		{
+			return index;
+		}
+
 		public string GetPersonaID()
 		{
 			return personaID;

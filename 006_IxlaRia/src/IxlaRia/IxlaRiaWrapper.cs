@@ -72,6 +72,11 @@ namespace IxlaRia
 		public NimbleNetwork NimbleNetworkWrapper { get; private set; }
 		public NimbleGoogleServiceWrapper NimbleGoogleServiceWrapper { get; private set; }
 
+		/// <summary>
+		/// The connection gate run last, which the network-unavailable screen runs again.
+		/// </summary>
+		public SocialNetworkConnectionGateResponse LastConnectionGateResponse { get; set; }
+
 		public bool HasConflictedIds
 		{
 			get { return ConflictResolver != null && !ConflictResolver.IsInvalid; }
@@ -103,6 +108,7 @@ namespace IxlaRia
 			dataCore.Add(ChatDatabaseName, chatDatabase);
 			OnChatMessageReceivedSignal.AddListener((record, isOld) => chatDatabase.Add(record));
 			OnSentDirectChatMessageSignal.AddListener(chatDatabase.Add);
+			chatDatabase.UnreadCountChangedSignal.AddListener(log => ixlaRiaInterface.DispatchSignalWithValue<OnChatUnreadMessageCountChangedSignal, ChatLog>(log));
 			IdentityPersonaReportConflictSignal.AddListener(resolver => ConflictResolver = resolver);
 
 			UserDisplay = CreateDisplay("IxlaRia User");
@@ -204,6 +210,18 @@ namespace IxlaRia
 			});
 		}
 
+		/// <summary>
+		/// Keeps the persona picked in a conflict Nimble reported, and caches it as the player's.
+		/// </summary>
+		public void ResolveConflict(string personaId)
+		{
+			if (ConflictResolver != null && !ConflictResolver.IsInvalid)
+			{
+				ConflictResolver.ResolveConflict(personaId);
+				RequestPersona();
+			}
+		}
+
 		public void RequestPersonaForPersonaIds(HashSet<string> personaIds, NimbleBridge_NexusService.PersonasCallback callback)
 		{
 			NimbleNexus.RequestPersonaForPersonaIds(personaIds, callback);
@@ -298,6 +316,7 @@ namespace IxlaRia
 			friend.PresenceStatus = UserPresenceMap.Find(message.State);
 			friend.IxlaRiaVersion = message.IxlaRiaVersion;
 			FriendsCachedInformation.InfoMap[personaId] = new FriendCachedInformation(message.IsCoppaCompliant);
+			ixlaRiaInterface.DispatchSignalWithValues<SocialFriendInfoCacheChangedSignal, string, FriendCachedInformation>(personaId, FriendsCachedInformation.InfoMap[personaId]);
 			friend.GetFriendPresenceUpdatedSignal().Dispatch(friend);
 			ixlaRiaInterface.DispatchSignalWithValue<FriendPresenceUpdatedSignal, FriendRecord>(friend);
 		}
@@ -389,6 +408,11 @@ namespace IxlaRia
 			NimbleBridge_NexusDrateDorService.State state = NimbleDrateDor.GetLoginState();
 			IxlaRiaLog.Log("=> DrateDor login state: " + state);
 			return state;
+		}
+
+		public void LogoutOfDrateDor()
+		{
+			NimbleDrateDor.Logout();
 		}
 
 		public bool IsDrateDorLoggedIn()

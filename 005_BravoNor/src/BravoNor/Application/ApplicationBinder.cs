@@ -24,6 +24,7 @@ using BravoNor.Multiplayer.Networking;
 using BravoNor.Progression;
 using BravoNor.PVP;
 using BravoNor.Quests;
+using BravoNor.Social;
 using BravoNor.SplashScreen;
 using BravoNor.Store;
 using BravoNor.Tutorial;
@@ -151,6 +152,7 @@ namespace BravoNor.Application
 				.To<DownloadAssetBundleManifestVersionCommand>()
 				.To<LoadAssetBundlesManifestCommand>()
 				.To<DownloadAssetPathsManifestCommand>()
+				.To<StartSocialServiceCommand>()
 				.InSequence()
 				.Once();
 
