@@ -1,7 +1,8 @@
 // Stand-in for the game's audio middleware (sound banks and sound events). Nothing is heard:
 // a bank is a plain text file naming the events it holds, one a line; loading it makes those
 // events playable, and each event posted is logged ("[Audio] ...") with the bank that plays it,
-// or as not playable when no loaded bank holds it. What was played is kept for the run.
+// or as not playable when no loaded bank holds it. What was played is kept for the run. A game
+// parameter set (an RTPC) is logged.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -47,6 +48,12 @@ namespace AudioEngine
 			played.Add(eventName);
 			Debug.Log("[Audio] play " + eventName + " (bank " + bank + ")" + (emitter != null ? " on " + emitter.name : ""));
 			return true;
+		}
+
+		/// <summary>Sets a game parameter the sounds read (an RTPC).</summary>
+		public static void SetRTPCValue(string name, float value)
+		{
+			Debug.Log("[Audio] set " + name + " = " + value);
 		}
 
 		/// <summary>Forgets banks and events (tests).</summary>

@@ -1,7 +1,9 @@
 // Stand-in for the game's matchmaking and PvP server (the paths the client's MultiplayerUrlFactory
-// names) and the crafting server's craftSell. It pairs a plant and a zombie who ask for a match,
+// names) and the crafting server's craftSell and inventory sync. It pairs a plant and a zombie who ask for a match,
 // asks both to confirm they are there, hands each a ticket, builds the first game state from their
-// two selections and relays each player's moves to the other's long poll. Bad input gets an error
+// two selections and relays each player's moves to the other's long poll. A sale of cards is
+// paid in sparks at each card's price in the game's card data (Resources/Data/Cards.json) and kept
+// for the player, whose next inventory sync gets the cards and sparks changed. Bad input gets an error
 // status with a ServerErrorResponseDto body. Every request is logged, one line each.
 using System;
 using System.Collections.Generic;
@@ -35,6 +37,7 @@ namespace GameServer
 		readonly List<Seat> waiting = new List<Seat>();
 		readonly Dictionary<string, Seat> seats = new Dictionary<string, Seat>();
 		readonly Random random = new Random();
+		readonly Dictionary<string, JObject> inventoryChanges = new Dictionary<string, JObject>();
 
 		public readonly int Port;
 
@@ -146,7 +149,11 @@ namespace GameServer
 			}
 			if (path.EndsWith("/v1/craftSell"))
 			{
-				return CraftSell(json);
+				return CraftSell(persona, json);
+			}
+			if (path.EndsWith("/v1/syncInventory"))
+			{
+				return SyncInventory(persona);
 			}
 			return Error(404, "no such endpoint", path);
 		}
@@ -364,25 +371,65 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Sells the cards sent ({"cards": {"id": count}}) and answers with what was sold.
+		/// Sells the cards sent ({"cards": {"id": count}}) at their prices and answers with what was
+		/// sold and the sparks paid; the player's next inventory sync gets the change.
 		/// </summary>
-		static Reply CraftSell(JObject json)
+		Reply CraftSell(string persona, JObject json)
 		{
 			if (!(json["cards"] is JObject cards))
 			{
 				return Error(400, "no \"cards\" object", null);
 			}
 			long sold = 0;
+			long sparks = 0;
 			foreach (var card in cards.Properties())
 			{
-				if (!int.TryParse(card.Name, out _) || card.Value.Type != JTokenType.Integer || (long)card.Value <= 0)
+				if (!int.TryParse(card.Name, out var id) || card.Value.Type != JTokenType.Integer || (long)card.Value <= 0)
 				{
 					return Error(400, "each card needs a numeric id and a positive count", card.ToString(Formatting.None));
 				}
+				if (!SellPrices.Value.TryGetValue(id, out var price))
+				{
+					return Error(400, "no such card", card.Name);
+				}
 				sold += (long)card.Value;
+				sparks += price * (long)card.Value;
 			}
-			return Ok(new JObject { ["soldCards"] = cards, ["soldCount"] = sold });
+			lock (gate)
+			{
+				if (!inventoryChanges.TryGetValue(persona, out var change))
+				{
+					inventoryChanges[persona] = change = new JObject { ["cards"] = new JObject(), ["sparks"] = 0L };
+				}
+				foreach (var card in cards.Properties())
+				{
+					change["cards"][card.Name] = (long)(change["cards"][card.Name] ?? 0L) - (long)card.Value;
+				}
+				change["sparks"] = (long)change["sparks"] + sparks;
+			}
+			return Ok(new JObject { ["soldCards"] = cards, ["soldCount"] = sold, ["sparks"] = sparks });
 		}
+
+		/// <summary>
+		/// The changes made to the player's inventory since the last sync ({"cards": {"id": delta},
+		/// "sparks": n}); they are handed over once.
+		/// </summary>
+		Reply SyncInventory(string persona)
+		{
+			lock (gate)
+			{
+				if (!inventoryChanges.Remove(persona, out var change))
+				{
+					change = new JObject { ["cards"] = new JObject(), ["sparks"] = 0L };
+				}
+				return Ok(change);
+			}
+		}
+
+		/// <summary>The sparks each card sells for, by id, from the game's card data.</summary>
+		static readonly Lazy<Dictionary<int, long>> SellPrices = new Lazy<Dictionary<int, long>>(() =>
+			JArray.Parse(File.ReadAllText(Path.Combine(UnityEngine.Resources.Folder, "Data", "Cards.json")))
+				.ToDictionary(card => (int)card["Guid"], card => (long)card["CraftingSell"]));
 
 		/// <summary>
 		/// Answers with ready() once it gives a reply, checking again on each change to the seat;

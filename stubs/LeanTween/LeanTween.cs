@@ -1,6 +1,7 @@
-// Stand-in for the LeanTween tweening library: value tweens (a float or a colour) advanced every
-// frame by the frame's time, with linear and ease-in-out-quad easing, ping-pong loops, an
-// on-complete action and cancelling. A tween whose object is gone stops.
+// Stand-in for the LeanTween tweening library: value tweens (a float or a colour), local moves and
+// turns about the y axis, advanced every frame by the frame's time, with linear, ease-in-out-quad,
+// ease-out-cubic or animation-curve easing, ping-pong loops, an on-complete action and cancelling.
+// A tween whose object is gone stops.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -10,6 +11,8 @@ public enum LeanTweenType
 	notUsed,
 	linear,
 	easeInOutQuad,
+	easeOutCubic,
+	animationCurve,
 	once,
 	pingPong
 }
@@ -20,6 +23,7 @@ public class LTDescr
 	public LeanTweenType loopType = LeanTweenType.once;
 	public int loopCount;
 	public Action onComplete;
+	public AnimationCurve animationCurve;
 
 	internal GameObject owner;
 	internal float time;
@@ -50,6 +54,14 @@ public class LTDescr
 		{
 			return t < 0.5f ? 2f * t * t : 1f - 2f * (1f - t) * (1f - t);
 		}
+		if (tweenType == LeanTweenType.easeOutCubic)
+		{
+			return 1f - (1f - t) * (1f - t) * (1f - t);
+		}
+		if (tweenType == LeanTweenType.animationCurve && animationCurve != null)
+		{
+			return animationCurve.Evaluate(t);
+		}
 		return t;
 	}
 }
@@ -67,6 +79,18 @@ public static class LeanTween
 	public static LTDescr value(GameObject gameObject, Action<Color> callOnUpdate, Color from, Color to, float time)
 	{
 		return Add(gameObject, time, r => callOnUpdate(new Color(from.r + (to.r - from.r) * r, from.g + (to.g - from.g) * r, from.b + (to.b - from.b) * r, from.a + (to.a - from.a) * r)));
+	}
+
+	public static LTDescr moveLocal(GameObject gameObject, Vector3 to, float time)
+	{
+		var from = gameObject.transform.localPosition;
+		return Add(gameObject, time, r => gameObject.transform.localPosition = from + (to - from) * r);
+	}
+
+	public static LTDescr rotateY(GameObject gameObject, float to, float time)
+	{
+		var from = gameObject.transform.localEulerAngles;
+		return Add(gameObject, time, r => gameObject.transform.localEulerAngles = new Vector3(from.x, from.y + (to - from.y) * r, from.z));
 	}
 
 	static LTDescr Add(GameObject gameObject, float time, Action<float> update)

@@ -1,6 +1,9 @@
 // Stand-in for the game engine's Animator. There are no animation clips here: the animator keeps
 // the state last played and the parameters set, and knows no states of a controller, so code that
-// waits for a state finds none and goes on at once.
+// waits for a state finds none and goes on at once. A prefab may give an animator a controller in
+// States (each state's name, tag, length, the state it goes on to at its end, the triggers that
+// leave it and the animation events it sends); such an animator runs it each frame.
+using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -8,25 +11,137 @@ namespace UnityEngine
 	public struct AnimatorStateInfo
 	{
 		public int shortNameHash { get; internal set; }
+		public int tagHash { get; internal set; }
 		public int fullPathHash { get { return shortNameHash; } }
 		public float normalizedTime { get; internal set; }
 		public bool IsName(string name) { return Animator.StringToHash(name) == shortNameHash; }
 	}
 
+	/// <summary>A state of the stand-in's controller (see the file's comment).</summary>
+	[Serializable]
+	public class AnimatorControllerState
+	{
+		public string Name;
+		public string Tag;
+		public float Length;
+		public string Next;
+		public List<AnimatorControllerTransition> Transitions = new List<AnimatorControllerTransition>();
+		public List<AnimationEvent> Events = new List<AnimationEvent>();
+	}
+
+	/// <summary>Leaves a state for To when Trigger is set.</summary>
+	[Serializable]
+	public class AnimatorControllerTransition
+	{
+		public string Trigger;
+		public string To;
+	}
+
+	/// <summary>Calls functionName on the animator's object when its state reaches time.</summary>
+	[Serializable]
+	public class AnimationEvent
+	{
+		public float time;
+		public string functionName;
+	}
+
 	public class Animator : Behaviour
 	{
+		static readonly List<Animator> running = new List<Animator>();
+
 		readonly Dictionary<int, object> parameters = new Dictionary<int, object>();
 		readonly HashSet<int> triggers = new HashSet<int>();
 		int state;
+		AnimatorControllerState current;
+		float stateTime;
+
+		public List<AnimatorControllerState> States = new List<AnimatorControllerState>();
+
+		public Animator()
+		{
+			running.Add(this);
+		}
 
 		public static int StringToHash(string name) { return (name ?? "").GetHashCode(); }
 
-		public bool HasState(int layerIndex, int stateID) { return false; }
+		public bool HasState(int layerIndex, int stateID) { return States.Exists(s => StringToHash(s.Name) == stateID); }
 		public void Play(string stateName) { Play(StringToHash(stateName)); }
 		public void Play(string stateName, int layer) { Play(StringToHash(stateName)); }
-		public void Play(int stateNameHash) { state = stateNameHash; }
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { shortNameHash = state, normalizedTime = 1f }; }
+		public void Play(string stateName, int layer, float normalizedTime) { Play(StringToHash(stateName)); }
+		public void Play(int stateNameHash)
+		{
+			state = stateNameHash;
+			var played = States.Find(s => StringToHash(s.Name) == stateNameHash);
+			if (played != null)
+			{
+				Enter(played);
+			}
+		}
 
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
+		{
+			if (current == null)
+			{
+				return new AnimatorStateInfo { shortNameHash = state, normalizedTime = 1f };
+			}
+			return new AnimatorStateInfo { shortNameHash = StringToHash(current.Name), tagHash = StringToHash(current.Tag), normalizedTime = current.Length > 0 ? stateTime / current.Length : 1f };
+		}
+
+		void Enter(AnimatorControllerState next)
+		{
+			current = next;
+			state = StringToHash(next.Name);
+			stateTime = 0;
+		}
+
+		/// <summary>Runs the controllers of the animators in the scene by a frame's time (the player loop calls it).</summary>
+		internal static void Advance(float deltaTime)
+		{
+			running.RemoveAll(a => a == null);
+			foreach (var animator in running.ToArray())
+			{
+				if (animator.States.Count > 0 && animator.enabled && animator.gameObject.activeInHierarchy)
+				{
+					animator.Step(deltaTime * animator.speed);
+				}
+			}
+		}
+
+		void Step(float deltaTime)
+		{
+			if (current == null)
+			{
+				Enter(States[0]);
+			}
+			var before = stateTime;
+			stateTime += deltaTime;
+			var left = current;
+			foreach (var e in left.Events)
+			{
+				if (e.time > before && e.time <= stateTime || e.time == 0 && before == 0)
+				{
+					gameObject.SendMessage(e.functionName, null, SendMessageOptions.DontRequireReceiver);
+				}
+			}
+			if (current != left)
+			{
+				return;
+			}
+			foreach (var t in left.Transitions)
+			{
+				if (triggers.Remove(StringToHash(t.Trigger)))
+				{
+					Enter(States.Find(s => s.Name == t.To));
+					return;
+				}
+			}
+			if (!string.IsNullOrEmpty(left.Next) && stateTime >= left.Length)
+			{
+				Enter(States.Find(s => s.Name == left.Next));
+			}
+		}
+
+		public void SetTrigger(int id) { triggers.Add(id); }
 		public void SetTrigger(string name) { triggers.Add(StringToHash(name)); }
 		public void ResetTrigger(string name) { triggers.Remove(StringToHash(name)); }
 		public bool IsTriggerSet(string name) { return triggers.Contains(StringToHash(name)); }

@@ -1,6 +1,6 @@
 // Stand-in for the game engine's player loop. Not part of the engine's API: the host and the tests
 // drive it (Tick, RunFrames, RunUntil, Reset). Each frame: queued main-thread work, pending Starts,
-// Update, coroutines, LateUpdate, end-of-frame coroutines, then the queued Destroys.
+// Update, coroutines, the animators, LateUpdate, end-of-frame coroutines, then the queued Destroys.
 using System;
 using System.Collections;
 using System.Collections.Concurrent;
@@ -131,6 +131,7 @@ namespace UnityEngine
 			}
 			RunInvokes();
 			StepCoroutines(false);
+			Animator.Advance(Time.deltaTime);
 			foreach (var mb in ActiveBehaviours())
 			{
 				if (started.Contains(mb))

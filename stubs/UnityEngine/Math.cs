@@ -1,5 +1,5 @@
 // Stand-in for the game engine's value types: Vector2/3/4, Quaternion, Color, Color32, Rect,
-// Mathf and Random (members the project uses, with the engine's arithmetic).
+// Mathf, Random and animation curves (members the project uses, with the engine's arithmetic).
 using System;
 
 namespace UnityEngine
@@ -269,5 +269,52 @@ namespace UnityEngine
 		public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
 		public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
 		public static Vector2 insideUnitCircle { get { return new Vector2(Range(-1f, 1f), Range(-1f, 1f)).normalized * value; } }
+	}
+}
+
+namespace UnityEngine
+{
+	[Serializable]
+	public struct Keyframe
+	{
+		public float time;
+		public float value;
+
+		public Keyframe(float time, float value)
+		{
+			this.time = time;
+			this.value = value;
+		}
+	}
+
+	/// <summary>A curve through its keys, straight between them (no tangents) and flat past the ends.</summary>
+	[Serializable]
+	public class AnimationCurve
+	{
+		public Keyframe[] keys = new Keyframe[0];
+
+		public int length { get { return keys.Length; } }
+
+		public float Evaluate(float time)
+		{
+			if (keys.Length == 0)
+			{
+				return 0f;
+			}
+			if (time <= keys[0].time)
+			{
+				return keys[0].value;
+			}
+			for (var i = 1; i < keys.Length; i++)
+			{
+				if (time <= keys[i].time)
+				{
+					var a = keys[i - 1];
+					var b = keys[i];
+					return b.time > a.time ? Mathf.Lerp(a.value, b.value, (time - a.time) / (b.time - a.time)) : b.value;
+				}
+			}
+			return keys[keys.Length - 1].value;
+		}
 	}
 }

@@ -1,4 +1,5 @@
-// Stand-in for the game engine's cameras, canvases and screen: plain values, no rendering.
+// Stand-in for the game engine's cameras, canvases, screen, renderers (sprites) and particle effects: plain
+// values, no rendering.
 using System.Linq;
 
 namespace UnityEngine
@@ -98,5 +99,25 @@ namespace UnityEngine
 		public bool enabled { get; set; } = true;
 		public Material sharedMaterial { get { return shared; } set { shared = value; own = null; } }
 		public Material material { get { return own ?? (own = new Material(shared)); } set { own = value; } }
+	}
+}
+
+namespace UnityEngine
+{
+	/// <summary>Draws a sprite in the scene; nothing is drawn here, the sprite is kept.</summary>
+	public class SpriteRenderer : Renderer
+	{
+		public Sprite sprite;
+	}
+
+	/// <summary>A particle effect: nothing is drawn; Emit counts the particles sent out.</summary>
+	public class ParticleSystem : Component
+	{
+		public int particleCount { get; private set; }
+
+		public void Emit(int count)
+		{
+			particleCount += count;
+		}
 	}
 }

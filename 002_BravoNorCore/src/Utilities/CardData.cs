@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using BravoNor.Engine;
 using BravoNor.Engine.Components;
 
@@ -5,7 +6,8 @@ namespace BravoNor.Core.Utilities
 {
 	/// <summary>
 	/// One card's fixed data: its id (Guid), the names its art and text are found by, faction,
-	/// class colour, rarity, set, kind, the stats shown on it and what it sells for.
+	/// class colour, rarity, set, kind, the stats shown on it, what it sells for and its special
+	/// abilities.
 	/// </summary>
 	public class CardData
 	{
@@ -23,5 +25,14 @@ namespace BravoNor.Core.Utilities
 		public int DisplayAttack;
 		public int DisplayHealth;
 		public int CraftingSell;
+		public List<string> SpecialAbilities = new List<string>();
+
+		/// <summary>
+		/// Cards of the silver set (the basic cards) count as rarity zero, whatever their rarity.
+		/// </summary>
+		public static bool IsRarityZero(string set)
+		{
+			return set == "Silver";
+		}
 	}
 }

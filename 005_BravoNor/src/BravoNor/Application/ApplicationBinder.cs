@@ -6,29 +6,36 @@ using BravoNor.Common;
 using BravoNor.Core.Services;
 using BravoNor.Core.Utilities;
 using BravoNor.Crafting;
+using BravoNor.Decks;
 using BravoNor.CustomDeckList;
 using BravoNor.DeckEditor;
 using BravoNor.DeckEditor.Selector;
 using BravoNor.Common.AssetBundles;
 using BravoNor.CopernicusEvents;
 using BravoNor.Engine;
+using BravoNor.Engine.Utilities;
 using BravoNor.Game;
 using BravoNor.HeadQuarters;
 using BravoNor.HeroReward;
+using BravoNor.GameOver;
 using BravoNor.HeroSelect;
 using BravoNor.Identity;
 using BravoNor.Inventory;
 using BravoNor.LandingScreen;
 using BravoNor.LocalDataStore;
 using BravoNor.Multiplayer.Networking;
+using BravoNor.NetworkRequest;
+using BravoNor.PackOpening;
 using BravoNor.Progression;
 using BravoNor.PVP;
 using BravoNor.Quests;
 using BravoNor.SplashScreen;
 using BravoNor.Store;
+using BravoNor.Supersonic;
 using BravoNor.Tutorial;
 using BravoNor.UI;
 using BravoNor.Utilities;
+using EngineLib;
 using strange.extensions.command.api;
 using strange.extensions.injector.api;
 using strange.extensions.mediation.api;
@@ -130,14 +137,32 @@ namespace BravoNor.Application
 			injectionBinder.Bind<ExcessCardsDataProvider>().To<ExcessCardsDataProviderImpl>().ToSingleton();
 			injectionBinder.Bind<DeckEditorDeckValidator>().ToSingleton();
 			injectionBinder.Bind<SellAllCardsSucceededSignal>().ToSingleton();
-			// The store, PvP matchmaking, the deck selector, the colour descriptions and the
-			// recycling screen are not in this build: nothing runs on these yet.
-			injectionBinder.Bind<ShowRecycleExtraCardsScreenSignal>().ToSingleton();
+			// PvP matchmaking, the deck selector and the colour descriptions are not in this build:
+			// nothing runs on these yet.
 			injectionBinder.Bind<ShowDeckSelectorScreenSignal>().ToSingleton();
 			injectionBinder.Bind<ShowCardColorDescriptionSignal>().ToSingleton();
 			injectionBinder.Bind<LockedItemSignal>().ToSingleton();
-			injectionBinder.Bind<ShowStoreSignal>().ToSingleton();
 			injectionBinder.Bind<StartPvpMatchmakingSignal>().ToSingleton();
+
+			// The store (packs opened, pack preview), recycling extra cards, ads and purchases.
+			injectionBinder.Bind<PackDataModel>().ToSingleton();
+			injectionBinder.Bind<ICardDataProvider>().To<HeroesEditorCardDataProvider>().ToSingleton();
+			injectionBinder.Bind<PackPreviewPresentationGenerator>().To<PackPreviewPresentationGenerator>();
+			injectionBinder.Bind<PackPreviewScreenController>().To<PackPreviewScreenController>();
+			injectionBinder.Bind<CardScreenCardCountHolder>().To<CardScreenCardCountHolder>();
+			injectionBinder.Bind<PackOpeningFatStacksPresentationController>().To<PackOpeningFatStacksPresentationController>();
+			injectionBinder.Bind<PackOpeningSummaryScreenController>().To<PackOpeningSummaryScreenController>();
+			injectionBinder.Bind<SoundManagerInterface>().To<SoundManager>().ToSingleton();
+			injectionBinder.Bind<HeroPurchasedNarrativeScreenManager>().ToSingleton();
+			injectionBinder.Bind<GameOverFlowCoordinator>().ToSingleton();
+			injectionBinder.Bind<SendCopernicusGameCurrencyEventSignal>().ToSingleton();
+			injectionBinder.Bind<AddUnownedInitialCardsForHeroSignal>().ToSingleton();
+			injectionBinder.Bind<EnsureDeckExistsForHeroSignal>().ToSingleton();
+			injectionBinder.Bind<ServerEnvironment>().ToSingleton();
+			injectionBinder.Bind<ISyncCoordinator>().To<PlayerDataSyncCoordinator>().ToSingleton();
+			injectionBinder.Bind<ShowForegroundNetworkRequestSpinnerSignal>().ToSingleton();
+			injectionBinder.Bind<HideForegroundNetworkRequestSpinnerSignal>().ToSingleton();
+			injectionBinder.Bind<FakeAdScreenClosedSignal>().ToSingleton();
 		}
 
 		protected override void BindCommands(ICommandBinder commandBinder)
@@ -183,6 +208,14 @@ namespace BravoNor.Application
 			commandBinder.Bind<ShowCardInspectionOverlaySignal>().To<ShowCardInspectionOverlayCommand>();
 			commandBinder.Bind<ShowGenericYesNoMessageBoxSignal>().To<ShowGenericYesNoMessageBoxCommand>();
 			commandBinder.Bind<ShowCollectionScreenSignal>().To<ShowCollectionScreenCommand>();
+
+			commandBinder.Bind<ShowStoreSignal>().To<ShowStoreCommand>();
+			commandBinder.Bind<PackOpenedSignal>().To<PackOpenedMetricsCommand>();
+			commandBinder.Bind<ShowPackOpeningScreenSignal>().To<ShowPackOpeningScreenCommand>();
+			commandBinder.Bind<PackOpeningFinishedSignal>().To<PackOpeningFinishedCommand>();
+			commandBinder.Bind<ShowRecycleExtraCardsScreenSignal>().To<ShowRecycleExtraCardsScreenCommand>();
+			commandBinder.Bind<ShowAdOverviewScreenSignal>().To<ShowAdOverviewScreenCommand>();
+			commandBinder.Bind<ShowFakeAdScreenSignal>().To<ShowFakeAdScreenCommand>();
 		}
 
 		protected override void BindMediators(IMediationBinder mediationBinder)
@@ -200,6 +233,11 @@ namespace BravoNor.Application
 			mediationBinder.Bind<DeleteTeamConfirmScreenView>().To<DeleteTeamConfirmScreenViewMediator>();
 			mediationBinder.Bind<TeamBuilderScreenView>().To<TeamBuilderScreenViewMediator>();
 			mediationBinder.Bind<CardBookView>().To<CardBookViewMediator>();
+			mediationBinder.Bind<PackOpeningFatStacksScreenView>().To<PackOpeningFatStacksScreenMediator>();
+			mediationBinder.Bind<PackPreviewScreen>().To<PackPreviewScreenMediator>();
+			mediationBinder.Bind<RecycleExtraCardsScreenView>().To<RecycleExtraCardsScreenMediator>();
+			mediationBinder.Bind<AdOverviewScreenView>().To<AdOverviewScreenMediator>();
+			mediationBinder.Bind<FakeAdScreenView>().To<FakeAdScreenMediator>();
 		}
 	}
 }

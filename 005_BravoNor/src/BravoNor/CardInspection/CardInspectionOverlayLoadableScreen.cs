@@ -55,7 +55,7 @@ namespace BravoNor.CardInspection
 			View.NextButton.gameObject.SetActive(Config.Wrapping || index < count - 1);
 
 			InspectionItem item = Config.ItemsToBeViewed[index];
-			if (item.IsHero)
+			if (item.IsHero())
 			{
 				HeroConfig hero = HeroDataService.GetHero(item.HeroId);
 				int owned;

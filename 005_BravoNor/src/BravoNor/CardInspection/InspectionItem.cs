@@ -18,9 +18,14 @@ namespace BravoNor.CardInspection
 			HeroId = heroId;
 		}
 
-		public bool IsHero
+		public bool IsHero()
 		{
-			get { return HeroId != null; }
+			return HeroId != null;
+		}
+
+		public bool IsCard()
+		{
+			return HeroId == null;
 		}
 	}
 }

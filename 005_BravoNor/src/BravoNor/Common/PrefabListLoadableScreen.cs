@@ -70,7 +70,7 @@ namespace BravoNor.Common
 			ScreenReadySignal.Dispatch();
 		}
 
-		public void OnScreenTransitionComplete()
+		public virtual void OnScreenTransitionComplete()
 		{
 			if (OnVisibleSignal != null)
 			{

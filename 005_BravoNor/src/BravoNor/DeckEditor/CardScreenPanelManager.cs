@@ -21,6 +21,8 @@ namespace BravoNor.DeckEditor
 		public int CardGroupColumnSpacing;
 		public int CardGroupRowSpacing;
 		public CardCollectionRolloutAnimationController RolloutAnimationController;
+		public float CardFocusBufferFraction;
+		public float CardFocusExpandedBufferFraction;
 
 		[NonSerialized]
 		public Signal<int> OnCardTapped = new Signal<int>();
@@ -104,7 +106,7 @@ namespace BravoNor.DeckEditor
 			}
 		}
 
-		public List<CardGroupView> GetGroupsInLocation(CardLocation location)
+		public List<CardGroupView> GetCardGroupViews(CardLocation location)
 		{
 			return Groups.FindAll(group => GroupLocations[group] == location);
 		}
@@ -124,7 +126,7 @@ namespace BravoNor.DeckEditor
 		/// </summary>
 		public int AddCardToLocation(int cardId, CollectionCardFrameViewConfiguration configuration, CardLocation location, int groupIndex)
 		{
-			CardGroupView group = GetGroupsInLocation(location)[groupIndex];
+			CardGroupView group = GetCardGroupViews(location)[groupIndex];
 			int cardViewId = group.AddCard(configuration, cardId);
 			CardViewIdToOwningGroup[cardViewId] = group;
 			return cardViewId;
@@ -133,6 +135,24 @@ namespace BravoNor.DeckEditor
 		public CardGroupView GetCardGroupView(int cardViewId)
 		{
 			return CardViewIdToOwningGroup[cardViewId];
+		}
+
+		/// <summary>
+		/// Scrolls the card's panel until the card is in view with room around it: above it the
+		/// buffer fraction of its height, below it that and, when assumeExpanded, the expanded
+		/// fraction as well.
+		/// </summary>
+		public void FocusOnCard(int cardViewId, bool assumeExpanded)
+		{
+			CardGroupView group = CardViewIdToOwningGroup[cardViewId];
+			RectTransform holder = (RectTransform)group.GetCardHolder(cardViewId).transform;
+			float topBuffer = holder.rect.height * CardFocusBufferFraction;
+			float bottomBuffer = topBuffer + (assumeExpanded ? holder.rect.height * CardFocusExpandedBufferFraction : 0f);
+			CardCollectionPanelView panel = CardGroupToOwningPanel[group];
+			if (panel.NeedsToScrollToFocusOnChildElement(holder, topBuffer, bottomBuffer) != ScrollRectUtils.ScrollDir.None)
+			{
+				panel.FocusOnChildElement(holder, topBuffer, bottomBuffer);
+			}
 		}
 
 		public void RemoveCard(int cardViewId)
@@ -156,7 +176,7 @@ namespace BravoNor.DeckEditor
 
 		public void SortGroupsInLocation(CardLocation location, IComparer<int> sorter)
 		{
-			foreach (CardGroupView group in GetGroupsInLocation(location))
+			foreach (CardGroupView group in GetCardGroupViews(location))
 			{
 				group.Sort(sorter);
 			}

@@ -24,6 +24,14 @@ namespace BravoNor.DeckEditor
 		[NonSerialized]
 		public Signal OnBackButtonTapped = new Signal();
 
+		/// <summary>
+		/// The order the cards of a location are sorted in: SortOrder, whatever the location.
+		/// </summary>
+		public virtual List<DeckEditorCardSorter.SortInstruction> GetCardSortOrderForLocation(CardLocation location)
+		{
+			return SortOrder;
+		}
+
 		public void HandleBackButtonTapped()
 		{
 			OnBackButtonTapped.Dispatch();

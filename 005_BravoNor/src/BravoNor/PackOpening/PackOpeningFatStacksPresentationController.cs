@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Assets.Scripts.UI;
 using BravoNor.Engine;
 using BravoNor.Game;
 using BravoNor.UI;

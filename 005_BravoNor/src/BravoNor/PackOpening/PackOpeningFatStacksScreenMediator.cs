@@ -113,7 +113,7 @@ namespace BravoNor.PackOpening
                 foreach (var revealedPack in packAndReward.Rewards)
                 {
                     var rewardType = revealedPack.Type;
-                    if (rewardType == PackRewardType.Hero)
+                    if (rewardType == PackReward.RewardType.Hero)
                     {
                         heroes.Add(revealedPack.AssetId);
                     }

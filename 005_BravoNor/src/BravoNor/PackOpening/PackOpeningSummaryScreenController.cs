@@ -4,6 +4,7 @@ using BravoNor.CardInspection;
 using BravoNor.Common;
 using BravoNor.Core.Utilities;
 using BravoNor.DeckEditor;
+using BravoNor.Engine.Components;
 using BravoNor.Engine.Data;
 using BravoNor.Game;
 using BravoNor.Inventory;
@@ -36,7 +37,7 @@ namespace BravoNor.PackOpening
 		private PackOpeningSummaryPanelView PackOpeningSummaryPanelView;
 		private PackOpeningSummaryPresentationConfig PresentationConfig;
 		private CollectionCardFrameViewPool CardPool;
-		private DeckEditorCardSpriteCache CardSpriteCache;
+		private CardSpriteCache CardSpriteCache;
 		private readonly Dictionary<int, int> ViewIdToCardId = new Dictionary<int, int>();
 		private readonly List<CardCollectionHeroIconView> AddedHeroIconViews = new List<CardCollectionHeroIconView>();
 		private List<string> OpenedHeroes;
@@ -62,7 +63,7 @@ namespace BravoNor.PackOpening
 			
 			PackOpeningSummaryPanelView.SetupView(CardPool);
 
-			CardSpriteCache = new DeckEditorCardSpriteCache(ResourceLoader, CardDataProvider);
+			CardSpriteCache = new CardSpriteCache(ResourceLoader, CardDataProvider);
 			// Counts go into the injected holder, not a fresh one, so anything it already holds is
 			// added to.
 			FillCardCountsFromPackOpeningConfig(CardCounts, packOpeningScreenConfig);
@@ -156,7 +157,7 @@ namespace BravoNor.PackOpening
 				if (PresentationConfig.RarityPresentationConfigs[rarityIndex].SkipExtraCopyPresentation)
 				{
 					cardFrameConfig.CountAmount =
-						CardCounts.GetCardCount(cardId, CardLocation.Owned);
+						CardCounts.GetCount(cardId, CardLocation.Owned);
 					cardFrameConfig.ShowCount = true;
 				}
 				else
@@ -220,8 +221,8 @@ namespace BravoNor.PackOpening
 		}
 
 		/// <summary>
-		/// Index 0 is reserved for rarity-zero sets and every other rarity is shifted up by one, so
-		/// Rarity 2 gives index 3. The result indexes both RarityPresentationConfigs and the rarity
+		/// Index 0 is reserved for rarity-zero sets (and R0); every other rarity takes its R number,
+		/// so R2 gives index 2. The result indexes both RarityPresentationConfigs and the rarity
 		/// groups.
 		/// </summary>
 		private int GetRarityIndex(CardData cardData)
@@ -233,7 +234,7 @@ namespace BravoNor.PackOpening
 			}
 			else
 			{
-				return cardData.Rarity + 1;
+				return (int) cardData.Rarity;
 			}
 		}
 
@@ -355,7 +356,7 @@ namespace BravoNor.PackOpening
 			if (!rarityPresentationConfig.SkipExtraCopyPresentation)
 			{
 				// add 1 reveal for each extra (not the first) card
-				int cardCount = CardCounts.GetCardCount(ViewIdToCardId[viewId], CardLocation.Owned);
+				int cardCount = CardCounts.GetCount(ViewIdToCardId[viewId], CardLocation.Owned);
 				revealCount += (cardCount - 1);
 			}
 			
@@ -413,7 +414,7 @@ namespace BravoNor.PackOpening
 		{
 			PackOpeningSummaryPanelView.SetInteractionEnabled(true);
 			// Card taps are handled only after the reveal has finished.
-			PackOpeningSummaryPanelView.OnCardTappedSignal.AddListener(HandleCardTapped);		
+			PackOpeningSummaryPanelView.OnCardTapped.AddListener(HandleCardTapped);		
 			PackOpeningSummaryPanelView.ContinueButtonEntranceAnimator.StartAnimation();
 			GenericSoundSignal.Dispatch(GenericSoundData.GetInstance(PackOpeningSummaryPanelView.ContinueButtonEntranceSound));
 			onDone();

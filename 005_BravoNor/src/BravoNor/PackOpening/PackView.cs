@@ -1,8 +1,6 @@
 using BravoNor.Common;
 using strange.extensions.signal.impl;
 using UnityEngine;
-using AnimatorParameters = global::AnimatorParameters;
-using AnimatorTags = global::AnimatorTags;
 
 namespace BravoNor.PackOpening
 {

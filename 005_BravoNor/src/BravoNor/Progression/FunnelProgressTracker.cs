@@ -39,15 +39,28 @@ namespace BravoNor.Progression
 		/// </summary>
 		public void CompleteEvent(CopernicusFunnelEventsVersionTwo funnelEvent)
 		{
-			if (Progress.FunnelVersion == FUNNEL_VERSION && (int)funnelEvent <= Progress.LastCompletedFunnelEvent)
+			CompleteEvent(FUNNEL_VERSION, (int)funnelEvent, funnelEvent.ToString());
+		}
+
+		/// <summary>
+		/// A step of the funnel's third version, kept the same way under that version.
+		/// </summary>
+		public void CompleteEvent(CopernicusFunnelEventsVersionThree funnelEvent)
+		{
+			CompleteEvent(3, (int)funnelEvent, funnelEvent.ToString());
+		}
+
+		private void CompleteEvent(int funnelVersion, int funnelEvent, string name)
+		{
+			if (Progress.FunnelVersion == funnelVersion && funnelEvent <= Progress.LastCompletedFunnelEvent)
 			{
 				return;
 			}
 
-			Progress.FunnelVersion = FUNNEL_VERSION;
-			Progress.LastCompletedFunnelEvent = (int)funnelEvent;
+			Progress.FunnelVersion = funnelVersion;
+			Progress.LastCompletedFunnelEvent = funnelEvent;
 			File.WriteAllBytes(FilePath, Serializer.Serialize(Progress));
-			Debug.Log(string.Format("Funnel step completed and saved: {0}", funnelEvent));
+			Debug.Log(string.Format("Funnel step completed and saved: {0}", name));
 		}
 	}
 }

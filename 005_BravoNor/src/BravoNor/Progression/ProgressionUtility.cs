@@ -20,6 +20,14 @@ namespace BravoNor.Progression
 		}
 
 		/// <summary>
+		/// This build has no first-time tutorial (no campaign), so every player is past it.
+		/// </summary>
+		public PlantFtueProgress GetPlantFtueProgress()
+		{
+			return PlantFtueProgress.Complete;
+		}
+
+		/// <summary>
 		/// True until the player has been shown the team builder's unlock (the TeamBuilder tag).
 		/// </summary>
 		public bool IsTeamBuildingUnlocking()

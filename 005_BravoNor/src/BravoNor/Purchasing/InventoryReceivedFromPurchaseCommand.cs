@@ -1,6 +1,5 @@
 using BravoNor.Application;
 using BravoNor.Engine;
-using BravoNor.GameState;
 using BravoNor.Purchasing;
 using BravoNor.Identity;
 

@@ -105,10 +105,10 @@ namespace BravoNor.Store
             {
                 // The order of these calls sets the on-screen order of the rarity groups.
                 var rarityToCardIdSets = GenerateRarityToCardIdSets(mightContain.CardIds);
-                CreatePresentationGroupForRarity(rarityToCardIdSets, RarityValue.SuperRare, presentation);
-                CreatePresentationGroupForRarity(rarityToCardIdSets, RarityValue.Rare, presentation);
-                CreatePresentationGroupForRarity(rarityToCardIdSets, RarityValue.Uncommon, presentation);
-                CreatePresentationGroupForRarity(rarityToCardIdSets, RarityValue.Common, presentation);
+                CreatePresentationGroupForRarity(rarityToCardIdSets, RarityValue.R4, presentation);
+                CreatePresentationGroupForRarity(rarityToCardIdSets, RarityValue.R3, presentation);
+                CreatePresentationGroupForRarity(rarityToCardIdSets, RarityValue.R2, presentation);
+                CreatePresentationGroupForRarity(rarityToCardIdSets, RarityValue.R1, presentation);
 
                 // Silver-set cards are skipped by the rarity split, so this is the only group that
                 // shows them.
@@ -153,13 +153,13 @@ namespace BravoNor.Store
         {
             switch (rarityValue)
             {
-                case RarityValue.Common:
+                case RarityValue.R1:
                     return R1_LOCKEY;
-                case RarityValue.Uncommon:
+                case RarityValue.R2:
                     return R2_LOCKEY;
-                case RarityValue.Rare:
+                case RarityValue.R3:
                     return R3_LOCKEY;
-                case RarityValue.SuperRare:
+                case RarityValue.R4:
                     return R4_LOCKEY;
                 default:
                     throw new ArgumentOutOfRangeException("rarityValue", rarityValue, null);

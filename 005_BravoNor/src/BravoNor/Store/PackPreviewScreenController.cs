@@ -34,7 +34,7 @@ namespace BravoNor.Store
         private PackPreviewPanelView PackPreviewPanelView;
         private PackPreviewPresentation PresentationConfig;
         private CollectionCardFrameViewPool CardPool;
-        private DeckEditorCardSpriteCache CardSpriteCache;
+        private CardSpriteCache CardSpriteCache;
         
         private readonly Dictionary<int, int> ViewIdToCardId = new Dictionary<int, int>();
         private readonly List<CardCollectionHeroIconView> AddedHeroIconViews = new List<CardCollectionHeroIconView>();
@@ -51,7 +51,7 @@ namespace BravoNor.Store
             PackPreviewPanelView.SetPresentation(presentationConfig);
             PackPreviewPanelView.SetupView(CardPool);
             
-            CardSpriteCache = new DeckEditorCardSpriteCache(ResourceLoader, CardDataProvider);
+            CardSpriteCache = new CardSpriteCache(ResourceLoader, CardDataProvider);
 
             // Each card goes in as Unowned with count 1, even when several copies are shown. This
             // set decides which sprites load.
@@ -144,7 +144,7 @@ namespace BravoNor.Store
             PackPreviewPanelView.SortGroupsInLocation(CardLocation.Unowned, GetCardSorterForLocation(CardLocation.Unowned));
             
             // Subscribed after all views exist and have been sorted.
-            PackPreviewPanelView.OnCardTappedSignal.AddListener(HandleCardTapped);
+            PackPreviewPanelView.OnCardTapped.AddListener(HandleCardTapped);
         }
 
         private CollectionCardFrameViewConfiguration CreateViewConfigForCardData(int cardId)

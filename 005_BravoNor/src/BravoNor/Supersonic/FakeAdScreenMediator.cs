@@ -1,6 +1,5 @@
 using BravoNor.Common;
 using BravoNor.Game;
-using BravoNor.TriggerEngine;
 using strange.extensions.mediation.impl;
 
 namespace BravoNor.Supersonic

@@ -1,7 +1,6 @@
 using BravoNor.Application;
 using BravoNor.Common;
 using BravoNor.Game;
-using BravoNor.Multiplayer.Protocol;
 using BravoNor.UI;
 
 namespace BravoNor.Supersonic

@@ -12,18 +12,26 @@ namespace BravoNor.UI
     [Inject] public BottomHudView View { private get; set; }
     [Inject] public EnableBottomHudSignal EnableBottomHudSignal { private get; set; }
     [Inject] public ShowCollectionScreenSignal ShowCollectionScreenSignal { private get; set; }
+    [Inject] public ShowStoreSignal ShowStoreSignal { private get; set; }
 
     public override void OnRegister ()
     {
       // Only enabling is wired here, so nothing in this mediator disables the HUD again.
       EnableBottomHudSignal.AddListener(EnableBottomHud);
       View.CollectionButtonView.Button.onClick.AddListener(ShowCollectionScreenSignal.Dispatch);
+      View.StoreButtonView.Button.onClick.AddListener(ShowStore);
     }
 
     public override void OnRemove ()
     {
       EnableBottomHudSignal.RemoveListener(EnableBottomHud);
       View.CollectionButtonView.Button.onClick.RemoveListener(ShowCollectionScreenSignal.Dispatch);
+      View.StoreButtonView.Button.onClick.RemoveListener(ShowStore);
+    }
+
+    private void ShowStore ()
+    {
+      ShowStoreSignal.Dispatch(StoreTab.Default);
     }
 
     private void EnableBottomHud ()

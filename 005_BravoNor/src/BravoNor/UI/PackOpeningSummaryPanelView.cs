@@ -111,7 +111,7 @@ namespace BravoNor.UI
             float preferredTopBuffer = topBuffer;
             float preferredBottomBuffer = topBuffer + bottomBuffer;
             // Scrolls only when the icon is not already in view with those margins.
-            if (CollectionPanel.NeedsToScrollToFocusOnChildElement(heroIconTransform, preferredTopBuffer, preferredBottomBuffer) != ScrollDirection.None)
+            if (CollectionPanel.NeedsToScrollToFocusOnChildElement(heroIconTransform, preferredTopBuffer, preferredBottomBuffer) != ScrollRectUtils.ScrollDir.None)
             {
                 CollectionPanel.FocusOnChildElement(heroIconTransform, preferredTopBuffer, preferredBottomBuffer);
             }

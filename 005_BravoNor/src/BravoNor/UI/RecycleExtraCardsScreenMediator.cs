@@ -76,6 +76,15 @@ namespace BravoNor.UI
       }
     }
 
+    public override void OnRemove()
+    {
+      base.OnRemove();
+      View.RecycleExtrasButton.TapSignal.RemoveListener(OnRecycleExtrasButtonTapped);
+      View.CancelButton.TapSignal.RemoveListener(OnCancelButtonTapped);
+      View.ContinueButton.TapSignal.RemoveListener(OnOkButtonTapped);
+      SyncCoordinator.RemoveSyncCompleteAction(OnPlayerInventorySyncComplete);
+    }
+
     private string GetFormattedTextString(string locKey, int intParam)
     {
       string locString = LocalizationMapper.TranslateString(locKey);

@@ -4,7 +4,8 @@ using UnityEngine;
 namespace BravoNor.Utilities
 {
 	/// <summary>
-	/// The game's way to start tweens: value tweens on LeanTween, owned by a game object.
+	/// The game's way to start tweens on LeanTween, owned by a game object: values, local moves and
+	/// turns about the y axis.
 	/// </summary>
 	public class TweenFactory
 	{
@@ -23,6 +24,16 @@ namespace BravoNor.Utilities
 		public LTDescr Value(GameObject gameObject, Action<Color> onUpdate, Color from, Color to, float time)
 		{
 			return LeanTween.value(gameObject, onUpdate, from, to, time);
+		}
+
+		public LTDescr MoveLocal(GameObject gameObject, Vector3 to, float time)
+		{
+			return LeanTween.moveLocal(gameObject, to, time);
+		}
+
+		public LTDescr RotateY(GameObject gameObject, float to, float time)
+		{
+			return LeanTween.rotateY(gameObject, to, time);
 		}
 	}
 }

@@ -1,0 +1,13 @@
+namespace BravoNor.Game
+{
+	/// <summary>
+	/// The sound engine's game parameters.
+	/// </summary>
+	public interface SoundManagerInterface
+	{
+		/// <summary>
+		/// Sets a parameter the sounds read (an RTPC), by name.
+		/// </summary>
+		void SetRtpc(string name, float value);
+	}
+}
