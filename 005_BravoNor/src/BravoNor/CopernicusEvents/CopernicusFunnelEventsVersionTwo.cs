@@ -68,6 +68,10 @@ namespace BravoNor.CopernicusEvents
 
         EnterPlantHq = 2500,
 
+        OpenPacks1 = 2600,
+        OpenPacks2 = 2650,
+        OpenPacks3 = 2700,
+
         HeroSelection = 2800,
 
         StartFirstNode = 2850,

@@ -113,7 +113,7 @@ namespace BravoNor.PackOpening
                 foreach (var revealedPack in packAndReward.Rewards)
                 {
                     var rewardType = revealedPack.Type;
-                    if (rewardType == PackRewardType.Hero)
+                    if (rewardType == PackReward.RewardType.Hero)
                     {
                         heroes.Add(revealedPack.AssetId);
                     }
@@ -129,13 +129,13 @@ namespace BravoNor.PackOpening
             switch (ProgressionUtility.GetPlantFtueProgress())
             {
                 case PlantFtueProgress.InDeckbuilderTutorial1:
-                    FunnelProgressTracker.CompleteEvent(CopernicusFunnelEventsVersionThree.OpenPacks1);
+                    FunnelProgressTracker.CompleteEvent(CopernicusFunnelEventsVersionTwo.OpenPacks1);
                     break;
                 case PlantFtueProgress.InDeckbuilderTutorial2:
-                    FunnelProgressTracker.CompleteEvent(CopernicusFunnelEventsVersionThree.OpenPacks2);
+                    FunnelProgressTracker.CompleteEvent(CopernicusFunnelEventsVersionTwo.OpenPacks2);
                     break;
                 case PlantFtueProgress.InDeckbuilderTutorial3:
-                    FunnelProgressTracker.CompleteEvent(CopernicusFunnelEventsVersionThree.OpenPacks3);
+                    FunnelProgressTracker.CompleteEvent(CopernicusFunnelEventsVersionTwo.OpenPacks3);
                     break;
             }
         }
