@@ -80,6 +80,8 @@ namespace BravoNor.Application
 			injectionBinder.Bind<OverrideTopHudConfigSignal>().ToSingleton();
 			injectionBinder.Bind<RemoveOverrideTopHudConfigSignal>().ToSingleton();
 			injectionBinder.Bind<EnableBottomHudSignal>().ToSingleton();
+			injectionBinder.Bind<SilverCardsInfoProvider>().ToSingleton();
+			injectionBinder.Bind<DisableChatIconSignal>().ToSingleton();
 			injectionBinder.Bind<AddScreenToLayerSignal>().ToSingleton();
 			injectionBinder.Bind<ConfigureTeamTooSmallPopupSignal>().ToSingleton();
 			injectionBinder.Bind<AutoGUISoundEventGenerator>().ToSingleton();
@@ -226,6 +228,7 @@ namespace BravoNor.Application
 			mediationBinder.Bind<LocalizedTextSetter>().To<LocalizedTextSetterMediator>();
 			mediationBinder.Bind<LayersView>().To<LayersViewMediator>();
 			mediationBinder.Bind<BottomHudView>().To<BottomHudViewMediator>();
+			mediationBinder.Bind<HudView>().To<HudViewMediator>();
 			mediationBinder.Bind<TeamTooSmallPopupView>().To<TeamTooSmallPopupViewMediator>();
 			mediationBinder.Bind<ZombieHeadquartersNarrativeScreenView>().To<ZombieHeadquartersNarrativeScreenViewMediator>();
 			mediationBinder.Bind<PrologueNarrativeView>().To<PrologueNarrativeViewMediator>();

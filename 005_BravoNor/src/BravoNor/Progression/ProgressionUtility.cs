@@ -27,6 +27,11 @@ namespace BravoNor.Progression
 			return PlantFtueProgress.Complete;
 		}
 
+		public bool HasCompletedPlantFtue()
+		{
+			return GetPlantFtueProgress() == PlantFtueProgress.Complete;
+		}
+
 		/// <summary>
 		/// True until the player has been shown the team builder's unlock (the TeamBuilder tag).
 		/// </summary>
