@@ -57,7 +57,7 @@ namespace BravoNor.Tests
 		[Fact]
 		public void StartShowsInitScreenAndHudThenCachesEveryBundleAndLoadsTheMenuSoundBank()
 		{
-			Start();
+			var binder = Start();
 			EngineLoop.RunFrames(2);
 			Assert.Contains("InitScreenUI [Canvas, InitScreenView, InitScreenViewMediator]", Host.Host.Tree());
 
@@ -67,13 +67,22 @@ namespace BravoNor.Tests
 			var tree = Host.Host.Tree();
 			Assert.DoesNotContain("InitScreenUI", tree);
 			Assert.Contains("LandingScreen [Canvas, AndroidBackButtonHandler, LandingScreenView]", tree);
-			Assert.Contains("TopHUD [Canvas, HudView]", tree);
+			Assert.Contains("TopHUD [Canvas, HudView, HudViewMediator]", tree);
 			Assert.Contains("BottomHUD [BottomHudView, BottomHudViewMediator]", tree);
 			Assert.True(Find("TopHUD/BottomHUD/StoreButton").GetComponent<UnityEngine.UI.Button>().interactable);
 			Assert.True(Caching.IsVersionCached("localization", Hash128.Parse("6c6f63616c697a6174696f6e00000003")));
 			Assert.True(Caching.IsVersionCached("soundbanks/menu", Hash128.Parse("736f756e6462616e6b736d656e750001")));
 			Assert.True(SoundEngine.IsBankLoaded("menu"));
 			Assert.True(File.Exists(Path.Combine(DataFolder, "AssetBundles", "1", "AssetPathsManifest")));
+
+			// An override config wins over the screen's until it is removed.
+			var gems = Find("TopHUD/GemCounter");
+			binder.GetInstance<OverrideTopHudConfigSignal>().Dispatch(TopHudConfig.HiddenConfig);
+			Assert.False(gems.activeSelf);
+			binder.GetInstance<ApplyTopHudConfigSignal>().Dispatch(TopHudConfig.VisibleConfig);
+			Assert.False(gems.activeSelf);
+			binder.GetInstance<RemoveOverrideTopHudConfigSignal>().Dispatch();
+			Assert.True(gems.activeSelf);
 		}
 
 		[Fact]
