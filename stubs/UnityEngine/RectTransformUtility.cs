@@ -11,5 +11,12 @@ namespace UnityEngine
 			rect.GetWorldCorners(corners);
 			return screenPoint.x >= corners[0].x && screenPoint.x <= corners[2].x && screenPoint.y >= corners[0].y && screenPoint.y <= corners[2].y;
 		}
+
+		/// <summary>The screen point relative to the rect's position (there is no camera projection); true.</summary>
+		public static bool ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint)
+		{
+			localPoint = screenPoint - (Vector2)rect.position;
+			return true;
+		}
 	}
 }

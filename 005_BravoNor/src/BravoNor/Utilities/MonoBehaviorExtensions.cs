@@ -19,5 +19,13 @@ namespace BravoNor.Utilities
         {
             return behaviour.GetComponentOrDefault<T, T>();
         }
+
+        /// <summary>
+        /// The object's T component, added when it has none.
+        /// </summary>
+        public static T GetOrAddComponent<T>(this GameObject gameObject) where T : Component
+        {
+            return gameObject.GetComponent<T>() ?? gameObject.AddComponent<T>();
+        }
     }
 }
