@@ -24,5 +24,16 @@ namespace BravoNor.Engine {
         protected void DispatchFailureDelegate(ServiceFailure failure) {
             OnFailure(failure);
         }
+
+        /// <summary>
+        /// Success when there is no failure, else the failure.
+        /// </summary>
+        protected void DispatchResult(ServiceFailure? failure) {
+            if (failure.HasValue) {
+                DispatchFailureDelegate(failure.Value);
+            } else {
+                DispatchSuccessDelegate();
+            }
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using BravoNor.Engine.Dtos;
 using BravoNor.Engine.Utilities;
 
 namespace BravoNor.Multiplayer.Networking
@@ -20,8 +21,17 @@ namespace BravoNor.Multiplayer.Networking
         [Inject]
         public DeckValidationServerSyncResponseHolder DeckValidationServerSyncResponseHolder { private get; set; }
 
+        [Inject]
+        public MatchmakingStateUpdateHandler StateUpdateHandler { private get; set; }
+
         public void Execute()
         {
+            // The one retry is used: the deck is still invalid after the resync, so matchmaking ends.
+            if (!BeanCounter.ShouldRetry ())
+            {
+                StateUpdateHandler.HandleMakeMatchError (new ServerErrorResponseDto { ErrorCode = ServerErrorResponseDto.ErrorCodes.DataFormation, ErrorDetail = "the deck is invalid after the resync" });
+                return;
+            }
             // Marks the single retry as used before the sync can finish and call back.
             BeanCounter.Increment ();
             // The responder has to be registered before SyncData starts, or a fast completion

@@ -7,21 +7,25 @@ using strange.extensions.injector.api;
 namespace BravoNor.Multiplayer.Networking
 {
     /// <summary>
-    /// Carries a PvP match from matchmaking into the game: a match made starts the game's
-    /// initialization, an initialized game starts the game (and with it the polling for the
-    /// opponent's moves). Every update and error is written to the "PVP" log channel.
+    /// Carries a PvP match from matchmaking into the game: a match made is signalled (the game's
+    /// side sets the battle up and starts the game's initialization), an initialized game starts
+    /// the game (and with it the polling for the opponent's moves). Every update and error is
+    /// written to the "PVP" log channel.
     /// </summary>
     public class PvpFlowHandler : MatchmakingStateUpdateHandler, GameStateUpdateHandler
     {
         /// <summary>
-        /// The initializer and the start service are taken when needed: the start service wraps
-        /// the game's local one, which exists only once a game is under way.
+        /// The start service is taken when needed: it wraps the game's local one, which exists only
+        /// once a game is under way.
         /// </summary>
         [Inject]
         public IInjectionBinder InstanceFactory { private get; set; }
 
         [Inject]
         public ChannelLogger Logger { private get; set; }
+
+        [Inject]
+        public PvpMatchMadeSignal MatchMadeSignal { private get; set; }
 
         public void HandleWaitingForMatch(string timeToWait)
         {
@@ -31,7 +35,7 @@ namespace BravoNor.Multiplayer.Networking
         public void HandleMatchMade()
         {
             Logger.LogDebug("PVP", "Match made");
-            InstanceFactory.GetInstance<PvpGameInitializer>().InitializeGame();
+            MatchMadeSignal.Dispatch();
         }
 
         public void HandleMakeMatchError(ServerErrorResponseDto response)

@@ -22,7 +22,9 @@ namespace BravoNor.Multiplayer.Networking
         {
             var binder = injector.binder;
             binder.Bind<MultiplayerUrlFactory>().ToValue(new MultiplayerUrlFactory(serverBaseUrl));
-            binder.Bind<PvpModel>().ToSingleton();
+            // The match's state is read by the battle's context too.
+            binder.Bind<PvpModel>().ToSingleton().CrossContext();
+            binder.Bind<PvpMatchMadeSignal>().ToSingleton();
             binder.Bind<BasicStateMachine<Cancelable>>().ToValue(CreateMatchmakingStateMachine());
             binder.Bind<IChallengeMatchmakingClient>().To<ChallengeMatchmakingClient>().ToSingleton();
             binder.Bind<SelectionDataDictionaryBuilder>().ToSingleton();

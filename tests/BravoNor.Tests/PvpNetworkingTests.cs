@@ -305,6 +305,8 @@ namespace BravoNor.Tests
 			binder.Bind<ChannelLogger>().ToValue(client);
 			binder.Bind<AuthedIdentityProvider>().Bind<AuthTokenProvider>().ToValue(new TestIdentity(persona));
 			binder.Bind<ISyncCoordinator>().ToValue(client.Sync);
+			// Each client its own match state (the app binds it cross-context, shared by the clients here).
+			binder.Bind<PvpModel>().ToValue(new PvpModel());
 			binder.Bind<GameModel>().ToValue(client.Game);
 			binder.Bind<EntityModel>().ToValue(new EntityModel());
 			binder.Bind<MtRandom>().ToValue(new MtRandom());

@@ -1,12 +1,26 @@
+using BravoNor.Engine;
+
 namespace BravoNor.Core.Utilities
 {
 	/// <summary>
-	/// The current game's players, by entity id, and whether it has ended.
+	/// The current game's players, by entity id, the local player's faction, and whether it has
+	/// ended.
 	/// </summary>
 	public class GameModel
 	{
 		public int LocalPlayerId;
 		public int OpponentPlayerId;
+		public FactionType LocalPlayerFaction;
 		public GameState GameState;
+
+		public FactionType GetLocalPlayerFaction()
+		{
+			return LocalPlayerFaction;
+		}
+
+		public bool IsLocalPlayer(int playerId)
+		{
+			return playerId == LocalPlayerId;
+		}
 	}
 }

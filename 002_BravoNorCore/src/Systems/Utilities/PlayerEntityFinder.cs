@@ -28,5 +28,23 @@ namespace BravoNor.Core.Systems.Utilities
 			}
 			throw new NoPlayerWithFactionException("No player entity with id " + playerId);
 		}
+
+		/// <summary>
+		/// The entity id of the player whose faction is not the given one; throws when there is none.
+		/// </summary>
+		public int GetOpponentId(FactionType faction)
+		{
+			foreach (var entity in EntityModel.GetAllEntities())
+			{
+				foreach (Player player in entity.GetComponents<Player>())
+				{
+					if (player.Faction != faction)
+					{
+						return entity.Id;
+					}
+				}
+			}
+			throw new NoPlayerWithFactionException("No player entity of a faction other than " + faction);
+		}
 	}
 }

@@ -103,7 +103,8 @@ namespace BravoNor.Application
 			injectionBinder.Bind<UnlockedHeroesSelector>().ToSingleton();
 			injectionBinder.Bind<UnlockedStarterCardFinder>().ToSingleton();
 			injectionBinder.Bind<PvpSelectionInitializer>().ToSingleton();
-			injectionBinder.Bind<GameConfig>().ToSingleton();
+			// The battle's context reads the game's setup too.
+			injectionBinder.Bind<GameConfig>().ToSingleton().CrossContext();
 			// Hero select is reached from the landing screen's Play, which sets up a PvP match.
 			injectionBinder.Bind<MatchType>().ToValue(MatchType.Pvp);
 			// There is no campaign in this build, so no campaign node's config to grab.
@@ -130,14 +131,13 @@ namespace BravoNor.Application
 			injectionBinder.Bind<ExcessCardsDataProvider>().To<ExcessCardsDataProviderImpl>().ToSingleton();
 			injectionBinder.Bind<DeckEditorDeckValidator>().ToSingleton();
 			injectionBinder.Bind<SellAllCardsSucceededSignal>().ToSingleton();
-			// The store, PvP matchmaking, the deck selector, the colour descriptions and the
-			// recycling screen are not in this build: nothing runs on these yet.
+			// The store, the deck selector, the colour descriptions and the recycling screen are not
+			// in this build: nothing runs on these yet.
 			injectionBinder.Bind<ShowRecycleExtraCardsScreenSignal>().ToSingleton();
 			injectionBinder.Bind<ShowDeckSelectorScreenSignal>().ToSingleton();
 			injectionBinder.Bind<ShowCardColorDescriptionSignal>().ToSingleton();
 			injectionBinder.Bind<LockedItemSignal>().ToSingleton();
 			injectionBinder.Bind<ShowStoreSignal>().ToSingleton();
-			injectionBinder.Bind<StartPvpMatchmakingSignal>().ToSingleton();
 		}
 
 		protected override void BindCommands(ICommandBinder commandBinder)
@@ -183,6 +183,8 @@ namespace BravoNor.Application
 			commandBinder.Bind<ShowCardInspectionOverlaySignal>().To<ShowCardInspectionOverlayCommand>();
 			commandBinder.Bind<ShowGenericYesNoMessageBoxSignal>().To<ShowGenericYesNoMessageBoxCommand>();
 			commandBinder.Bind<ShowCollectionScreenSignal>().To<ShowCollectionScreenCommand>();
+			commandBinder.Bind<StartPvpMatchmakingSignal>().To<StartPvpMatchmakingCommand>();
+			commandBinder.Bind<PvpMatchMadeSignal>().To<StartPvpGameCommand>();
 		}
 
 		protected override void BindMediators(IMediationBinder mediationBinder)

@@ -17,5 +17,13 @@ namespace BravoNor.Matchmaking
         public void Cancel()
         {
         }
+
+        /// <summary>
+        /// Nothing runs, so nothing is retried.
+        /// </summary>
+        public bool IsRetrying
+        {
+            get { return false; }
+        }
     }
 }

@@ -330,7 +330,7 @@ namespace Assets.Scripts.AutomationServer
 			deviceInfoJsonChildren.Add(new AutomationJsonGameObject("DeviceName", SystemInfo.deviceName));
 			deviceInfoJsonChildren.Add(new AutomationJsonGameObject("DeviceModel", SystemInfo.deviceModel));
 			deviceInfoJsonChildren.Add(new AutomationJsonGameObject("DeviceType", SystemInfo.deviceType.ToString()));
-			BravoNor.Common.BuildInfoProvider buildInfoProvider = InjectionBinder.GetInstance<BravoNor.Common.BuildInfoProvider>();
+			BravoNor.Multiplayer.Config.BuildInfoProvider buildInfoProvider = InjectionBinder.GetInstance<BravoNor.Multiplayer.Config.BuildInfoProvider>();
             string buildVersion = buildInfoProvider != null ? buildInfoProvider.GetBuildVersion() : String.Empty;
 			deviceInfoJsonChildren.Add(new AutomationJsonGameObject("BuildVersion", buildVersion));
 
