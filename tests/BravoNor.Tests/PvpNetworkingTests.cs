@@ -112,6 +112,20 @@ namespace BravoNor.Tests
 		}
 
 		[Fact]
+		public void ADeckStillInvalidAfterTheResyncEndsMatchmakingWithoutASecondResync()
+		{
+			var plant = Client("alice", FactionType.Plant);
+			plant.Model.PlayerSelectionData.DeckId = null;
+
+			plant.Get<IMatchmakingClient>().FindMatchAsync();
+
+			Assert.True(RunUntil(() => plant.Logged("Matchmaking failed")));
+			Assert.Contains("Matchmaking failed: 0 DataFormation the deck is invalid after the resync ()", plant.Log);
+			Assert.Equal(new[] { "Cards FullSync", "Inventory FullSync" }, plant.Sync.Requested);
+			Assert.Equal(2, ServerLines("/matchmaking/v1/makeMatch").Count(l => l.Contains("InvalidDeck")));
+		}
+
+		[Fact]
 		public void AChallengePairsOnlyTheTwoPlayersWhoChallengedEachOther()
 		{
 			var alice = Client("alice", FactionType.Plant);
