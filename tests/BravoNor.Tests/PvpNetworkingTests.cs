@@ -112,6 +112,20 @@ namespace BravoNor.Tests
 		}
 
 		[Fact]
+		public void ADeckStillInvalidAfterTheResyncEndsMatchmakingWithoutASecondResync()
+		{
+			var plant = Client("alice", FactionType.Plant);
+			plant.Model.PlayerSelectionData.DeckId = null;
+
+			plant.Get<IMatchmakingClient>().FindMatchAsync();
+
+			Assert.True(RunUntil(() => plant.Logged("Matchmaking failed")));
+			Assert.Contains("Matchmaking failed: 0 DataFormation the deck is invalid after the resync ()", plant.Log);
+			Assert.Equal(new[] { "Cards FullSync", "Inventory FullSync" }, plant.Sync.Requested);
+			Assert.Equal(2, ServerLines("/matchmaking/v1/makeMatch").Count(l => l.Contains("InvalidDeck")));
+		}
+
+		[Fact]
 		public void AChallengePairsOnlyTheTwoPlayersWhoChallengedEachOther()
 		{
 			var alice = Client("alice", FactionType.Plant);
@@ -305,6 +319,8 @@ namespace BravoNor.Tests
 			binder.Bind<ChannelLogger>().ToValue(client);
 			binder.Bind<AuthedIdentityProvider>().Bind<AuthTokenProvider>().ToValue(new TestIdentity(persona));
 			binder.Bind<ISyncCoordinator>().ToValue(client.Sync);
+			// Each client its own match state (the app binds it cross-context, shared by the clients here).
+			binder.Bind<PvpModel>().ToValue(new PvpModel());
 			binder.Bind<GameModel>().ToValue(client.Game);
 			binder.Bind<EntityModel>().ToValue(new EntityModel());
 			binder.Bind<MtRandom>().ToValue(new MtRandom());

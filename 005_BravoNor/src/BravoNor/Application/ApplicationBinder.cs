@@ -113,7 +113,8 @@ namespace BravoNor.Application
 			injectionBinder.Bind<UnlockedHeroesSelector>().ToSingleton();
 			injectionBinder.Bind<UnlockedStarterCardFinder>().ToSingleton();
 			injectionBinder.Bind<PvpSelectionInitializer>().ToSingleton();
-			injectionBinder.Bind<GameConfig>().ToSingleton();
+			// The battle's context reads the game's setup too.
+			injectionBinder.Bind<GameConfig>().ToSingleton().CrossContext();
 			// Hero select is reached from the landing screen's Play, which sets up a PvP match.
 			injectionBinder.Bind<MatchType>().ToValue(MatchType.Pvp);
 			// There is no campaign in this build, so no campaign node's config to grab.
@@ -140,12 +141,11 @@ namespace BravoNor.Application
 			injectionBinder.Bind<ExcessCardsDataProvider>().To<ExcessCardsDataProviderImpl>().ToSingleton();
 			injectionBinder.Bind<DeckEditorDeckValidator>().ToSingleton();
 			injectionBinder.Bind<SellAllCardsSucceededSignal>().ToSingleton();
-			// PvP matchmaking, the deck selector and the colour descriptions are not in this build:
-			// nothing runs on these yet.
+			// The deck selector and the colour descriptions are not in this build: nothing runs on
+			// these yet.
 			injectionBinder.Bind<ShowDeckSelectorScreenSignal>().ToSingleton();
 			injectionBinder.Bind<ShowCardColorDescriptionSignal>().ToSingleton();
 			injectionBinder.Bind<LockedItemSignal>().ToSingleton();
-			injectionBinder.Bind<StartPvpMatchmakingSignal>().ToSingleton();
 
 			// The store (packs opened, pack preview), recycling extra cards, ads and purchases.
 			injectionBinder.Bind<PackDataModel>().ToSingleton();
@@ -220,6 +220,8 @@ namespace BravoNor.Application
 			commandBinder.Bind<ShowRecycleExtraCardsScreenSignal>().To<ShowRecycleExtraCardsScreenCommand>();
 			commandBinder.Bind<ShowAdOverviewScreenSignal>().To<ShowAdOverviewScreenCommand>();
 			commandBinder.Bind<ShowFakeAdScreenSignal>().To<ShowFakeAdScreenCommand>();
+			commandBinder.Bind<StartPvpMatchmakingSignal>().To<StartPvpMatchmakingCommand>();
+			commandBinder.Bind<PvpMatchMadeSignal>().To<StartPvpGameCommand>();
 		}
 
 		protected override void BindMediators(IMediationBinder mediationBinder)
