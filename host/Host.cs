@@ -11,7 +11,8 @@ namespace Host
 {
 	/// <summary>
 	/// Does the engine's part: creates the scene's root objects with their components, runs the frame
-	/// loop and carries out the input lines a person types (tree, click PATH, key escape, quit).
+	/// loop and carries out the input lines a person types (tree, click PATH, type PATH TEXT, key
+	/// escape, quit).
 	/// </summary>
 	public static class Host
 	{
@@ -74,6 +75,19 @@ namespace Host
 					var target = parts.Length > 1 ? GameObject.Find(parts[1]) : null;
 					Console.WriteLine(target != null && EventSystem.Click(target) ? "clicked " + parts[1] : "nothing to click at " + (parts.Length > 1 ? parts[1] : ""));
 					break;
+				case "type":
+					var words = parts.Length > 1 ? parts[1].Split(new[] { ' ' }, 2) : new string[0];
+					var field = words.Length == 2 ? GameObject.Find(words[0])?.GetComponent<UnityEngine.UI.InputField>() : null;
+					if (field != null)
+					{
+						field.Type(words[1]);
+						Console.WriteLine("typed into " + words[0]);
+					}
+					else
+					{
+						Console.WriteLine("no input field at " + (words.Length > 0 ? words[0] : ""));
+					}
+					break;
 				case "key":
 					if (parts.Length > 1 && Enum.TryParse(parts[1], true, out KeyCode key))
 					{
@@ -88,7 +102,7 @@ namespace Host
 					Application.Quit();
 					break;
 				default:
-					Console.WriteLine("commands: tree | click PATH | key escape | quit");
+					Console.WriteLine("commands: tree | click PATH | type PATH TEXT | key escape | quit");
 					break;
 			}
 		}

@@ -1,7 +1,7 @@
 // Stand-in for the engine's UI text input field: keeps its text, tells its listeners when the text
 // changes (onValueChanged) and holds the edit-ended event (onEndEdit) and the typed-character filter
-// (onValidateInput). No drawing and no keyboard: the tests type (each character through the filter,
-// as the engine does for a key press).
+// (onValidateInput). No drawing and no keyboard: the host's "type" line and the tests type (each
+// character through the filter, as the engine does for a key press).
 using System;
 using UnityEngine.Events;
 
@@ -34,7 +34,7 @@ namespace UnityEngine.UI
 		}
 
 		/// <summary>Types the characters at the end of the text; the filter drops those it answers '\0' for.</summary>
-		internal void Type(string characters)
+		public void Type(string characters)
 		{
 			foreach (var c in characters)
 			{

@@ -497,14 +497,14 @@ namespace UnityEngine
 			return token.ToObject(type, JsonSerializer.Create(UnityFieldsResolver.Settings));
 		}
 
-		/// <summary>Serialized fields the file leaves unset get what the engine would give them: a blank child for a component or GameObject, a blank placeholder for art, "" and empty lists.</summary>
+		/// <summary>Serialized fields of the project's types that the file leaves unset get what the engine would give them: a blank child for a component or GameObject, a blank placeholder for art, "" and empty lists. The engine's own components keep theirs as they are.</summary>
 		internal static void FillBlanks(object target, int depth)
 		{
 			foreach (var f in Cloner.SerializedFields(target.GetType()))
 			{
 				var value = f.GetValue(target);
 				var type = f.FieldType;
-				if (value != null && !(value is Object o && o.destroyed))
+				if ((value != null && !(value is Object o && o.destroyed)) || f.DeclaringType.Assembly == typeof(Object).Assembly)
 				{
 					continue;
 				}

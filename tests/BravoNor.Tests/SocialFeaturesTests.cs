@@ -124,7 +124,8 @@ namespace BravoNor.Tests
 			ixlaRia.DispatchSignal<FriendsFetchInvitesSignal>();
 			EngineLoop.RunFrames(5);
 
-			SocialService.SetFriendsListVisibility(SocialViewLayerAction.Show);
+			// The bottom HUD's chat button opens the friends menu.
+			Assert.True(EventSystem.Click(GameObject.Find("ApplicationRoot/TopHUD/BottomHUD/ChatButton")));
 			EngineLoop.RunFrames(5);
 			var entries = Find("MenuFriends(Clone)/InvitationsList").GetComponentsInChildren<FriendInvitationEntryView>();
 			Assert.Equal(new[] { "Ann", "Cid" }, entries.Select(e => e.NameText.text).OrderBy(n => n));

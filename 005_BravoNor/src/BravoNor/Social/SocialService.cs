@@ -29,5 +29,7 @@ namespace BravoNor.Social
 		void GoogleUnlockAchievement(string achievementId);
 
 		void GoogleShowAchievementsMenu();
+
+		void SetFriendsListVisibility(IxlaRia.SocialViewLayerAction action);
 	}
 }

@@ -13,6 +13,7 @@ namespace BravoNor.UI
     [Inject] public EnableBottomHudSignal EnableBottomHudSignal { private get; set; }
     [Inject] public ShowCollectionScreenSignal ShowCollectionScreenSignal { private get; set; }
     [Inject] public ShowStoreSignal ShowStoreSignal { private get; set; }
+    [Inject] public SocialService SocialService { private get; set; }
 
     public override void OnRegister ()
     {
@@ -20,6 +21,7 @@ namespace BravoNor.UI
       EnableBottomHudSignal.AddListener(EnableBottomHud);
       View.CollectionButtonView.Button.onClick.AddListener(ShowCollectionScreenSignal.Dispatch);
       View.StoreButtonView.Button.onClick.AddListener(ShowStore);
+      View.ChatHudIconView.Button.onClick.AddListener(ToggleFriendsList);
     }
 
     public override void OnRemove ()
@@ -27,11 +29,17 @@ namespace BravoNor.UI
       EnableBottomHudSignal.RemoveListener(EnableBottomHud);
       View.CollectionButtonView.Button.onClick.RemoveListener(ShowCollectionScreenSignal.Dispatch);
       View.StoreButtonView.Button.onClick.RemoveListener(ShowStore);
+      View.ChatHudIconView.Button.onClick.RemoveListener(ToggleFriendsList);
     }
 
     private void ShowStore ()
     {
       ShowStoreSignal.Dispatch(StoreTab.Default);
+    }
+
+    private void ToggleFriendsList ()
+    {
+      SocialService.SetFriendsListVisibility(IxlaRia.SocialViewLayerAction.Toggle);
     }
 
     private void EnableBottomHud ()
