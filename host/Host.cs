@@ -19,7 +19,8 @@ namespace Host
 
 		/// <summary>
 		/// Starts the bundle server stand-in, then creates the scene: the app's root, whose AppRoot
-		/// starts the app context as it wakes (the app's start sequence creates the social layer).
+		/// starts the app context as it wakes (the app's start sequence creates the social layer),
+		/// with the back button handler and the debug menu.
 		/// </summary>
 		public static void Start()
 		{
@@ -27,6 +28,7 @@ namespace Host
 			var app = new GameObject("ApplicationRoot");
 			app.AddComponent<AppRoot>();
 			app.AddComponent<BravoNor.Common.ShitThatDoesntBelongInUnityScreenLoader>();
+			app.AddComponent<BravoNor.Cheats.Automation.DebugMenuComponent>();
 		}
 
 		public static int Main(string[] args)

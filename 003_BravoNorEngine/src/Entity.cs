@@ -28,6 +28,14 @@ namespace BravoNor.Engine {
             components.Add(component);
         }
 
+        /// <summary>The faction of the player the entity is; None when it is no player.</summary>
+        public FactionType GetFaction() {
+            foreach (Components.Player player in GetComponents<Components.Player>()) {
+                return player.Faction;
+            }
+            return FactionType.None;
+        }
+
         /// <summary>The manager the entity's pooled objects go back to.</summary>
         public void SetInstanceManager(InstanceManager instances) {
             instanceManager = instances;

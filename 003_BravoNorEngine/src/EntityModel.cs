@@ -13,5 +13,10 @@ namespace BravoNor.Engine {
         public List<Entity> GetAllEntities() {
             return Entities;
         }
+
+        /// <summary>The entity with the id, or null.</summary>
+        public Entity GetEntityById(int id) {
+            return Entities.Find(entity => entity.Id == id);
+        }
     }
 }

@@ -4,6 +4,12 @@ namespace UnityEngine
 {
 	public static class RectTransformUtility
 	{
+		/// <summary>The world point on the screen: through the camera, or as it is with none (an overlay canvas).</summary>
+		public static Vector2 WorldToScreenPoint(Camera cam, Vector3 worldPoint)
+		{
+			return cam != null ? (Vector2)cam.WorldToScreenPoint(worldPoint) : (Vector2)worldPoint;
+		}
+
 		/// <summary>True when the point lies in the rect's world corners.</summary>
 		public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam)
 		{

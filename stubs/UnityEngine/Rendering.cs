@@ -1,4 +1,4 @@
-// Stand-in for the game engine's cameras, canvases, screen, renderers (sprites) and particle effects: plain
+// Stand-in for the game engine's cameras, canvases, screen, renderers (sprites), text meshes and particle effects: plain
 // values, no rendering.
 using System.Linq;
 
@@ -108,6 +108,12 @@ namespace UnityEngine
 	public class SpriteRenderer : Renderer
 	{
 		public Sprite sprite;
+	}
+
+	/// <summary>Text drawn in the scene; nothing is drawn, the text is kept.</summary>
+	public class TextMesh : Component
+	{
+		public string text;
 	}
 
 	/// <summary>A particle effect: nothing is drawn; Emit counts the particles sent out.</summary>

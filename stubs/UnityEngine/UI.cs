@@ -43,6 +43,20 @@ namespace UnityEngine.UI
 		public bool maskable { get; set; } = true;
 	}
 
+	/// <summary>A value between its minimum and maximum, set by the code (no dragging here).</summary>
+	public class Slider : Selectable
+	{
+		public float minValue;
+		public float maxValue = 1f;
+		public float value;
+	}
+
+	/// <summary>Clips its children to its rect; nothing is drawn here, so it only keeps its flag.</summary>
+	public class Mask : UIBehaviour
+	{
+		public bool showMaskGraphic { get; set; } = true;
+	}
+
 	public class Text : MaskableGraphic
 	{
 		[SerializeField] protected string m_Text = "";

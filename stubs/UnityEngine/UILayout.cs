@@ -44,9 +44,16 @@ namespace UnityEngine.UI
 	public class VerticalLayoutGroup : EventSystems.UIBehaviour
 	{
 		public float spacing;
+		public TextAnchor childAlignment;
+		public bool childForceExpandWidth = true;
+		public bool childForceExpandHeight = true;
 	}
 
 	public class ContentSizeFitter : EventSystems.UIBehaviour
 	{
+		public enum FitMode { Unconstrained, MinSize, PreferredSize }
+
+		public FitMode horizontalFit;
+		public FitMode verticalFit;
 	}
 }

@@ -14,6 +14,7 @@ namespace UnityEngine.UI
 		public RectTransform viewport;
 		public bool horizontal = true;
 		public bool vertical = true;
+		public float scrollSensitivity = 1f;
 
 		[SerializeField] ScrollRectEvent m_OnValueChanged = new ScrollRectEvent();
 		[SerializeField] Vector2 m_NormalizedPosition = new Vector2(0, 1);

@@ -5,6 +5,29 @@ namespace BravoNor.Engine.Data {
     public enum UserTag {
         ShowAllCards,
         TeamBuilder,
-        FREE_CARD_TRAINING
+        FREE_CARD_TRAINING,
+        IsOnboarded,
+        HasInitialized,
+        WinCountSinceInstallAsPlant,
+        WinCountSinceInstallAsZombie,
+        TutorialForEnergyPopup,
+        TutorialForFirstSelectionPopup,
+        TutorialForInGameDisplaysPopup,
+        TutorialForInGameDisplaysModDropdownHelpMessage,
+        TutorialForHowToUpgradeCardsPopup,
+        TutorialForXpScreen,
+        TutorialForWorldMapSwipe,
+        TutorialForActionCostsPopup,
+        TutorialForRarityPopup,
+        TutorialForProgressionMapNavigation,
+        TutorialForCollectionCardUnlock,
+        TutorialForFirstLevelUpPopup,
+        TutorialForLevelUpWithShards,
+        TutorialForEvosPopup,
+        TutorialCardSelectFirstView,
+        TutorialForStaminaLessThanCostPopup,
+        TutorialForPlayerElixirPopup,
+        TutorialForStaminaRecharging,
+        TutorialForPartyPlay
     }
 }

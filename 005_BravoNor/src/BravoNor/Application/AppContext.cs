@@ -1,10 +1,12 @@
 using System.Collections.Generic;
+using Assets.Scripts.AutomationServer;
 using BravoNor.Audio;
 using BravoNor.Common;
 using BravoNor.CopernicusEvents;
 using BravoNor.Multiplayer.Networking;
 using BravoNor.Progression;
 using BravoNor.Social;
+using BravoNor.Store;
 using strange.extensions.command.api;
 using strange.extensions.command.impl;
 using strange.extensions.context.api;
@@ -61,6 +63,7 @@ namespace BravoNor.Application
 				Debug.Log("AppContext binds " + binder.GetType().Name);
 				binder.Bind(this);
 			}
+			CheatBinder.Bind(this);
 		}
 
 		public override void Launch()
@@ -68,6 +71,7 @@ namespace BravoNor.Application
 			Debug.Log("AppContext launched");
 			injectionBinder.GetInstance<FunnelProgressTracker>().Initialize();
 			injectionBinder.GetInstance<AppStartSignal>().Dispatch();
+			((GameObject)contextView).AddComponent<AutomationServerController>();
 		}
 	}
 }

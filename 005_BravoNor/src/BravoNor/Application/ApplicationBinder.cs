@@ -1,5 +1,6 @@
 using BravoNor.Audio;
 using BravoNor.CardInspection;
+using BravoNor.Cheats;
 using BravoNor.CollectionScreen;
 using BravoNor.ComingSoonScreen;
 using BravoNor.Common;
@@ -7,6 +8,7 @@ using BravoNor.Core.Services;
 using BravoNor.Core.Utilities;
 using BravoNor.Crafting;
 using BravoNor.Decks;
+using BravoNor.Draper;
 using BravoNor.CustomDeckList;
 using BravoNor.DeckEditor;
 using BravoNor.DeckEditor.Selector;
@@ -166,6 +168,19 @@ namespace BravoNor.Application
 			injectionBinder.Bind<ShowForegroundNetworkRequestSpinnerSignal>().ToSingleton();
 			injectionBinder.Bind<HideForegroundNetworkRequestSpinnerSignal>().ToSingleton();
 			injectionBinder.Bind<FakeAdScreenClosedSignal>().ToSingleton();
+
+			// Cheats (the automation's and the debug menu's) and resetting the player.
+			injectionBinder.Bind<CheatsConfig>().ToSingleton();
+			injectionBinder.Bind<ProgressionDataService>().ToSingleton();
+			injectionBinder.Bind<PvEProgressTracker>().ToSingleton();
+			injectionBinder.Bind<SetQuestLinearProgressionSignal>().ToSingleton();
+			injectionBinder.Bind<DraperAttributesBuilderInterface>().To<DraperAttributesBuilder>().ToSingleton();
+			injectionBinder.Bind<PickNextCardDebugEntrySetSorter>().ToSingleton();
+			// Read from a battle's context (the automation's lane info), made for its game's model.
+			injectionBinder.Bind<CardTypeUtils>().To<CardTypeUtils>().CrossContext();
+			injectionBinder.Bind<UnityEditorIdentityGenerator>().ToSingleton();
+			injectionBinder.Bind<PlayerPrefsProvider>().ToSingleton();
+			injectionBinder.Bind<LogLevelChanger>().ToSingleton();
 		}
 
 		protected override void BindCommands(ICommandBinder commandBinder)
@@ -222,6 +237,20 @@ namespace BravoNor.Application
 			commandBinder.Bind<ShowFakeAdScreenSignal>().To<ShowFakeAdScreenCommand>();
 			commandBinder.Bind<StartPvpMatchmakingSignal>().To<StartPvpMatchmakingCommand>();
 			commandBinder.Bind<PvpMatchMadeSignal>().To<StartPvpGameCommand>();
+
+			commandBinder.Bind<AddHeroesToLocalPlayerInventorySignal>().To<AddHeroesToLocalPlayerInventoryCommand>();
+			commandBinder.Bind<ClearPlayerProgressSignal>().To<ClearPlayerProgressCommand>();
+			commandBinder.Bind<ResetFunnelProgressSignal>().To<ResetFunnelProgressCommand>();
+			commandBinder.Bind<ClearLocalDataSignal>().To<ClearLocalDataCommand>();
+			commandBinder.Bind<ResetCurrentUserSignal>().To<ResetCurrentUserCommand>();
+			// A reset clears the player's saved data (in the editor also the player prefs, under a
+			// new editor identity), then the flow starts again from the landing screen.
+			ICommandBinding resetPlayer = commandBinder.Bind<ResetPlayerSignal>().To<ResetPlayerCommand>();
+			if (UnityEngine.Application.isEditor)
+			{
+				resetPlayer.To<ResetPlayerFromEditorCommand>();
+			}
+			resetPlayer.To<ShowLandingScreenCommand>().InSequence();
 		}
 
 		protected override void BindMediators(IMediationBinder mediationBinder)

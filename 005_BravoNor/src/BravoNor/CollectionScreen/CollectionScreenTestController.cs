@@ -5,6 +5,7 @@ using BravoNor.Common;
 using BravoNor.Engine;
 using BravoNor.Engine.Components;
 using BravoNor.DeckEditor;
+using BravoNor.HeroSelect;
 using BravoNor.UI;
 
 namespace BravoNor.CollectionScreen

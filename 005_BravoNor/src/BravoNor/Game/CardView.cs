@@ -35,5 +35,10 @@ namespace BravoNor.Game
 		void SetPosition(Vector3 position);
 
 		CardDimmer GetDimmer();
+
+		/// <summary>
+		/// The entity of the game in progress the card stands for.
+		/// </summary>
+		int GetCardEntityId();
 	}
 }

@@ -24,6 +24,13 @@ namespace BravoNor.Game
 
 		public GameObject NewMarker { get; set; }
 
+		public int CardEntityId;
+
+		public int GetCardEntityId()
+		{
+			return CardEntityId;
+		}
+
 		public GameObject GetGameObject()
 		{
 			return gameObject;

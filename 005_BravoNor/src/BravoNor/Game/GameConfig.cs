@@ -9,5 +9,6 @@ namespace BravoNor.Game
 	{
 		public PlayerSelectionData PlayerSelectionData = new PlayerSelectionData();
 		public GamePaceConfig GamePaceConfig = new GamePaceConfig();
+		public bool CheatPlayAsAI;
 	}
 }

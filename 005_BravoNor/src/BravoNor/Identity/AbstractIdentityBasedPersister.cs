@@ -28,6 +28,14 @@ namespace BravoNor.Identity
 			return JsonConvert.DeserializeObject<T>(File.ReadAllText(FilePath));
 		}
 
+		/// <summary>
+		/// Removes the saved object: the next load creates a new one.
+		/// </summary>
+		public void Delete()
+		{
+			File.Delete(FilePath);
+		}
+
 		public void Write(T data)
 		{
 			Directory.CreateDirectory(UnityEngine.Application.persistentDataPath);

@@ -38,9 +38,12 @@ namespace BravoNor.Identity
 			return TagCounters.TryGetValue(tag.ToString(), out value) ? value : 0;
 		}
 
+		/// <summary>
+		/// Adds the value to the tag's counter.
+		/// </summary>
 		public void Tag(UserTag tag, int value)
 		{
-			TagCounters[tag.ToString()] = value;
+			TagCounters[tag.ToString()] = GetTagValue(tag) + value;
 		}
 
 		/// <summary>
@@ -55,6 +58,15 @@ namespace BravoNor.Identity
 		{
 			int value;
 			return TagCounters.TryGetValue(heroId, out value) ? value : 0;
+		}
+
+		/// <summary>
+		/// Forgets the saved user: counters start again from nothing.
+		/// </summary>
+		public void Clear()
+		{
+			User = null;
+			Delete();
 		}
 
 		public void Save()

@@ -71,6 +71,12 @@ namespace BravoNor.Inventory
 			GetPool(location).Remove(cardId);
 		}
 
+		public void ClearAll()
+		{
+			Tracker = null;
+			Delete();
+		}
+
 		public void PersistChanges()
 		{
 			GetPool(Locations[0]);

@@ -23,5 +23,10 @@ namespace BravoNor.Inventory
 		void ClearNewCardRecord(string location, int cardId);
 
 		void PersistChanges();
+
+		/// <summary>
+		/// Forgets every record, saved ones too.
+		/// </summary>
+		void ClearAll();
 	}
 }

@@ -33,6 +33,23 @@ namespace BravoNor.Inventory
 		}
 
 		/// <summary>
+		/// True: a player with none saved has the starter inventory.
+		/// </summary>
+		public bool HasLocalPlayerInventory()
+		{
+			return GetLocalPlayerInventory() != null;
+		}
+
+		/// <summary>
+		/// Forgets the saved inventory: the next read starts from the starter inventory.
+		/// </summary>
+		public void Clear()
+		{
+			Inventory = null;
+			Delete();
+		}
+
+		/// <summary>
 		/// Adds the copies to the inventory and saves it.
 		/// </summary>
 		public void AddCards(Dictionary<int, int> cardsToAdd)

@@ -25,6 +25,15 @@ namespace BravoNor.LocalDataStore
 			return LocalData;
 		}
 
+		/// <summary>
+		/// Forgets the saved local data: the next read starts anew.
+		/// </summary>
+		public void Clear()
+		{
+			LocalData = null;
+			Delete();
+		}
+
 		public void PersistLocalData()
 		{
 			Write(GetLocalData());

@@ -34,6 +34,16 @@ namespace BravoNor.Progression
 		}
 
 		/// <summary>
+		/// Forgets the saved progress: every step counts again.
+		/// </summary>
+		public void Reset()
+		{
+			Progress = new FunnelPersistence();
+			File.Delete(FilePath);
+			Debug.Log("Funnel progress reset");
+		}
+
+		/// <summary>
 		/// A step at or before the last one completed in this funnel version is already done and
 		/// changes nothing.
 		/// </summary>

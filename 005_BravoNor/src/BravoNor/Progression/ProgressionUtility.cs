@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using BravoNor.Engine.Data;
 using BravoNor.Identity;
 
@@ -25,6 +26,14 @@ namespace BravoNor.Progression
 		public PlantFtueProgress GetPlantFtueProgress()
 		{
 			return PlantFtueProgress.Complete;
+		}
+
+		/// <summary>
+		/// Every campaign node, in play order; this build has no campaign, so none.
+		/// </summary>
+		public List<ProgressionNode> GetAllProgressionNodes()
+		{
+			return new List<ProgressionNode>();
 		}
 
 		public bool HasCompletedPlantFtue()

@@ -44,6 +44,18 @@ namespace BravoNor.Utilities
 			return key;
 		}
 
+		/// <summary>
+		/// Every string of the current language, key to text; null while they cannot be read.
+		/// </summary>
+		public Dictionary<string, string> LoadLocalizedStrings()
+		{
+			if (Strings == null)
+			{
+				Strings = ReadStrings();
+			}
+			return Strings;
+		}
+
 		private Dictionary<string, string> ReadStrings()
 		{
 			string path = STRINGS_PATH + LocaleProvider.GetLanguageCode();

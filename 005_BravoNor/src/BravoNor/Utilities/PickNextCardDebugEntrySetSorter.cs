@@ -39,7 +39,7 @@ namespace BravoNor.Utilities
                 {
                     var prefabName = cardData.PrefabName;
                     var cardName = LocMapper.TranslateString(CardTextConstants.GetName(prefabName));
-                    namesAndIDPairs.Add(new KeyValuePair<string, int>(cardName, cardData.Id));
+                    namesAndIDPairs.Add(new KeyValuePair<string, int>(cardName, cardData.Guid));
                 }
             }
 

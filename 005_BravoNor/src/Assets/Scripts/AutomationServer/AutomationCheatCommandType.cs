@@ -1,5 +1,3 @@
-using Assets.Scripts.Utilities.Logging;
-
 namespace Assets.Scripts.AutomationServer
 {
 	/// <summary>

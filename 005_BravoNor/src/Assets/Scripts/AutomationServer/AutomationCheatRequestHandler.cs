@@ -6,13 +6,11 @@ using BravoNor.Identity;
 using BravoNor.Cheats;
 using BravoNor.Progression;
 using BravoNor.Engine.Data;
-using BravoNor.Engine.Managers;
 using BravoNor.Inventory;
 using BravoNor.Utilities;
 using BravoNor.Quests;
 using strange.extensions.context.impl;
 using strange.extensions.injector.api;
-using strange.framework.api;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -101,7 +99,7 @@ namespace Assets.Scripts.AutomationServer
 							PvEProgressTracker pveProgressTracker = InjectionBinder.GetInstance<PvEProgressTracker>();
 							ProgressionUtility progressionUtility = InjectionBinder.GetInstance<ProgressionUtility>();
 
-							if (progressionDataService != null && progressionUtility != null)
+							if (pveProgressTracker != null && progressionUtility != null)
 							{
 								string progressionName = request.Parameter.Contains(":") ? request.Parameter.Split(':')[0] : request.Parameter;
 								int? nodeNumber = null;								
@@ -195,6 +193,7 @@ namespace Assets.Scripts.AutomationServer
 							{
 								var node = new QuestProgressionDebugEntryNode((int)flag);
 								node.SetProgressionSignal.AddListener(InjectionBinder.GetInstance<SetQuestLinearProgressionSignal>().Dispatch);
+								node.Execute();
 							}
 
 							var userService = InjectionBinder.GetInstance<UserService>();

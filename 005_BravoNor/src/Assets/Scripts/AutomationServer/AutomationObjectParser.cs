@@ -93,10 +93,11 @@ namespace Assets.Scripts.AutomationServer {
         }
 
         /// <summary>
-        /// Only public fields are set; properties and keys with no matching field are ignored.
+        /// Public fields and settable properties are set; keys with no matching member are ignored.
         /// </summary>
         public static void SetObjectFieldsFromJsonDictionary(object obj, IDictionary<string, object> jsonDictionary) {
-            FieldInfo[] fields = obj.GetType().GetFields();
+            var fields = obj.GetType().GetFields().Select(f => new { f.Name, FieldType = f.FieldType, GetValue = (Func<object, object>)f.GetValue, SetValue = (Action<object, object>)f.SetValue })
+                .Concat(obj.GetType().GetProperties().Where(p => p.CanWrite).Select(p => new { p.Name, FieldType = p.PropertyType, GetValue = (Func<object, object>)p.GetValue, SetValue = (Action<object, object>)p.SetValue }));
 
             foreach (var field in fields) {
                 if (jsonDictionary.ContainsKey(field.Name)) {
@@ -131,8 +132,9 @@ namespace Assets.Scripts.AutomationServer {
                             field.SetValue(obj, jsonVal);
                         } else {
                             // Numbers parsed from JSON may arrive as a different numeric type,
-                            // such as long or double, so they are converted to the field type.
-                            field.SetValue(obj, Convert.ChangeType(jsonVal, fieldType));
+                            // such as long or double, so they are converted to the field type; an
+                            // enum takes its name or number.
+                            field.SetValue(obj, fieldType.IsEnum ? Enum.Parse(fieldType, jsonVal.ToString()) : Convert.ChangeType(jsonVal, fieldType));
                         }
                     }
 

@@ -1,0 +1,11 @@
+using BravoNor.Utilities;
+
+namespace BravoNor.Cheats.Automation
+{
+	/// <summary>
+	/// The User scope's debug entries.
+	/// </summary>
+	public class UserDebugScopeCommand : DebugScopeCommand<UserDebugEntrySetBuilder>
+	{
+	}
+}
