@@ -165,7 +165,7 @@ namespace UnityEngine
 		public static bool runInBackground { get; set; }
 
 		/// <summary>Set by Quit; the host ends its frame loop when it sees it.</summary>
-		public static bool quitRequested { get; private set; }
+		public static bool quitRequested { get; internal set; }
 
 		public static void Quit()
 		{

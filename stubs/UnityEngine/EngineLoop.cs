@@ -75,6 +75,7 @@ namespace UnityEngine
 			generation++;
 			Input.Clear();
 			Time.Reset();
+			Application.quitRequested = false;
 			lastTick = RealTime;
 		}
 
