@@ -20,11 +20,12 @@ namespace Host
 		/// <summary>
 		/// Starts the bundle server stand-in, then creates the scene: the app's root, whose AppRoot
 		/// starts the app context as it wakes (the app's start sequence creates the social layer),
-		/// with the back button handler and the debug menu.
+		/// with the back button handler and the debug menu, and the scene's main camera.
 		/// </summary>
 		public static void Start()
 		{
 			BundleServer.FileServer.Start();
+			new GameObject("Main Camera").AddComponent<Camera>().tag = "MainCamera";
 			var app = new GameObject("ApplicationRoot");
 			app.AddComponent<AppRoot>();
 			app.AddComponent<BravoNor.Common.ShitThatDoesntBelongInUnityScreenLoader>();

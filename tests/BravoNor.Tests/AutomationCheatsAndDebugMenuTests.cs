@@ -14,7 +14,7 @@ using BravoNor.Quests;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using strange.extensions.injector.api;
-using TouchScript.Gestures;
+using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -30,6 +30,7 @@ namespace BravoNor.Tests
 	public class AutomationCheatsAndDebugMenuTests : Scene, IDisposable
 	{
 		private const string Menu = "ApplicationRoot/DebugMenu/";
+		private const string Counter = "ApplicationRoot/TeamBuilder/TeamBuilderScreen/DeckCounter";
 
 		private TcpClient Client;
 		private StreamReader Reader;
@@ -94,6 +95,12 @@ namespace BravoNor.Tests
 		{
 			Assert.True(EventSystem.Click(GameObject.Find(path)), "nothing to click at " + path);
 			EngineLoop.RunFrames(2);
+		}
+
+		private static void ClickWhenShown(string path)
+		{
+			Assert.True(EngineLoop.RunUntil(() => GameObject.Find(path) != null, 300, 5), "nothing at " + path);
+			Click(path);
 		}
 
 		private static List<string> Labels(string level)
@@ -222,27 +229,25 @@ namespace BravoNor.Tests
 		}
 
 		/// <summary>
-		/// The touches reach the scene's gestures: a press at the start, a pan to the end, a release
-		/// there; then the answer. With no render info the points need a camera, and there is none.
+		/// In the team builder the touch presses the collection book's first card, pans it onto
+		/// the team and releases it there: the card joins the deck. A camera the scene lacks makes
+		/// no points.
 		/// </summary>
 		[Fact]
-		public void DragAndDropTouchesThePressPanAndReleaseGestures()
+		public void DragAndDropDropsACardOntoTheTeamBuildersDeck()
 		{
 			Start();
-			var board = new GameObject("Board");
-			var touches = new List<string>();
-			PressGesture press = board.AddComponent<PressGesture>();
-			PanGesture pan = board.AddComponent<PanGesture>();
-			ReleaseGesture release = board.AddComponent<ReleaseGesture>();
-			press.Pressed += (sender, args) => touches.Add("press " + press.ScreenPosition);
-			pan.PanStarted += (sender, args) => touches.Add("pan " + pan.ScreenPosition);
-			release.Released += (sender, args) => touches.Add("release " + release.ScreenPosition);
+			ClickWhenShown("ApplicationRoot/LandingScreen/LandingScreen/PlayButton");
+			ClickWhenShown("ApplicationRoot/HeroSelect/HeroSelectScreen/DeckButton");
+			ClickWhenShown("ApplicationRoot/DeckChoiceScreen/DeckChoiceScreen/Slot2");
+			Assert.True(EngineLoop.RunUntil(() => GameObject.Find(Counter) != null, 300, 5));
+			Assert.Equal("0/40", GameObject.Find(Counter).GetComponent<TMP_Text>().text);
 
-			JObject answer = Ask("{\"Type\":\"DragAndDrop\",\"StartX\":100,\"StartY\":200,\"EndX\":900,\"EndY\":500,\"RenderInfo\":\"scaler:uiscale\"}");
+			JObject answer = Ask("{\"Type\":\"DragAndDrop\",\"StartX\":10,\"StartY\":-26,\"EndX\":0,\"EndY\":0}");
 
 			AssertAnswer(answer, "DragAndDrop", "Pass");
-			Assert.Equal(new[] { "press " + new Vector2(100, 200), "pan " + new Vector2(900, 500), "release " + new Vector2(900, 500) }, touches);
-			AssertAnswer(Ask("{\"Type\":\"DragAndDrop\",\"StartX\":1,\"EndX\":2}"), "DragAndDrop", "Fail", "Unable to process drag and drop ");
+			Assert.Equal("1/40", GameObject.Find(Counter).GetComponent<TMP_Text>().text);
+			AssertAnswer(Ask("{\"Type\":\"DragAndDrop\",\"EndX\":2,\"RenderInfo\":\"camera:Overview\"}"), "DragAndDrop", "Fail", "Unable to process drag and drop ");
 		}
 
 		[Fact]
