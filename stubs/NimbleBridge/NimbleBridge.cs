@@ -104,7 +104,7 @@ public class NimbleBridge_Network
 	public bool IsWifi() { return Application.internetReachability == NetworkReachability.ReachableViaLocalAreaNetwork; }
 }
 
-/// <summary>Telemetry: the events logged in this run, kept in memory.</summary>
+/// <summary>Telemetry: the events logged in this run, kept in memory and written to the log ("[Tracking] type {key=value, ...}").</summary>
 public class NimbleBridge_Tracking
 {
 	public static NimbleBridge_Tracking GetComponent() { return NimbleBridgeRuntime.World.Tracking; }
@@ -113,7 +113,9 @@ public class NimbleBridge_Tracking
 
 	public void LogEvent(string type, Dictionary<string, string> parameters)
 	{
-		Events.Add(new KeyValuePair<string, Dictionary<string, string>>(type, new Dictionary<string, string>(parameters ?? new Dictionary<string, string>())));
+		var copy = new Dictionary<string, string>(parameters ?? new Dictionary<string, string>());
+		Events.Add(new KeyValuePair<string, Dictionary<string, string>>(type, copy));
+		Debug.Log("[Tracking] " + type + " {" + string.Join(", ", copy.Select(p => p.Key + "=" + p.Value)) + "}");
 	}
 }
 

@@ -18,6 +18,11 @@ namespace BravoNor.Core.Utilities
 			return LocalPlayerFaction;
 		}
 
+		public bool IsLocalPlayerPlants()
+		{
+			return LocalPlayerFaction == FactionType.Plant;
+		}
+
 		public bool IsLocalPlayer(int playerId)
 		{
 			return playerId == LocalPlayerId;

@@ -1,3 +1,8 @@
 namespace BravoNor.Engine.Components {
-    public class Owner : Component { }
+    /// <summary>
+    /// The player entity an entity (a card) belongs to.
+    /// </summary>
+    public class Owner : Component {
+        public int OwnerId;
+    }
 }

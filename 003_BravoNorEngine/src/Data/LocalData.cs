@@ -18,5 +18,6 @@ namespace BravoNor.Engine.Data {
         public FactionType PvpFaction;
         public IdentityReconciliationHistory ProfileSelectionHistory;
         public FriendsInformationCache FriendsInformationCache;
+        public string LastKnownPvpMatchId;
     }
 }

@@ -14,5 +14,10 @@ namespace BravoNor.Engine.Data {
         public int Sparks;
         public Dictionary<string, EventProgress> Events;
         public int EventPoints;
+
+        /// <summary>The gems the player holds: earned and purchased.</summary>
+        public int GetTotalGems() {
+            return GemsEarned + GemsPurchased;
+        }
     }
 }

@@ -1,4 +1,9 @@
+using System.Collections.Generic;
+
 namespace BravoNor.Engine.Data {
+    /// <summary>
+    /// A player's progression on one quest: its state and the progress on each of its events.
+    /// </summary>
     public class QuestProgression {
         public enum ProgressionState {
             None,
@@ -7,5 +12,8 @@ namespace BravoNor.Engine.Data {
             ReadyToComplete,
             Completed
         }
+
+        public ProgressionState State;
+        public List<QuestEventProgression> EventProgress = new List<QuestEventProgression>();
     }
 }

@@ -2,8 +2,10 @@ using System.Collections.Generic;
 using BravoNor.Audio;
 using BravoNor.Common;
 using BravoNor.CopernicusEvents;
+using BravoNor.GameOver;
 using BravoNor.Multiplayer.Networking;
 using BravoNor.Progression;
+using BravoNor.Quests;
 using BravoNor.Social;
 using strange.extensions.command.api;
 using strange.extensions.command.impl;
@@ -40,6 +42,9 @@ namespace BravoNor.Application
 			yield return ContentDeliveryBinder.GetInstance();
 			yield return new ApplicationBinder();
 			yield return new SocialBinder();
+			yield return new QuestBinder();
+			yield return new GameOverBinder();
+			yield return new CopernicusBinder();
 		}
 
 		protected override void mapBindings()

@@ -172,6 +172,7 @@ namespace BravoNor.Application
 		{
 			commandBinder.Bind<AppStartSignal>()
 				.To<InitializeUIBehaviorProgressTrackerCommand>()
+				.To<StartCopernicusSessionCommand>()
 				.To<DeviceSupportCheckCommand>()
 				.To<ShowSplashScreenCommand>()
 				.To<ShowInitScreenCommand>()
@@ -221,7 +222,7 @@ namespace BravoNor.Application
 			commandBinder.Bind<ShowAdOverviewScreenSignal>().To<ShowAdOverviewScreenCommand>();
 			commandBinder.Bind<ShowFakeAdScreenSignal>().To<ShowFakeAdScreenCommand>();
 			commandBinder.Bind<StartPvpMatchmakingSignal>().To<StartPvpMatchmakingCommand>();
-			commandBinder.Bind<PvpMatchMadeSignal>().To<StartPvpGameCommand>();
+			commandBinder.Bind<PvpMatchMadeSignal>().To<StartPvpGameCommand>().To<StartCopernicusGameplayTrackingCommand>().InSequence();
 		}
 
 		protected override void BindMediators(IMediationBinder mediationBinder)

@@ -37,6 +37,23 @@ namespace BravoNor.Common
 			Add(ExitActions, id, action);
 		}
 
+		public void UnRegisterEnterAction(int id, EventHandler<AnimatorEventArgs> action)
+		{
+			EventHandler<AnimatorEventArgs> registered;
+			if (EnterActions.TryGetValue(id, out registered))
+			{
+				registered -= action;
+				if (registered == null)
+				{
+					EnterActions.Remove(id);
+				}
+				else
+				{
+					EnterActions[id] = registered;
+				}
+			}
+		}
+
 		private static void Add(Dictionary<int, EventHandler<AnimatorEventArgs>> actions, int id, EventHandler<AnimatorEventArgs> action)
 		{
 			EventHandler<AnimatorEventArgs> registered;

@@ -6,6 +6,8 @@ using BravoNor.Engine;
 using BravoNor.Engine.Utilities;
 using BravoNor.Multiplayer.Networking;
 using Pvz.Game;
+using strange.extensions.command.api;
+using strange.extensions.command.impl;
 using strange.extensions.context.api;
 using strange.extensions.context.impl;
 using UnityEngine;
@@ -16,8 +18,9 @@ namespace BravoNor.Game
 	/// The battle's context, one per game: the game's state, its presentation (animation queue,
 	/// entity views, hero intros), the game-over signals and the local services that apply each
 	/// move to this client's game. The PvP classes of the app's context read the state and wrap
-	/// or replay moves on the local services (named PvpContextKey.LOCAL), so those are bound
-	/// cross-context; a new game's context binds them anew.
+	/// or replay moves on the local services (named PvpContextKey.LOCAL), and the app's game
+	/// tracking listens to the game-over signals, so those are bound cross-context; a new game's
+	/// context binds them anew. The game's end asks the app for the won or lost screen.
 	/// </summary>
 	public class BaseContext : MVCSContext
 	{
@@ -28,6 +31,13 @@ namespace BravoNor.Game
 		{
 		}
 
+		protected override void addCoreComponents()
+		{
+			base.addCoreComponents();
+			injectionBinder.Unbind<ICommandBinder>();
+			injectionBinder.Bind<ICommandBinder>().To<SignalCommandBinder>().ToSingleton();
+		}
+
 		protected override void mapBindings()
 		{
 			injectionBinder.Bind<GameModel>().ToValue(new GameModel()).CrossContext();
@@ -36,8 +46,10 @@ namespace BravoNor.Game
 			injectionBinder.Bind<InstanceManager>().ToValue(new InstanceManagerImpl()).CrossContext();
 			injectionBinder.Bind<PlayerEntityFinder>().ToValue(new PlayerEntityFinder()).CrossContext();
 
-			injectionBinder.Bind<GameWonSignal>().ToSingleton();
-			injectionBinder.Bind<GameLostSignal>().ToSingleton();
+			injectionBinder.Bind<GameWonSignal>().ToSingleton().CrossContext();
+			injectionBinder.Bind<GameLostSignal>().ToSingleton().CrossContext();
+			commandBinder.Bind<GameWonSignal>().To<DispatchShowGameOverScreenSignalCommand>();
+			commandBinder.Bind<GameLostSignal>().To<DispatchShowGameOverScreenSignalCommand>();
 			injectionBinder.Bind<EffectAnimationQueue>().ToSingleton();
 			injectionBinder.Bind<EffectAnimationFactory>().ToSingleton();
 			injectionBinder.Bind<EntityViewMapper>().ToSingleton();

@@ -522,8 +522,8 @@ public class TeamBuilderScreenViewMediator : Mediator
 	{
 		int currentValue = UserService.GetTagValue(BravoNor.Engine.Data.UserTag.ShowAllCards);
 		int newValue = 0;
-		// Turning off a set tag stores its negation rather than 0, so a nonzero value means on at
-		// the next load; a negative tag that is switched back on is overwritten with 0.
+		// Tag adds to the counter: turning off a set tag adds its negation (back to 0), turning it
+		// on adds 1.
 		if (currentValue > 0 && !ShowingAll)
 		{
 			newValue = -currentValue;

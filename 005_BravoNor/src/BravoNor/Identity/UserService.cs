@@ -38,9 +38,12 @@ namespace BravoNor.Identity
 			return TagCounters.TryGetValue(tag.ToString(), out value) ? value : 0;
 		}
 
+		/// <summary>
+		/// Adds value to the tag's counter.
+		/// </summary>
 		public void Tag(UserTag tag, int value)
 		{
-			TagCounters[tag.ToString()] = value;
+			TagCounters[tag.ToString()] = GetTagValue(tag) + value;
 		}
 
 		/// <summary>

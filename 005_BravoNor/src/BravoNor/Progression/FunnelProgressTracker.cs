@@ -8,10 +8,14 @@ namespace BravoNor.Progression
 {
 	/// <summary>
 	/// Keeps the player's place in the first-time funnel: the last step completed, saved to a file
-	/// under the persistent data folder whenever it changes, so each step counts once across runs.
+	/// under the persistent data folder whenever it changes, so each step counts once across runs;
+	/// each step completed is sent to the telemetry.
 	/// </summary>
 	public class FunnelProgressTracker
 	{
+		[Inject]
+		public SendCopernicusFunnelEventSignal SendCopernicusFunnelEventSignal { private get; set; }
+
 		private const int FUNNEL_VERSION = 2;
 		private const string FILE_NAME = "FunnelProgress.bin";
 
@@ -39,6 +43,14 @@ namespace BravoNor.Progression
 		/// </summary>
 		public void CompleteEvent(CopernicusFunnelEventsVersionTwo funnelEvent)
 		{
+			CompleteEvent(funnelEvent, 0);
+		}
+
+		/// <summary>
+		/// A step that took the player some attempts (the name entry's failed submissions).
+		/// </summary>
+		public void CompleteEvent(CopernicusFunnelEventsVersionTwo funnelEvent, int attempts)
+		{
 			if (Progress.FunnelVersion == FUNNEL_VERSION && (int)funnelEvent <= Progress.LastCompletedFunnelEvent)
 			{
 				return;
@@ -47,16 +59,8 @@ namespace BravoNor.Progression
 			Progress.FunnelVersion = FUNNEL_VERSION;
 			Progress.LastCompletedFunnelEvent = (int)funnelEvent;
 			File.WriteAllBytes(FilePath, Serializer.Serialize(Progress));
-			Debug.Log(string.Format("Funnel step completed and saved: {0}", funnelEvent));
-		}
-
-		/// <summary>
-		/// A step that took the player some attempts (the name entry's failed submissions).
-		/// </summary>
-		public void CompleteEvent(CopernicusFunnelEventsVersionTwo funnelEvent, int attempts)
-		{
-			Debug.Log(string.Format("Funnel step {0} after {1} failed attempts", funnelEvent, attempts));
-			CompleteEvent(funnelEvent);
+			Debug.Log(string.Format("Funnel step completed and saved: {0} ({1} failed attempts)", funnelEvent, attempts));
+			SendCopernicusFunnelEventSignal.Dispatch(new CopernicusFunnelEvent { FunnelVersion = FUNNEL_VERSION, Step = funnelEvent, Attempts = attempts });
 		}
 	}
 }

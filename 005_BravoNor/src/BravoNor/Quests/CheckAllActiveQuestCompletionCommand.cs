@@ -1,5 +1,6 @@
 using BravoNor.Application;
 using BravoNor.Identity;
+using BravoNor.Multiplayer.Identity;
 
 namespace BravoNor.Quests
 {
@@ -9,7 +10,7 @@ namespace BravoNor.Quests
     /// </summary>
     public class CheckAllActiveQuestCompletionCommand : HeroesCommand
     {
-        [Inject] public IdentityProvider IdentityProvider { private get; set; }
+        [Inject] public AuthedIdentityProvider IdentityProvider { private get; set; }
         [Inject] public CheckQuestCompletionSignal CheckQuestCompletionSignal { private get; set; }
         [Inject] public QuestProvider QuestProvider { private get; set; }
         

@@ -4,6 +4,7 @@ using BravoNor.Core.Services;
 using UnityEngine;
 using BravoNor.Common;
 using BravoNor.Identity;
+using BravoNor.Multiplayer.Identity;
 using BravoNor.Engine;
 using BravoNor.Utilities;
 using strange.extensions.context.api;
@@ -21,7 +22,7 @@ namespace BravoNor.Quests
         [Inject] public QuestDataService QuestDataService { private get; set; }
         [Inject] public QuestProvider QuestProvider { private get; set; }
         [Inject] public QuestUtils QuestUtils { private get; set; }
-        [Inject] public IdentityProvider IdentityProvider { private get; set; }
+        [Inject] public AuthedIdentityProvider IdentityProvider { private get; set; }
         [Inject] public ObjectLifecycleManager ObjectLifecycleManager { private get; set; }
         [Inject] public LocalizationMapper LocalizationMapper { private get; set; }
         [Inject] public ChannelLogger ChannelLogger { private get; set; }

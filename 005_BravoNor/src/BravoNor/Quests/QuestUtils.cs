@@ -2,8 +2,7 @@ using System.Collections.Generic;
 using BravoNor.Engine.Data;
 using BravoNor.Core.Data;
 using BravoNor.Core.Services;
-using BravoNor.Engine.Data.QuestProgression;
-using BravoNor.Engine.DataCollections.Indexed;
+using static BravoNor.Engine.Data.QuestProgression;
 using BravoNor.Game;
 using BravoNor.Identity;
 
@@ -181,7 +180,7 @@ namespace BravoNor.Quests
 
             // For all tags in the tag range, set their tag value such that they follow the linear-quest-state
             // representation.
-            for (var state = minQuestTag; (int)state <= (int)maxTag; state = (UserTag)((int)state + 1))
+            for (var state = minQuestTag; (int)state < (int)maxTag; state = (UserTag)((int)state + 1))
             {
                 UnsafeSetTagValue(state, (int)state < (int)endQuestState ? 1 : 0);
             }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using BravoNor.Common;
+using BravoNor.CopernicusEvents;
 using BravoNor.Crafting;
 using BravoNor.Engine.Dtos;
 using BravoNor.Engine.Utilities;
@@ -49,6 +50,9 @@ namespace BravoNor.UI
 
     [Inject]
     public ISyncCoordinator SyncCoordinator { private get; set; }
+
+    [Inject]
+    public SendCopernicusCraftingEventSignal SendCopernicusCraftingEventSignal { private get; set; }
 
     public override void OnRegister()
     {
@@ -138,6 +142,13 @@ namespace BravoNor.UI
       // The confirmation animation starts at once while the inventory sync still runs in the
       // background.
       View.ScreenAnimator.SetTrigger(View.TransitionToConfirmationAnimTrigger);
+      SendCopernicusCraftingEventSignal.Dispatch(new CraftingEvent
+      {
+        TransactionType = "Sell",
+        CardCount = craftCardResponse.soldCount,
+        DistinctCards = craftCardResponse.soldCards != null ? craftCardResponse.soldCards.Count : 0,
+        Sparks = craftCardResponse.sparks
+      });
 
       SyncPlayerInventory();
     }

@@ -1,0 +1,19 @@
+namespace BravoNor.Common
+{
+	/// <summary>
+	/// The game's achievements.
+	/// </summary>
+	public enum Achievement
+	{
+		OutOfTheShadows,
+		SuperCoiffure,
+		BackToTheGrave,
+		MasterMulcher,
+		VegetationDomination,
+		FiendishFeat,
+		MeVsYou,
+		Winning,
+		SoMuchDamage,
+		BarrelingAlong
+	}
+}

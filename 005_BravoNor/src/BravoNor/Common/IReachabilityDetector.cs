@@ -1,0 +1,10 @@
+namespace BravoNor.Common
+{
+	/// <summary>
+	/// Whether the device can reach the network.
+	/// </summary>
+	public interface IReachabilityDetector
+	{
+		bool IsOnline { get; }
+	}
+}

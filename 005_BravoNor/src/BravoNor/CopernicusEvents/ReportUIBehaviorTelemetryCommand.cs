@@ -1,0 +1,10 @@
+namespace BravoNor.CopernicusEvents
+{
+	public class ReportUIBehaviorTelemetryCommand : SendCopernicusEventCommand<CopernicusUIBehaviorEvent>
+	{
+		protected override string EventName
+		{
+			get { return "UIBehavior"; }
+		}
+	}
+}

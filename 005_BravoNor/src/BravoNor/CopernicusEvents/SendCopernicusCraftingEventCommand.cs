@@ -1,0 +1,10 @@
+namespace BravoNor.CopernicusEvents
+{
+	public class SendCopernicusCraftingEventCommand : SendCopernicusEventCommand<CraftingEvent>
+	{
+		protected override string EventName
+		{
+			get { return "Crafting"; }
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace BravoNor.CopernicusEvents
+{
+	public class SendCopernicusQuestEventCommand : SendCopernicusEventCommand<CopernicusQuestEvent>
+	{
+		protected override string EventName
+		{
+			get { return "Quest"; }
+		}
+	}
+}

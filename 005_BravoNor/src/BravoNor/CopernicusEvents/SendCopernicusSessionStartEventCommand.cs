@@ -1,0 +1,10 @@
+namespace BravoNor.CopernicusEvents
+{
+	public class SendCopernicusSessionStartEventCommand : SendCopernicusEventCommand<CopernicusSessionStartEvent>
+	{
+		protected override string EventName
+		{
+			get { return "SessionStart"; }
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using strange.extensions.signal.impl;
+
+namespace BravoNor.Game
+{
+	/// <summary>
+	/// The opponent conceded the game.
+	/// </summary>
+	public class OpponentConcededSignal : Signal<MatchResult>
+	{
+	}
+}

@@ -1,0 +1,13 @@
+namespace BravoNor.PVE
+{
+	/// <summary>
+	/// The localization keys of a node's texts.
+	/// </summary>
+	public static class NodeStringKeys
+	{
+		public static string GetNodeNameKey(string nodeId)
+		{
+			return "NODE_NAME_" + nodeId;
+		}
+	}
+}
