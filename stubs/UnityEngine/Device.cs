@@ -3,6 +3,7 @@
 // size).
 using System;
 using System.IO;
+using System.Linq;
 using System.IO.Compression;
 using System.Runtime.InteropServices;
 
@@ -17,7 +18,45 @@ namespace UnityEngine
 		public static string deviceName { get { return Environment.MachineName; } }
 		public static string deviceModel { get { return Settings.Get("UNITY_DEVICE_MODEL", RuntimeInformation.OSArchitecture.ToString()); } }
 		public static DeviceType deviceType { get { return Application.isMobilePlatform ? DeviceType.Handheld : DeviceType.Desktop; } }
+
+		/// <summary>This machine's first battery (/sys/class/power_supply/BAT*); where there is none, what the engine reports when it cannot tell: level -1, status Unknown.</summary>
+		static string Battery
+		{
+			get
+			{
+				const string root = "/sys/class/power_supply";
+				return Directory.Exists(root) ? Directory.GetDirectories(root, "BAT*").OrderBy(d => d).FirstOrDefault() : null;
+			}
+		}
+
+		static string ReadBattery(string name)
+		{
+			var battery = Battery;
+			return battery != null && File.Exists(Path.Combine(battery, name)) ? File.ReadAllText(Path.Combine(battery, name)).Trim() : null;
+		}
+
+		public static float batteryLevel
+		{
+			get { return int.TryParse(ReadBattery("capacity"), out var percent) ? percent / 100f : -1f; }
+		}
+
+		public static BatteryStatus batteryStatus
+		{
+			get
+			{
+				switch (ReadBattery("status"))
+				{
+					case "Charging": return BatteryStatus.Charging;
+					case "Discharging": return BatteryStatus.Discharging;
+					case "Not charging": return BatteryStatus.NotCharging;
+					case "Full": return BatteryStatus.Full;
+					default: return BatteryStatus.Unknown;
+				}
+			}
+		}
 	}
+
+	public enum BatteryStatus { Unknown, Charging, Discharging, NotCharging, Full }
 
 	public static class ScreenCapture
 	{

@@ -21,5 +21,10 @@ namespace BravoNor.Core.Utilities
 		{
 			return IsType<Teamup>(entityId);
 		}
+
+		public virtual bool IsSuperPower(int entityId)
+		{
+			return IsType<Superpower>(entityId);
+		}
 	}
 }

@@ -3,8 +3,10 @@ using Assets.Scripts.AutomationServer;
 using BravoNor.Audio;
 using BravoNor.Common;
 using BravoNor.CopernicusEvents;
+using BravoNor.GameOver;
 using BravoNor.Multiplayer.Networking;
 using BravoNor.Progression;
+using BravoNor.Quests;
 using BravoNor.Social;
 using BravoNor.Store;
 using strange.extensions.command.api;
@@ -42,6 +44,9 @@ namespace BravoNor.Application
 			yield return ContentDeliveryBinder.GetInstance();
 			yield return new ApplicationBinder();
 			yield return new SocialBinder();
+			yield return new QuestBinder();
+			yield return new GameOverBinder();
+			yield return new CopernicusBinder();
 		}
 
 		protected override void mapBindings()

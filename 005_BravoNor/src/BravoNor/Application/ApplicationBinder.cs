@@ -187,6 +187,7 @@ namespace BravoNor.Application
 		{
 			commandBinder.Bind<AppStartSignal>()
 				.To<InitializeUIBehaviorProgressTrackerCommand>()
+				.To<StartCopernicusSessionCommand>()
 				.To<DeviceSupportCheckCommand>()
 				.To<ShowSplashScreenCommand>()
 				.To<ShowInitScreenCommand>()
@@ -236,7 +237,7 @@ namespace BravoNor.Application
 			commandBinder.Bind<ShowAdOverviewScreenSignal>().To<ShowAdOverviewScreenCommand>();
 			commandBinder.Bind<ShowFakeAdScreenSignal>().To<ShowFakeAdScreenCommand>();
 			commandBinder.Bind<StartPvpMatchmakingSignal>().To<StartPvpMatchmakingCommand>();
-			commandBinder.Bind<PvpMatchMadeSignal>().To<StartPvpGameCommand>();
+			commandBinder.Bind<PvpMatchMadeSignal>().To<StartPvpGameCommand>().To<StartCopernicusGameplayTrackingCommand>().InSequence();
 
 			commandBinder.Bind<AddHeroesToLocalPlayerInventorySignal>().To<AddHeroesToLocalPlayerInventoryCommand>();
 			commandBinder.Bind<ClearPlayerProgressSignal>().To<ClearPlayerProgressCommand>();
