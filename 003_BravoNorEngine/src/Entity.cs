@@ -23,6 +23,11 @@ namespace BravoNor.Engine {
             return found;
         }
 
+        /// <summary>Whether the entity has a component of type T.</summary>
+        public bool HasComponent<T>() where T : Component {
+            return components.Exists(component => component is T);
+        }
+
         /// <summary>Adds a component; the entity then answers GetComponents for its type.</summary>
         public void AddComponent(Component component) {
             components.Add(component);

@@ -18,5 +18,10 @@ namespace BravoNor.Engine {
         public Entity GetEntityById(int id) {
             return Entities.Find(entity => entity.Id == id);
         }
+
+        /// <summary>The first component of type T of the entity with the id.</summary>
+        public T GetComponentByEntityId<T>(int id) where T : Component {
+            return (T)GetEntityById(id).GetComponents<T>()[0];
+        }
     }
 }

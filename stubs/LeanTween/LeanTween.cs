@@ -1,5 +1,5 @@
 // Stand-in for the LeanTween tweening library: value tweens (a float or a colour), local moves and
-// turns about the y axis, advanced every frame by the frame's time, with linear, ease-in-out-quad,
+// turns about the y axis and delayed calls, advanced every frame by the frame's time, with linear, ease-in-out-quad,
 // ease-out-cubic or animation-curve easing, ping-pong loops, an on-complete action and cancelling.
 // A tween whose object is gone stops.
 using System;
@@ -91,6 +91,15 @@ public static class LeanTween
 	{
 		var from = gameObject.transform.localEulerAngles;
 		return Add(gameObject, time, r => gameObject.transform.localEulerAngles = new Vector3(from.x, from.y + (to - from.y) * r, from.z));
+	}
+
+	/// <summary>Calls the action once the time has passed.</summary>
+	public static LTDescr delayedCall(float delayTime, Action callback)
+	{
+		var tween = Add(null, delayTime, r => { });
+		tween.owner = runner.gameObject;
+		tween.onComplete = callback;
+		return tween;
 	}
 
 	static LTDescr Add(GameObject gameObject, float time, Action<float> update)

@@ -37,6 +37,12 @@ namespace UnityEngine
 		public string To;
 	}
 
+	public class AnimatorControllerParameter
+	{
+		public string name;
+		public int nameHash { get { return Animator.StringToHash(name); } }
+	}
+
 	/// <summary>Calls functionName on the animator's object when its state reaches time.</summary>
 	[Serializable]
 	public class AnimationEvent
@@ -49,7 +55,7 @@ namespace UnityEngine
 	{
 		static readonly List<Animator> running = new List<Animator>();
 
-		readonly Dictionary<int, object> parameters = new Dictionary<int, object>();
+		readonly Dictionary<int, object> values = new Dictionary<int, object>();
 		readonly HashSet<int> triggers = new HashSet<int>();
 		int state;
 		AnimatorControllerState current;
@@ -107,6 +113,26 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>Runs the controller by the time given at once (0 applies the triggers set).</summary>
+		public void Update(float deltaTime)
+		{
+			if (States.Count > 0)
+			{
+				Step(deltaTime * speed);
+			}
+		}
+
+		/// <summary>The controller's parameters: the triggers its transitions leave states on.</summary>
+		public AnimatorControllerParameter[] parameters
+		{
+			get
+			{
+				var names = new List<string>();
+				States.ForEach(s => s.Transitions.ForEach(t => { if (!names.Contains(t.Trigger)) names.Add(t.Trigger); }));
+				return names.ConvertAll(n => new AnimatorControllerParameter { name = n }).ToArray();
+			}
+		}
+
 		void Step(float deltaTime)
 		{
 			if (current == null)
@@ -145,12 +171,13 @@ namespace UnityEngine
 		public void SetTrigger(string name) { triggers.Add(StringToHash(name)); }
 		public void ResetTrigger(string name) { triggers.Remove(StringToHash(name)); }
 		public bool IsTriggerSet(string name) { return triggers.Contains(StringToHash(name)); }
-		public void SetBool(string name, bool value) { parameters[StringToHash(name)] = value; }
-		public bool GetBool(string name) { return parameters.TryGetValue(StringToHash(name), out var v) && (bool)v; }
-		public void SetFloat(string name, float value) { parameters[StringToHash(name)] = value; }
-		public float GetFloat(string name) { return parameters.TryGetValue(StringToHash(name), out var v) ? (float)v : 0f; }
-		public void SetInteger(string name, int value) { parameters[StringToHash(name)] = value; }
-		public int GetInteger(string name) { return parameters.TryGetValue(StringToHash(name), out var v) ? (int)v : 0; }
+		public void SetBool(string name, bool value) { values[StringToHash(name)] = value; }
+		public void SetBool(int id, bool value) { values[id] = value; }
+		public bool GetBool(string name) { return values.TryGetValue(StringToHash(name), out var v) && (bool)v; }
+		public void SetFloat(string name, float value) { values[StringToHash(name)] = value; }
+		public float GetFloat(string name) { return values.TryGetValue(StringToHash(name), out var v) ? (float)v : 0f; }
+		public void SetInteger(string name, int value) { values[StringToHash(name)] = value; }
+		public int GetInteger(string name) { return values.TryGetValue(StringToHash(name), out var v) ? (int)v : 0; }
 		public float speed { get; set; } = 1f;
 	}
 

@@ -97,6 +97,7 @@ namespace UnityEngine
 		Material own;
 
 		public bool enabled { get; set; } = true;
+		public int sortingLayerID { get; set; }
 		public Material sharedMaterial { get { return shared; } set { shared = value; own = null; } }
 		public Material material { get { return own ?? (own = new Material(shared)); } set { own = value; } }
 	}

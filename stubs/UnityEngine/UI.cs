@@ -93,6 +93,7 @@ namespace UnityEngine.UI
 		public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
 		public Type type { get; set; }
 		public FillMethod fillMethod { get; set; }
+		public int fillOrigin { get; set; }
 		public bool preserveAspect { get; set; }
 		public bool fillCenter { get; set; } = true;
 		public override Texture mainTexture { get { return sprite != null ? sprite.texture : null; } }

@@ -1,4 +1,5 @@
 using BravoNor.Engine;
+using BravoNor.Engine.Components;
 
 namespace BravoNor.Core.Utilities
 {
@@ -13,6 +14,11 @@ namespace BravoNor.Core.Utilities
 		public FactionType LocalPlayerFaction;
 		public GameState GameState;
 
+		/// <summary>
+		/// The game's entities (the battle's context sets them).
+		/// </summary>
+		public EntityModel EntityModel;
+
 		public FactionType GetLocalPlayerFaction()
 		{
 			return LocalPlayerFaction;
@@ -26,6 +32,16 @@ namespace BravoNor.Core.Utilities
 		public bool IsLocalPlayer(int playerId)
 		{
 			return playerId == LocalPlayerId;
+		}
+
+		/// <summary>
+		/// Whether the card entity is on the local player's side: a card carries its faction's
+		/// Plants or Zombies component.
+		/// </summary>
+		public bool IsLocalPlayersCard(int cardEntityId)
+		{
+			Entity card = EntityModel.GetEntityById(cardEntityId);
+			return IsLocalPlayerPlants() ? card.HasComponent<Plants>() : card.HasComponent<Zombies>();
 		}
 	}
 }

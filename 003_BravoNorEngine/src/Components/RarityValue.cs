@@ -1,6 +1,7 @@
 namespace BravoNor.Engine.Components {
     /// <summary>
-    /// R0 (Common) is the most common; the named spellings stand for the R values in order.
+    /// R0 (Common) is the most common; the named spellings (either case; Epic is SUPER_RARE) stand
+    /// for the R values in order.
     /// </summary>
     public enum RarityValue {
         R0,
@@ -13,6 +14,10 @@ namespace BravoNor.Engine.Components {
         Rare = R1,
         Epic = R2,
         Legendary = R3,
-        Gold = R4
+        Gold = R4,
+        COMMON = R0,
+        RARE = R1,
+        SUPER_RARE = R2,
+        LEGENDARY = R3
     }
 }

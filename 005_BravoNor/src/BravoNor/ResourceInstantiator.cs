@@ -29,9 +29,13 @@ namespace BravoNor
 			return Instantiate(LoadPrefab(path), parent);
 		}
 
+		/// <summary>
+		/// Null when the loader has no prefab at the path.
+		/// </summary>
 		public T InstantiatePrefab<T>(string path, GameObject parent = null) where T : View
 		{
-			return AddToContext<T>(Instantiate(LoadPrefab(path), parent));
+			var prefab = ResourceLoader.LoadResource<GameObject>(path);
+			return prefab != null ? AddToContext<T>(Instantiate(prefab, parent)) : null;
 		}
 
 		public I InstantiatePrefab<I, T>(string path, GameObject parent = null) where I : class where T : View, I
@@ -39,21 +43,30 @@ namespace BravoNor
 			return InstantiatePrefab<T>(path, parent);
 		}
 
-		public void InstantiatePrefabAsync<T>(string path, Action<T> onInstantiated, GameObject parent = null) where T : View
+		/// <summary>
+		/// The object is made and handed on once its prefab is loaded, unless the request was
+		/// cancelled first.
+		/// </summary>
+		public ResourceLoadRequest InstantiatePrefabAsync<T>(string path, Action<T> onInstantiated, GameObject parent = null) where T : View
 		{
+			var request = new ResourceLoadRequest();
 			ResourceLoader.LoadResourceAsync<GameObject>(path, prefab =>
 			{
 				if (prefab == null)
 				{
 					throw new ArgumentException("No prefab at " + path);
 				}
-				onInstantiated(AddToContext<T>(Instantiate(prefab, parent)));
+				if (!request.IsCancelled)
+				{
+					onInstantiated(AddToContext<T>(Instantiate(prefab, parent)));
+				}
 			});
+			return request;
 		}
 
-		public void InstantiatePrefabAsync<I, T>(string path, Action<I> onInstantiated, GameObject parent = null) where I : class where T : View, I
+		public ResourceLoadRequest InstantiatePrefabAsync<I, T>(string path, Action<I> onInstantiated, GameObject parent = null) where I : class where T : View, I
 		{
-			InstantiatePrefabAsync<T>(path, view => onInstantiated(view), parent);
+			return InstantiatePrefabAsync<T>(path, view => onInstantiated(view), parent);
 		}
 
 		private GameObject LoadPrefab(string path)

@@ -125,6 +125,8 @@ namespace BravoNor.Application
 			injectionBinder.Bind<GameTypeSignalDecider>().ToSingleton();
 			injectionBinder.Bind<CardViewFactory>().ToSingleton();
 			injectionBinder.Bind<CardInHandSpriteLoaderInterface>().To<LocalResourceCardInHandSpriteLoader>().ToSingleton();
+			injectionBinder.Bind<CardAvatarViewCreatorInterface>().To<LocalResourceCardAvatarViewCreator>().ToSingleton();
+			injectionBinder.Bind<CardFrameViewCreatorInterface>().To<LocalResourceCardFrameViewCreator>().ToSingleton();
 			injectionBinder.Bind<HeroViewFromGuidFactory>().ToSingleton();
 			injectionBinder.Bind<HeroSelectScreenCardViewFactory>().ToSingleton();
 			injectionBinder.Bind<CardInspectionOverlayLoadableScreen>().To<CardInspectionOverlayLoadableScreen>();
@@ -171,6 +173,8 @@ namespace BravoNor.Application
 
 			// Cheats (the automation's and the debug menu's) and resetting the player.
 			injectionBinder.Bind<CheatsConfig>().ToSingleton();
+			// A game's release of cards reads it.
+			injectionBinder.Bind<DebugConfig>().ToSingleton().CrossContext();
 			injectionBinder.Bind<ProgressionDataService>().ToSingleton();
 			injectionBinder.Bind<PvEProgressTracker>().ToSingleton();
 			injectionBinder.Bind<SetQuestLinearProgressionSignal>().ToSingleton();

@@ -39,17 +39,27 @@ namespace BravoNor.Common
 
 		public void UnRegisterEnterAction(int id, EventHandler<AnimatorEventArgs> action)
 		{
+			Remove(EnterActions, id, action);
+		}
+
+		public void UnRegisterExitAction(int id, EventHandler<AnimatorEventArgs> action)
+		{
+			Remove(ExitActions, id, action);
+		}
+
+		private static void Remove(Dictionary<int, EventHandler<AnimatorEventArgs>> actions, int id, EventHandler<AnimatorEventArgs> action)
+		{
 			EventHandler<AnimatorEventArgs> registered;
-			if (EnterActions.TryGetValue(id, out registered))
+			if (actions.TryGetValue(id, out registered))
 			{
 				registered -= action;
 				if (registered == null)
 				{
-					EnterActions.Remove(id);
+					actions.Remove(id);
 				}
 				else
 				{
-					EnterActions[id] = registered;
+					actions[id] = registered;
 				}
 			}
 		}

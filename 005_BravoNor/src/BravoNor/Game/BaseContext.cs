@@ -5,6 +5,7 @@ using BravoNor.Core.Utilities;
 using BravoNor.Engine;
 using BravoNor.Engine.Utilities;
 using BravoNor.Multiplayer.Networking;
+using BravoNor.Utilities;
 using Pvz.Game;
 using strange.extensions.command.api;
 using strange.extensions.command.impl;
@@ -40,8 +41,9 @@ namespace BravoNor.Game
 
 		protected override void mapBindings()
 		{
-			injectionBinder.Bind<GameModel>().ToValue(new GameModel()).CrossContext();
-			injectionBinder.Bind<EntityModel>().ToValue(new EntityModel()).CrossContext();
+			var entities = new EntityModel();
+			injectionBinder.Bind<GameModel>().ToValue(new GameModel { EntityModel = entities }).CrossContext();
+			injectionBinder.Bind<EntityModel>().ToValue(entities).CrossContext();
 			injectionBinder.Bind<MtRandom>().ToValue(new MtRandom()).CrossContext();
 			injectionBinder.Bind<InstanceManager>().ToValue(new InstanceManagerImpl()).CrossContext();
 			injectionBinder.Bind<PlayerEntityFinder>().ToValue(new PlayerEntityFinder()).CrossContext();
@@ -56,6 +58,22 @@ namespace BravoNor.Game
 			injectionBinder.Bind<MakeIntros>().To<HeroIntroMaker>().ToSingleton();
 			injectionBinder.Bind<HeroViewFromGuidFactory>().ToSingleton();
 			injectionBinder.Bind<PlayValidator>().ToSingleton();
+
+			// The presentation of the game's records, the cards' playability and release, and
+			// the inspection of the cards on the board.
+			injectionBinder.Bind<TweenFactory>().ToValue(TweenFactory.GetInstance());
+			injectionBinder.Bind<NonEntityViewMapper>().ToSingleton();
+			injectionBinder.Bind<AnimationEventActionFactory>().ToSingleton();
+			injectionBinder.Bind<CardMoveRecordProcessor>().ToSingleton();
+			injectionBinder.Bind<CardResetRecordProcessor>().ToSingleton();
+			injectionBinder.Bind<GameInputStateHolder>().ToSingleton();
+			injectionBinder.Bind<PlayCache>().ToSingleton();
+			injectionBinder.Bind<CardPlayabilitySetter>().ToSingleton();
+			injectionBinder.Bind<CardInHandReleasedSignal>().ToSingleton();
+			injectionBinder.Bind<CardReleaseBehaviorFactory>().To<CardReleaseBehaviorFactory>();
+			injectionBinder.Bind<PlayableLocationEntityFinder>().ToSingleton();
+			injectionBinder.Bind<LocationSorter>().ToSingleton();
+			injectionBinder.Bind<CardInspectionUtilities>().ToSingleton();
 
 			BindLocal<StartGameService>(new LocalStartGameService());
 			BindLocal<PlayCardService>(new LocalPlayCardService());

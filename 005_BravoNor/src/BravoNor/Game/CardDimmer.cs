@@ -33,12 +33,39 @@ namespace BravoNor.Game
 			Apply();
 		}
 
+		/// <summary>
+		/// Shows the graphics at full brightness; the target stays for ReapplyDimmer.
+		/// </summary>
+		public void ClearDimmer()
+		{
+			Apply(1f);
+		}
+
+		/// <summary>
+		/// Collects the graphics under the card again without tinting them.
+		/// </summary>
+		public void RecalculateColorValues()
+		{
+			Renderers.Clear();
+			Renderers.AddRange(GetComponentsInChildren<Graphic>(true));
+		}
+
+		public void ReapplyDimmer()
+		{
+			Apply();
+		}
+
 		private void Apply()
+		{
+			Apply(Target);
+		}
+
+		private void Apply(float brightness)
 		{
 			foreach (Graphic graphic in Renderers)
 			{
 				Color color = graphic.color;
-				graphic.color = new Color(Target, Target, Target, color.a);
+				graphic.color = new Color(brightness, brightness, brightness, color.a);
 			}
 		}
 	}

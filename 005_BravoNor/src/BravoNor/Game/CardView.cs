@@ -40,5 +40,23 @@ namespace BravoNor.Game
 		/// The entity of the game in progress the card stands for.
 		/// </summary>
 		int GetCardEntityId();
+
+		CardFrameView GetFrame();
+
+		CardAvatarView GetAvatar();
+
+		VisualEffectManager GetVisualEffectManager();
+
+		/// <summary>
+		/// Back to the card as loaded: no highlight, playable.
+		/// </summary>
+		void ResetState();
+
+		/// <summary>
+		/// Shows whether the card can be played now; an unplayable card is dimmed.
+		/// </summary>
+		void SetPlayable(bool isPlayable);
+
+		void SetInHandSpriteAsset(Sprite sprite);
 	}
 }

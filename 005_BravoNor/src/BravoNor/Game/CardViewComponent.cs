@@ -11,6 +11,8 @@ namespace BravoNor.Game
 	/// </summary>
 	public class CardViewComponent : MonoBehaviour, CardView
 	{
+		private const float UNPLAYABLE_BRIGHTNESS = 0.5f;
+
 		public GameObject Frame;
 		public Image InHandImage;
 		public LocalizedTextSetter NameLabel;
@@ -21,6 +23,11 @@ namespace BravoNor.Game
 		public Animator Animator;
 		public CardDimmer Dimmer;
 		public BoxCollider2D Collider;
+		public CardFrameViewComponent FrameView;
+		public CardAvatarViewComponent Avatar;
+		public VisualEffectManager VisualEffects;
+
+		public bool IsPlayable = true;
 
 		public GameObject NewMarker { get; set; }
 
@@ -84,6 +91,38 @@ namespace BravoNor.Game
 		public CardDimmer GetDimmer()
 		{
 			return Dimmer;
+		}
+
+		public CardFrameView GetFrame()
+		{
+			return FrameView;
+		}
+
+		public CardAvatarView GetAvatar()
+		{
+			return Avatar;
+		}
+
+		public VisualEffectManager GetVisualEffectManager()
+		{
+			return VisualEffects;
+		}
+
+		public void ResetState()
+		{
+			SetIsOverActiveTarget(false);
+			IsPlayable = true;
+		}
+
+		public void SetPlayable(bool isPlayable)
+		{
+			IsPlayable = isPlayable;
+			Dimmer.SetTarget(isPlayable ? 1f : UNPLAYABLE_BRIGHTNESS);
+		}
+
+		public void SetInHandSpriteAsset(Sprite sprite)
+		{
+			InHandImage.sprite = sprite;
 		}
 	}
 }

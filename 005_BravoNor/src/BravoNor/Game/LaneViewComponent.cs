@@ -5,9 +5,10 @@ namespace BravoNor.Game
 {
 	/// <summary>
 	/// A lane of the board: its id (-1 for a lane no card may be played in), the four slots a card
-	/// stands on (each side's front and back), and the card views placed under it.
+	/// stands on (each side's front and back), the card views placed under it and the environment
+	/// played on it.
 	/// </summary>
-	public class LaneViewComponent : MonoBehaviour
+	public class LaneViewComponent : MonoBehaviour, LaneViewController
 	{
 		public int LaneId = -1;
 		public Transform BackAllyPosition;
@@ -20,9 +21,16 @@ namespace BravoNor.Game
 			return LaneId;
 		}
 
+		public CardView ActiveEnvironment { get; set; }
+
 		public List<CardView> GetCardsInLane()
 		{
 			return new List<CardView>(GetComponentsInChildren<CardViewComponent>());
+		}
+
+		public List<CardView> GetCardViews()
+		{
+			return GetCardsInLane();
 		}
 	}
 }

@@ -7,8 +7,13 @@ namespace BravoNor.Game
 	/// The local player's superblock hand: the superpower cards offered when a block fills the
 	/// meter, in the order shown.
 	/// </summary>
-	public class LocalSuperblockHandViewComponent : MonoBehaviour
+	public class LocalSuperblockHandViewComponent : MonoBehaviour, HandView
 	{
 		public List<CardView> CardsInHand = new List<CardView>();
+
+		public List<CardView> GetCardsInHand()
+		{
+			return CardsInHand;
+		}
 	}
 }

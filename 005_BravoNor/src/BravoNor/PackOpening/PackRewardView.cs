@@ -6,7 +6,7 @@ using BravoNor.Game;
 using BravoNor.UI;
 using UnityEngine;
 using TMPro;
-using AnimatorStates = global::AnimatorStates;
+using Assets.Scripts.UI;
 using Object = UnityEngine.Object;
 using Signal = strange.extensions.signal.impl.Signal;
 

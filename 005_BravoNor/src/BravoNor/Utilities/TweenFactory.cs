@@ -5,7 +5,7 @@ namespace BravoNor.Utilities
 {
 	/// <summary>
 	/// The game's way to start tweens on LeanTween, owned by a game object: values, local moves and
-	/// turns about the y axis.
+	/// turns about the y axis; and delayed calls.
 	/// </summary>
 	public class TweenFactory
 	{
@@ -34,6 +34,11 @@ namespace BravoNor.Utilities
 		public LTDescr RotateY(GameObject gameObject, float to, float time)
 		{
 			return LeanTween.rotateY(gameObject, to, time);
+		}
+
+		public LTDescr DelayedCall(float delay, Action action)
+		{
+			return LeanTween.delayedCall(delay, action);
 		}
 	}
 }

@@ -1,3 +1,4 @@
+using BravoNor.UI;
 using UnityEngine;
 
 namespace Assets.Scripts.UI
@@ -13,6 +14,23 @@ namespace Assets.Scripts.UI
 			foreach (Transform child in gameObject.transform)
 			{
 				SetLayerRecursively(child.gameObject, layer);
+			}
+		}
+
+		/// <summary>
+		/// Puts the renderers under the object on the sorting layer of the canvas the attach point
+		/// is in, so they draw with that canvas; nothing changes outside a canvas with a setter.
+		/// </summary>
+		public static void SetRendererSortingLayerFromCanvasCameraSetter(GameObject gameObject, GameObject attachPoint)
+		{
+			CanvasCameraSetter setter = attachPoint.GetComponentInParent<CanvasCameraSetter>();
+			if (setter == null)
+			{
+				return;
+			}
+			foreach (Renderer renderer in gameObject.GetComponentsInChildren<Renderer>(true))
+			{
+				renderer.sortingLayerID = setter.GetLayerId();
 			}
 		}
 	}
