@@ -19,6 +19,10 @@ namespace BravoNor.Core.Utilities
 		public RarityValue Rarity;
 		public string Set;
 		public bool IsPower;
+		/// <summary>
+		/// The superpower its hero starts with (the signature power).
+		/// </summary>
+		public bool IsPrimaryPower;
 		public bool IsFighter;
 		public bool IgnoreDeckLimit;
 		public int DisplaySunCost;

@@ -141,6 +141,15 @@ namespace BravoNor.Application
 			injectionBinder.Bind<SaveTeamQuestSignal>().ToSingleton();
 			injectionBinder.Bind<DeckEditorLoadableScreen>().To<DeckEditorLoadableScreen>();
 			injectionBinder.Bind<CollectionScreenController>().To<CollectionScreenController>();
+			// The card-screen deck editor (a DeckEditorConfig names its controller); no command
+			// shows it in this build: hero select's decks are edited in the team builder.
+			injectionBinder.Bind<DeckEditorController>().To<DeckEditorController>();
+			injectionBinder.Bind<PlayerDeckDeckEditorDataProvider>().To<PlayerDeckDeckEditorDataProvider>();
+			injectionBinder.Bind<DefaultDeckEditorDeckSaver>().To<DefaultDeckEditorDeckSaver>();
+			injectionBinder.Bind<DeckEditorDeckValidator>().ToSingleton();
+			injectionBinder.Bind<NewCardDataForDeckProvider>().ToSingleton();
+			injectionBinder.Bind<ShowSuperpowerStackScreenSignal>().ToSingleton();
+			injectionBinder.Bind<DeckSelectedSignal>().ToSingleton();
 			injectionBinder.Bind<CollectionScreenDataProvider>().To<CollectionScreenDataProvider>();
 			injectionBinder.Bind<ExcessCardsDataProvider>().To<ExcessCardsDataProviderImpl>().ToSingleton();
 			injectionBinder.Bind<DeckEditorDeckValidator>().ToSingleton();

@@ -51,9 +51,18 @@ namespace BravoNor.DeckEditor
 		/// </summary>
 		protected string CurrentFilter = string.Empty;
 
+		private const int MAX_COPIES_IN_DECK = 4;
+		private const int DECK_SIZE = 40;
+
 		protected abstract CardScreenDataProvider GetCardScreenDataProvider();
 
-		protected abstract int GetGroupIndexForCard(int cardId, CardLocation cardLocation);
+		/// <summary>
+		/// The location's group a card goes in; the first unless the screen has several.
+		/// </summary>
+		protected virtual int GetGroupIndexForCard(int cardId, CardLocation cardLocation)
+		{
+			return 0;
+		}
 
 		public virtual void SetConfig(CardScreenConfig config)
 		{
@@ -94,7 +103,7 @@ namespace BravoNor.DeckEditor
 			CardScreenView.OnBackButtonTapped.RemoveListener(OnBackButtonPressed);
 		}
 
-		private void OnAllCardSpritesLoaded()
+		protected virtual void OnAllCardSpritesLoaded()
 		{
 			AddAllCardsToView();
 			WaitForLayoutUpdateThen(GetCardLocationListForEachGroupWithCards(), () =>
@@ -116,7 +125,7 @@ namespace BravoNor.DeckEditor
 			}
 		}
 
-		protected void AddNewCardViewToLocation(int cardId, CardLocation location)
+		protected int AddNewCardViewToLocation(int cardId, CardLocation location)
 		{
 			int cardViewId = CardScreenView.CardScreenPanelManager.AddCardToLocation(cardId, GetViewConfiguration(cardId, location), location, GetGroupIndexForCard(cardId, location));
 			CardViews.Add(cardViewId, cardId, location);
@@ -124,6 +133,45 @@ namespace BravoNor.DeckEditor
 			{
 				CardScreenView.CardScreenPanelManager.GetCardGroupView(cardViewId).SetForceDisabled(cardViewId, true);
 			}
+			return cardViewId;
+		}
+
+		/// <summary>
+		/// Shows the card view's count (and look) again after its location's count changed.
+		/// </summary>
+		protected void RefreshCardViewConfigAfterCountChange(int cardViewId)
+		{
+			CardLocation location = CardViews.GetLocation(cardViewId);
+			CardScreenView.CardScreenPanelManager.GetCardGroupView(cardViewId).SetViewConfiguration(cardViewId, GetViewConfiguration(CardViews.GetCardId(cardViewId), location));
+		}
+
+		/// <summary>
+		/// Whether a card may get a view in the location's group: it matches the name filter.
+		/// </summary>
+		protected bool IsCardWithinFilterForGroup(int cardId, CardLocation location)
+		{
+			return MatchesFilter(cardId);
+		}
+
+		/// <summary>
+		/// A copy can move when the source has one; a deck takes at most MAX_COPIES_IN_DECK of a card
+		/// and DECK_SIZE cards.
+		/// </summary>
+		protected MoveCardFailureReason CanMoveCard(int cardId, CardLocation sourceLocation, CardLocation targetLocation)
+		{
+			if (CardCounts.GetCount(cardId, sourceLocation) == 0)
+			{
+				return MoveCardFailureReason.NotEnoughInSource;
+			}
+			if (targetLocation == CardLocation.Deck && CardCounts.GetCount(cardId, CardLocation.Deck) >= MAX_COPIES_IN_DECK)
+			{
+				return MoveCardFailureReason.TooManyInTarget;
+			}
+			if (targetLocation == CardLocation.Deck && CardCounts.GetCardCount(CardLocation.Deck) >= DECK_SIZE)
+			{
+				return MoveCardFailureReason.TooManyInTargetCollection;
+			}
+			return MoveCardFailureReason.Success;
 		}
 
 		/// <summary>
@@ -185,6 +233,11 @@ namespace BravoNor.DeckEditor
 		protected void WaitForLayoutUpdateThen(List<CardLocation> locations, Action action)
 		{
 			RoutineRunner.StartCoroutine(WaitAFrameThen(action));
+		}
+
+		protected void WaitForLayoutUpdateThen(CardLocation location, Action action)
+		{
+			WaitForLayoutUpdateThen(new List<CardLocation> { location }, action);
 		}
 
 		private IEnumerator WaitAFrameThen(Action action)

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using BravoNor.Core.Utilities;
 
 namespace BravoNor.DeckEditor
 {
@@ -28,15 +29,54 @@ namespace BravoNor.DeckEditor
 			return Counts.Keys;
 		}
 
-		public ICollection<int> GetCardTypes(CardLocation location)
+		/// <summary>
+		/// Takes a copy away; a card with none left leaves the location.
+		/// </summary>
+		public void RemoveCard(int cardId, CardLocation location)
 		{
-			return GetCounts(location).Keys;
+			Dictionary<int, int> counts = GetCounts(location);
+			if (counts.ContainsKey(cardId) && --counts[cardId] <= 0)
+			{
+				counts.Remove(cardId);
+			}
+		}
+
+		public HashSet<int> GetCardTypes(CardLocation location)
+		{
+			return new HashSet<int>(GetCounts(location).Keys);
+		}
+
+		public Dictionary<int, int> GetCardCounts(CardLocation location)
+		{
+			return GetCounts(location);
 		}
 
 		public int GetCount(int cardId, CardLocation location)
 		{
 			int count;
 			return GetCounts(location).TryGetValue(cardId, out count) ? count : 0;
+		}
+
+		public int GetCardCount(int cardId, CardLocation location)
+		{
+			return GetCount(cardId, location);
+		}
+
+		/// <summary>
+		/// The deck's copies as the main deck, the superpowers as the pool.
+		/// </summary>
+		public DeckData ToDeckData()
+		{
+			DeckData deck = new DeckData();
+			foreach (KeyValuePair<int, int> entry in GetCounts(CardLocation.Deck))
+			{
+				for (int i = 0; i < entry.Value; i++)
+				{
+					deck.MainDeckCardIds.Add(entry.Key);
+				}
+			}
+			deck.SuperpowerPoolCardIds.AddRange(GetCounts(CardLocation.Superpower).Keys);
+			return deck;
 		}
 
 		/// <summary>

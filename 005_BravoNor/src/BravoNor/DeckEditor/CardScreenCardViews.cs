@@ -29,6 +29,16 @@ namespace BravoNor.DeckEditor
 			return CardByViewId[cardViewId].Key;
 		}
 
+		public CardLocation GetLocation(int cardViewId)
+		{
+			return CardByViewId[cardViewId].Value;
+		}
+
+		public bool HasViewId(int cardViewId)
+		{
+			return CardByViewId.ContainsKey(cardViewId);
+		}
+
 		public IEnumerable<int> GetViewIds()
 		{
 			return CardByViewId.Keys;

@@ -27,6 +27,12 @@ namespace BravoNor.DeckEditor
 		[NonSerialized]
 		public Signal<int> OnCardTapped = new Signal<int>();
 
+		/// <summary>
+		/// A panel's visible cards changed, with the location it shows.
+		/// </summary>
+		[NonSerialized]
+		public Signal<CardLocation> OnCardPanelVisibilityUpdated = new Signal<CardLocation>();
+
 		[NonSerialized]
 		public Signal<int, CollectionCardButtonUnderlayView.ButtonStyleType> OnCardButtonTapped = new Signal<int, CollectionCardButtonUnderlayView.ButtonStyleType>();
 
@@ -144,6 +150,7 @@ namespace BravoNor.DeckEditor
 		/// </summary>
 		public void FocusOnCard(int cardViewId, bool assumeExpanded)
 		{
+			OnFocusOnCard(cardViewId, assumeExpanded);
 			CardGroupView group = CardViewIdToOwningGroup[cardViewId];
 			RectTransform holder = (RectTransform)group.GetCardHolder(cardViewId).transform;
 			float topBuffer = holder.rect.height * CardFocusBufferFraction;
@@ -153,6 +160,14 @@ namespace BravoNor.DeckEditor
 			{
 				panel.FocusOnChildElement(holder, topBuffer, bottomBuffer);
 			}
+		}
+
+		/// <summary>
+		/// Makes room for a card about to be focused on; true when that is under way.
+		/// </summary>
+		protected virtual bool OnFocusOnCard(int cardViewId, bool assumeExpanded)
+		{
+			return false;
 		}
 
 		public void RemoveCard(int cardViewId)
@@ -218,6 +233,14 @@ namespace BravoNor.DeckEditor
 		public void PrepareIntroRollout()
 		{
 			RolloutAnimationController.PrepareRollout(GetGroupsWithCards());
+		}
+
+		/// <summary>
+		/// Only the groups of these locations roll in.
+		/// </summary>
+		public void PrepareIntroRollout(List<CardLocation> locations)
+		{
+			RolloutAnimationController.PrepareRollout(GetGroupsWithCards().FindAll(group => locations.Contains(GroupLocations[group])));
 		}
 
 		public void StartIntroRollout(float staggerTime, Action onRolloutFinished)

@@ -13,6 +13,17 @@ namespace BravoNor.DeckEditor
 	/// </summary>
 	public class CardScreenView : View
 	{
+		/// <summary>
+		/// How a location's group keeps its cards: with AllowZeroCards a card whose count falls to
+		/// 0 stays shown.
+		/// </summary>
+		[Serializable]
+		public class DeckEditorGroupConfig
+		{
+			public CardLocation Location;
+			public bool AllowZeroCards;
+		}
+
 		public CardScreenPanelManager CardScreenPanelManager;
 		public CollectionCardFrameView CardFramePrefab;
 		public CollectionCardButtonUnderlayView ButtonUnderlayPrefab;
@@ -20,6 +31,7 @@ namespace BravoNor.DeckEditor
 		public List<DeckEditorCardSorter.SortInstruction> SortOrder = new List<DeckEditorCardSorter.SortInstruction>();
 		public string InfoTappedAudioEvent;
 		public float IntroRolloutStaggerTime;
+		public List<DeckEditorGroupConfig> GroupConfigs = new List<DeckEditorGroupConfig>();
 
 		[NonSerialized]
 		public Signal OnBackButtonTapped = new Signal();
@@ -30,6 +42,14 @@ namespace BravoNor.DeckEditor
 		public virtual List<DeckEditorCardSorter.SortInstruction> GetCardSortOrderForLocation(CardLocation location)
 		{
 			return SortOrder;
+		}
+
+		/// <summary>
+		/// A location with no config of its own drops a card whose count falls to 0.
+		/// </summary>
+		public DeckEditorGroupConfig GetGroupConfig(CardLocation location)
+		{
+			return GroupConfigs.Find(config => config.Location == location) ?? new DeckEditorGroupConfig { Location = location };
 		}
 
 		public void HandleBackButtonTapped()

@@ -52,6 +52,14 @@ namespace BravoNor.DeckEditor
 			}
 		}
 
+		public void LoadSpritesBlocking(ICollection<int> cardIds)
+		{
+			foreach (int cardId in cardIds)
+			{
+				Sprites[cardId] = ResourceLoader.LoadResource<Sprite>("Cards/GeneratedSprites/InHand/" + CardDataProvider.GetCardData(cardId).PrefabName);
+			}
+		}
+
 		public Sprite GetSprite(int cardId)
 		{
 			Sprite sprite;

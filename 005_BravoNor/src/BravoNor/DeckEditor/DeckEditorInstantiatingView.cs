@@ -1,16 +1,34 @@
 using System;
 using strange.extensions.injector.api;
 using strange.extensions.mediation.impl;
+using strange.extensions.signal.impl;
+using TMPro;
+using UnityEngine;
 
 namespace BravoNor.DeckEditor
 {
 	/// <summary>
 	/// The root of a card screen: it makes the controller its config names and hands it the card
-	/// screen view; the controller is removed with the screen.
+	/// screen view; the controller is removed with the screen. A deck editor also has the HUD's
+	/// buttons and the confirmation asked when leaving with an unfinished deck (autobuild, save
+	/// and leave, or stay), hidden at the start.
 	/// </summary>
 	public class DeckEditorInstantiatingView : View
 	{
 		public CardScreenView CardScreenView;
+		public GameObject HudButtons;
+		public GameObject ConfirmationScreen;
+		public TextMeshProUGUI ConfirmationScreenCardCountText;
+		public string DefaultAutoDeckbuilderTheme;
+
+		[NonSerialized]
+		public Signal OnAutobuildButtonPressed = new Signal();
+
+		[NonSerialized]
+		public Signal OnSaveAndLeaveButtonPressed = new Signal();
+
+		[NonSerialized]
+		public Signal OnStayButtonPressed = new Signal();
 
 		[NonSerialized]
 		public CardScreenConfig Config;
@@ -23,10 +41,49 @@ namespace BravoNor.DeckEditor
 		protected override void Start()
 		{
 			base.Start();
+			ConfirmationScreen.SetActive(false);
 			Controller = (CardScreenBaseController)InjectionBinder.GetInstance(Config.DeckEditorControllerType);
 			Controller.SetConfig(Config);
 			Controller.SetDeckEditorView(CardScreenView, this);
 			Controller.LoadCardViews();
+		}
+
+		public bool IsConfirmationScreenShowing()
+		{
+			return ConfirmationScreen.activeSelf;
+		}
+
+		public void ShowConfirmationScreen(bool show)
+		{
+			ConfirmationScreen.SetActive(show);
+		}
+
+		public void ShowHudButtons(bool show)
+		{
+			HudButtons.SetActive(show);
+		}
+
+		/// <summary>
+		/// The format takes the deck's count and the count it needs, e.g. "{0}/{1}".
+		/// </summary>
+		public void SetConfirmationScreenCardCountText(string format, int count, int requiredCount)
+		{
+			ConfirmationScreenCardCountText.text = string.Format(format, count, requiredCount);
+		}
+
+		public void HandleAutobuildTapped()
+		{
+			OnAutobuildButtonPressed.Dispatch();
+		}
+
+		public void HandleSaveAndLeaveTapped()
+		{
+			OnSaveAndLeaveButtonPressed.Dispatch();
+		}
+
+		public void HandleStayTapped()
+		{
+			OnStayButtonPressed.Dispatch();
 		}
 
 		protected override void OnDestroy()

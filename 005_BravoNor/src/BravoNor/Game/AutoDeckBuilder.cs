@@ -30,6 +30,15 @@ namespace BravoNor.Game
 		public PlayerInventoryHolder PlayerInventoryHolder { private get; set; }
 
 		/// <summary>
+		/// The builder fills a deck the same way whatever the theme, which it only passes through:
+		/// any named theme will do.
+		/// </summary>
+		public bool IsValidTheme(string heroId, string themeName)
+		{
+			return !string.IsNullOrEmpty(themeName);
+		}
+
+		/// <summary>
 		/// Keeps the cards of the deck given (none when it is null) and adds to them; the theme is
 		/// passed through to the results.
 		/// </summary>

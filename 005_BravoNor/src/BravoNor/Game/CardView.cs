@@ -48,7 +48,7 @@ namespace BravoNor.Game
 		VisualEffectManager GetVisualEffectManager();
 
 		/// <summary>
-		/// Back to the card as loaded: no highlight, playable.
+		/// Back to the card as loaded: no active-target highlight; its dimming stays.
 		/// </summary>
 		void ResetState();
 

@@ -27,8 +27,6 @@ namespace BravoNor.Game
 		public CardAvatarViewComponent Avatar;
 		public VisualEffectManager VisualEffects;
 
-		public bool IsPlayable = true;
-
 		public GameObject NewMarker { get; set; }
 
 		public int CardEntityId;
@@ -111,12 +109,10 @@ namespace BravoNor.Game
 		public void ResetState()
 		{
 			SetIsOverActiveTarget(false);
-			IsPlayable = true;
 		}
 
 		public void SetPlayable(bool isPlayable)
 		{
-			IsPlayable = isPlayable;
 			Dimmer.SetTarget(isPlayable ? 1f : UNPLAYABLE_BRIGHTNESS);
 		}
 

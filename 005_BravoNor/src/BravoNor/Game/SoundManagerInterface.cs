@@ -1,3 +1,5 @@
+using UnityEngine;
+
 namespace BravoNor.Game
 {
 	/// <summary>
@@ -9,5 +11,10 @@ namespace BravoNor.Game
 		/// Sets a parameter the sounds read (an RTPC), by name.
 		/// </summary>
 		void SetRtpc(string name, float value);
+
+		/// <summary>
+		/// Plays a sound event, from the object given (none: the listener's).
+		/// </summary>
+		void GenericSoundEvent(string eventName, GameObject emitter);
 	}
 }
