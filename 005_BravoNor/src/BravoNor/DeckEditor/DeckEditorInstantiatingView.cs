@@ -2,23 +2,18 @@ using System;
 using strange.extensions.injector.api;
 using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
-using TMPro;
-using UnityEngine;
 
 namespace BravoNor.DeckEditor
 {
 	/// <summary>
 	/// The root of a card screen: it makes the controller its config names and hands it the card
-	/// screen view; the controller is removed with the screen. A deck editor also has the HUD's
-	/// buttons and the confirmation asked when leaving with an unfinished deck (autobuild, save
-	/// and leave, or stay), hidden at the start.
+	/// screen view; the controller is removed with the screen. A deck editor's (its view a
+	/// DeckEditorView) also asks for a confirmation when left with an unfinished deck: autobuild,
+	/// save and leave, or stay.
 	/// </summary>
 	public class DeckEditorInstantiatingView : View
 	{
 		public CardScreenView CardScreenView;
-		public GameObject HudButtons;
-		public GameObject ConfirmationScreen;
-		public TextMeshProUGUI ConfirmationScreenCardCountText;
 		public string DefaultAutoDeckbuilderTheme;
 
 		[NonSerialized]
@@ -41,7 +36,6 @@ namespace BravoNor.DeckEditor
 		protected override void Start()
 		{
 			base.Start();
-			ConfirmationScreen.SetActive(false);
 			Controller = (CardScreenBaseController)InjectionBinder.GetInstance(Config.DeckEditorControllerType);
 			Controller.SetConfig(Config);
 			Controller.SetDeckEditorView(CardScreenView, this);
@@ -50,17 +44,17 @@ namespace BravoNor.DeckEditor
 
 		public bool IsConfirmationScreenShowing()
 		{
-			return ConfirmationScreen.activeSelf;
+			return ((DeckEditorView)CardScreenView).ConfirmationScreen.activeSelf;
 		}
 
 		public void ShowConfirmationScreen(bool show)
 		{
-			ConfirmationScreen.SetActive(show);
+			((DeckEditorView)CardScreenView).ConfirmationScreen.SetActive(show);
 		}
 
 		public void ShowHudButtons(bool show)
 		{
-			HudButtons.SetActive(show);
+			((DeckEditorView)CardScreenView).HudButtons.SetActive(show);
 		}
 
 		/// <summary>
@@ -68,7 +62,7 @@ namespace BravoNor.DeckEditor
 		/// </summary>
 		public void SetConfirmationScreenCardCountText(string format, int count, int requiredCount)
 		{
-			ConfirmationScreenCardCountText.text = string.Format(format, count, requiredCount);
+			((DeckEditorView)CardScreenView).ConfirmationScreenCardCountText.text = string.Format(format, count, requiredCount);
 		}
 
 		public void HandleAutobuildTapped()

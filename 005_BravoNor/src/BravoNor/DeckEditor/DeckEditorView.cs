@@ -1,20 +1,25 @@
 using System;
 using System.Collections.Generic;
 using strange.extensions.signal.impl;
+using TMPro;
 using UnityEngine;
 
 namespace BravoNor.DeckEditor
 {
 	/// <summary>
 	/// The deck editor: the deck and the collection (its panel manager is a DeckAndCollectionView),
-	/// the header with the hero, the deck's name and count, the cards' flight between the two, and
-	/// the sounds of the moves.
+	/// the header with the hero, the deck's name and count, the cards' flight between the two, the
+	/// sounds of the moves, the HUD's buttons and the confirmation asked when leaving an unfinished
+	/// deck (hidden at the start).
 	/// </summary>
 	public class DeckEditorView : CardScreenView
 	{
 		public DeckHeaderPanelView DeckHeaderPanelView;
 		public DeckHeaderDeckInfoBarView DeckHeaderDeckInfoBarView;
 		public DeckNameInputView DeckNameInputView;
+		public GameObject HudButtons;
+		public GameObject ConfirmationScreen;
+		public TextMeshProUGUI ConfirmationScreenCardCountText;
 		public List<DeckEditorCardSorter.SortInstruction> NewCardSortOrder = new List<DeckEditorCardSorter.SortInstruction>();
 
 		public bool DoCardFlyingAnim;
@@ -34,6 +39,12 @@ namespace BravoNor.DeckEditor
 
 		[NonSerialized]
 		public Signal<string> OnNewDeckNameEntered = new Signal<string>();
+
+		protected override void Awake()
+		{
+			base.Awake();
+			ConfirmationScreen.SetActive(false);
+		}
 
 		public string GetAudioEventForMove(CardLocation targetLocation, int copiesInDeck)
 		{
