@@ -5,6 +5,9 @@ using UnityEngine;
 
 namespace BravoNor.Game
 {
+	/// <summary>
+	/// A card's model: its animator and state listener, and the events its animations send.
+	/// </summary>
 	public class CardAvatarViewComponent : View, CardAvatarView
 	{
 		public Animator Animator;

@@ -6,6 +6,9 @@ using UnityEngine;
 
 namespace BravoNor.Game
 {
+	/// <summary>
+	/// A card's frame: its cost, attack and health texts and the animator its triggers go to.
+	/// </summary>
 	public class CardFrameViewComponent : View, CardFrameView
 	{
 		public TextMeshProUGUI CostText;
