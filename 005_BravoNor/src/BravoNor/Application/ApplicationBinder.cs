@@ -125,6 +125,8 @@ namespace BravoNor.Application
 			injectionBinder.Bind<GameTypeSignalDecider>().ToSingleton();
 			injectionBinder.Bind<CardViewFactory>().ToSingleton();
 			injectionBinder.Bind<CardInHandSpriteLoaderInterface>().To<LocalResourceCardInHandSpriteLoader>().ToSingleton();
+			injectionBinder.Bind<CardAvatarViewCreatorInterface>().To<LocalResourceCardAvatarViewCreator>().ToSingleton();
+			injectionBinder.Bind<CardFrameViewCreatorInterface>().To<LocalResourceCardFrameViewCreator>().ToSingleton();
 			injectionBinder.Bind<HeroViewFromGuidFactory>().ToSingleton();
 			injectionBinder.Bind<HeroSelectScreenCardViewFactory>().ToSingleton();
 			injectionBinder.Bind<CardInspectionOverlayLoadableScreen>().To<CardInspectionOverlayLoadableScreen>();
@@ -139,6 +141,15 @@ namespace BravoNor.Application
 			injectionBinder.Bind<SaveTeamQuestSignal>().ToSingleton();
 			injectionBinder.Bind<DeckEditorLoadableScreen>().To<DeckEditorLoadableScreen>();
 			injectionBinder.Bind<CollectionScreenController>().To<CollectionScreenController>();
+			// The card-screen deck editor (a DeckEditorConfig names its controller); no command
+			// shows it in this build: hero select's decks are edited in the team builder.
+			injectionBinder.Bind<DeckEditorController>().To<DeckEditorController>();
+			injectionBinder.Bind<PlayerDeckDeckEditorDataProvider>().To<PlayerDeckDeckEditorDataProvider>();
+			injectionBinder.Bind<DefaultDeckEditorDeckSaver>().To<DefaultDeckEditorDeckSaver>();
+			injectionBinder.Bind<DeckEditorDeckValidator>().ToSingleton();
+			injectionBinder.Bind<NewCardDataForDeckProvider>().ToSingleton();
+			injectionBinder.Bind<ShowSuperpowerStackScreenSignal>().ToSingleton();
+			injectionBinder.Bind<DeckSelectedSignal>().ToSingleton();
 			injectionBinder.Bind<CollectionScreenDataProvider>().To<CollectionScreenDataProvider>();
 			injectionBinder.Bind<ExcessCardsDataProvider>().To<ExcessCardsDataProviderImpl>().ToSingleton();
 			injectionBinder.Bind<DeckEditorDeckValidator>().ToSingleton();
@@ -171,6 +182,8 @@ namespace BravoNor.Application
 
 			// Cheats (the automation's and the debug menu's) and resetting the player.
 			injectionBinder.Bind<CheatsConfig>().ToSingleton();
+			// A game's release of cards reads it.
+			injectionBinder.Bind<DebugConfig>().ToSingleton().CrossContext();
 			injectionBinder.Bind<ProgressionDataService>().ToSingleton();
 			injectionBinder.Bind<PvEProgressTracker>().ToSingleton();
 			injectionBinder.Bind<SetQuestLinearProgressionSignal>().ToSingleton();
