@@ -105,7 +105,7 @@ namespace Host
 					Application.Quit();
 					break;
 				default:
-					Console.WriteLine("commands: tree | click PATH | type PATH TEXT | key escape | quit");
+					Console.WriteLine("commands: tree | click PATH | type PATH TEXT | key NAME | quit");
 					break;
 			}
 		}
