@@ -33,7 +33,7 @@ namespace BravoNor.Tests
 	/// game server stand-in, the ad screens and a purchase's inventory, from the host's start; then
 	/// the rules of the pack preview and of the server's sale.
 	/// </summary>
-	public class PacksStoreAndRecyclingTests : Scene, IDisposable
+	public class PacksStoreAndRecyclingTests : ServerScene, IDisposable
 	{
 		private const string FatStacks = "PackOpeningScreen/PackOpeningFatStacksScreen/";
 		private const string Summary = FatStacks + "SummaryAttach/PackOpeningSummaryScreen(Clone)/Panel/";
@@ -43,20 +43,10 @@ namespace BravoNor.Tests
 		private const string Ads = "AdOverview/AdOverviewScreen/";
 
 		private readonly List<string> Logs = new List<string>();
-		private readonly GameServer.Server Server;
-		private readonly string ServerUrl;
 
 		public PacksStoreAndRecyclingTests()
 		{
 			Environment.SetEnvironmentVariable("BRAVONOR_BUNDLE_SERVER_ROOT", null);
-			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
-			Server = new GameServer.Server(port, 2, 2);
-			Server.Start();
-			ServerUrl = "http://127.0.0.1:" + port;
-			Environment.SetEnvironmentVariable("BRAVONOR_GAME_SERVER_URL", ServerUrl);
 			UnityEngine.Application.logMessageReceived += OnLog;
 		}
 
@@ -64,8 +54,6 @@ namespace BravoNor.Tests
 		{
 			UnityEngine.Application.logMessageReceived -= OnLog;
 			SupersonicAgent.SetRewardedVideoFilled(false);
-			Server.Stop();
-			Environment.SetEnvironmentVariable("BRAVONOR_GAME_SERVER_URL", null);
 			base.Dispose();
 		}
 

@@ -30,34 +30,22 @@ namespace BravoNor.Tests
 	/// one per test, polls of two seconds) and an opponent who speaks to the server as the other
 	/// client would: a zombie with Captain Brainz.
 	/// </summary>
-	public class PvpBattleTests : Scene, IDisposable
+	public class PvpBattleTests : ServerScene, IDisposable
 	{
 		static readonly ModelSerializationPlatform Serializer = new ModelSerializationPlatform(RuntimeTypeModel.Default);
 
-		readonly GameServer.Server server;
-		readonly string serverUrl;
 		readonly List<(string text, float time)> log = new List<(string, float)>();
 		string opponentTicket;
 		int opponentPlayId;
 
 		public PvpBattleTests()
 		{
-			var probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
-			server = new GameServer.Server(port, 2, 2);
-			server.Start();
-			serverUrl = "http://127.0.0.1:" + port;
-			Environment.SetEnvironmentVariable("BRAVONOR_GAME_SERVER_URL", serverUrl);
 			UnityEngine.Application.logMessageReceived += OnLog;
 		}
 
 		public new void Dispose()
 		{
 			UnityEngine.Application.logMessageReceived -= OnLog;
-			server.Stop();
-			Environment.SetEnvironmentVariable("BRAVONOR_GAME_SERVER_URL", null);
 			base.Dispose();
 		}
 
@@ -239,7 +227,7 @@ namespace BravoNor.Tests
 
 		JObject Post(string path, JObject body)
 		{
-			var request = new HttpRequestMessage(HttpMethod.Post, serverUrl + path) { Content = new StringContent(body.ToString(), Encoding.UTF8, "application/json") };
+			var request = new HttpRequestMessage(HttpMethod.Post, ServerUrl + path) { Content = new StringContent(body.ToString(), Encoding.UTF8, "application/json") };
 			request.Headers.Add("PELBERIX-PERSONA-ID", "bob");
 			request.Headers.Add("PELBERIX-AUTH-TOKEN", "token-bob");
 			var response = new HttpClient().Send(request);
@@ -257,9 +245,9 @@ namespace BravoNor.Tests
 
 		List<string> ServerLines(string path)
 		{
-			lock (server.Log)
+			lock (Server.Log)
 			{
-				return server.Log.Where(l => l.Contains(" POST " + path + " ")).Select(l => l.Substring(l.IndexOf(' ') + 1)).ToList();
+				return Server.Log.Where(l => l.Contains(" POST " + path + " ")).Select(l => l.Substring(l.IndexOf(' ') + 1)).ToList();
 			}
 		}
 

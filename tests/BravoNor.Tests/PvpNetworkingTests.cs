@@ -32,30 +32,8 @@ namespace BravoNor.Tests
 	/// battle context will bind: the identity, the channel logger, the game's state and its local
 	/// services (which record the moves they apply).
 	/// </summary>
-	public class PvpNetworkingTests : Scene, IDisposable
+	public class PvpNetworkingTests : ServerScene
 	{
-		readonly GameServer.Server server;
-		readonly string serverUrl;
-
-		public PvpNetworkingTests()
-		{
-			var probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
-			server = new GameServer.Server(port, 2, 2);
-			server.Start();
-			serverUrl = "http://127.0.0.1:" + port;
-			Environment.SetEnvironmentVariable("BRAVONOR_GAME_SERVER_URL", serverUrl);
-		}
-
-		public new void Dispose()
-		{
-			server.Stop();
-			Environment.SetEnvironmentVariable("BRAVONOR_GAME_SERVER_URL", null);
-			base.Dispose();
-		}
-
 		[Fact]
 		public void MatchmakingPairsAPlantWithAZombieAndEachGetsTheOthersSelection()
 		{
@@ -219,7 +197,7 @@ namespace BravoNor.Tests
 			Assert.All(sends, l => Assert.Contains("-> 404", l));
 			Assert.Equal(6, plant.Log.Count(l => l.StartsWith("Server request failed, retrying") && l.EndsWith("/pvp/v1/pvpSendUpdate)")));
 			Assert.Contains("Sending a move failed: PlayResponseError 404 None unknown ticket \"gi\"", plant.Log.First(l => l.Contains("Sending a move failed")));
-			var tries = plant.Times("DoPost url: " + serverUrl + "/pvp/v1/pvpSendUpdate").Take(4).ToList();
+			var tries = plant.Times("DoPost url: " + ServerUrl + "/pvp/v1/pvpSendUpdate").Take(4).ToList();
 			Assert.All(tries.Zip(tries.Skip(1)), pair => Assert.InRange(pair.Second - pair.First, 5f, 10f));
 		}
 
@@ -230,7 +208,7 @@ namespace BravoNor.Tests
 			plant.Model.PlayerSelectionData.PlayerId = null;
 			plant.Get<IMatchmakingClient>().FindMatchAsync();
 			Assert.True(RunUntil(() => plant.Logged("Matchmaking failed")));
-			Assert.Contains("Matchmaking failed: 400 DataFormation the selection has no player id (" + serverUrl + "/matchmaking/v1/makeMatch)", plant.Log);
+			Assert.Contains("Matchmaking failed: 400 DataFormation the selection has no player id (" + ServerUrl + "/matchmaking/v1/makeMatch)", plant.Log);
 
 			// Without a signed-in identity the requests carry no token or persona.
 			var anonymous = Client(null, FactionType.Zombie);
@@ -246,7 +224,7 @@ namespace BravoNor.Tests
 
 			// The engine-path client (the asset manifest download) hands over any status and body.
 			int status = 0;
-			plant.Get<HttpFactory>().Create().Get(serverUrl + "/AssetPathsManifest", (code, body) => status = code);
+			plant.Get<HttpFactory>().Create().Get(ServerUrl + "/AssetPathsManifest", (code, body) => status = code);
 			Assert.True(RunUntil(() => status != 0));
 			Assert.Equal(405, status);
 		}
@@ -259,7 +237,7 @@ namespace BravoNor.Tests
 			JObject answer = null;
 			var dto = new SellAllExtraCardsDto { cards = { ["12"] = 2, ["40"] = 1 } };
 
-			var request = factory.CreateSerializedJsonPostRequest<SellAllExtraCardsDto, JObject>(serverUrl + "/v1/craftSell", dto, r => answer = r, e => { });
+			var request = factory.CreateSerializedJsonPostRequest<SellAllExtraCardsDto, JObject>(ServerUrl + "/v1/craftSell", dto, r => answer = r, e => { });
 			factory.AddAuthTokenHeaders(request);
 			factory.AddVersionsHeaders(request);
 			client.Get<WebRequestProcessor>().Process(request);
@@ -286,16 +264,16 @@ namespace BravoNor.Tests
 
 		List<string> ServerLines(string path)
 		{
-			lock (server.Log)
+			lock (Server.Log)
 			{
-				return server.Log.Where(l => l.Contains(" POST " + path + " ") || l.Contains(" GET " + path + " "))
+				return Server.Log.Where(l => l.Contains(" POST " + path + " ") || l.Contains(" GET " + path + " "))
 					.Select(l => l.Substring(l.IndexOf(' ') + 1)).ToList();
 			}
 		}
 
 		void Post(string persona, string path, JObject body)
 		{
-			var request = new HttpRequestMessage(HttpMethod.Post, serverUrl + path) { Content = new StringContent(body.ToString(), Encoding.UTF8, "application/json") };
+			var request = new HttpRequestMessage(HttpMethod.Post, ServerUrl + path) { Content = new StringContent(body.ToString(), Encoding.UTF8, "application/json") };
 			request.Headers.Add("PELBERIX-PERSONA-ID", persona);
 			request.Headers.Add("PELBERIX-AUTH-TOKEN", "token");
 			new HttpClient().Send(request);

@@ -37,26 +37,16 @@ namespace BravoNor.Tests
 	/// the summary back to the menu, with the telemetry sent; then the quest rules, the progression
 	/// map's battle list and the telemetry trackers, through the app's context.
 	/// </summary>
-	public class QuestsGameOverAndTelemetryTests : Scene, IDisposable
+	public class QuestsGameOverAndTelemetryTests : ServerScene, IDisposable
 	{
 		static readonly ModelSerializationPlatform Serializer = new ModelSerializationPlatform(RuntimeTypeModel.Default);
 		const string Root = "ApplicationRoot/";
 
-		readonly GameServer.Server server;
-		readonly string serverUrl;
 		readonly List<string> log = new List<string>();
 		string opponentTicket;
 
 		public QuestsGameOverAndTelemetryTests()
 		{
-			var probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
-			server = new GameServer.Server(port, 2, 2);
-			server.Start();
-			serverUrl = "http://127.0.0.1:" + port;
-			Environment.SetEnvironmentVariable("BRAVONOR_GAME_SERVER_URL", serverUrl);
 			UnityEngine.Application.logMessageReceived += OnLog;
 		}
 
@@ -65,8 +55,6 @@ namespace BravoNor.Tests
 			UnityEngine.Application.logMessageReceived -= OnLog;
 			GooglePlayGames.PlayGamesPlatform.Instance.SignOut();
 			((GooglePlayGames.PlayGamesLocalUser)GooglePlayGames.PlayGamesPlatform.Instance.localUser).account = null;
-			server.Stop();
-			Environment.SetEnvironmentVariable("BRAVONOR_GAME_SERVER_URL", null);
 			base.Dispose();
 		}
 
@@ -330,7 +318,7 @@ namespace BravoNor.Tests
 
 		JObject Post(string path, JObject body)
 		{
-			var request = new HttpRequestMessage(HttpMethod.Post, serverUrl + path) { Content = new StringContent(body.ToString(), Encoding.UTF8, "application/json") };
+			var request = new HttpRequestMessage(HttpMethod.Post, ServerUrl + path) { Content = new StringContent(body.ToString(), Encoding.UTF8, "application/json") };
 			request.Headers.Add("PELBERIX-PERSONA-ID", "bob");
 			request.Headers.Add("PELBERIX-AUTH-TOKEN", "token-bob");
 			return JObject.Parse(new HttpClient().Send(request).Content.ReadAsStringAsync().Result);
@@ -338,9 +326,9 @@ namespace BravoNor.Tests
 
 		List<string> ServerLines(string path)
 		{
-			lock (server.Log)
+			lock (Server.Log)
 			{
-				return server.Log.Where(l => l.Contains(" POST " + path + " ")).ToList();
+				return Server.Log.Where(l => l.Contains(" POST " + path + " ")).ToList();
 			}
 		}
 

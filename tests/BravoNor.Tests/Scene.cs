@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using strange.extensions.context.impl;
 using UnityEngine;
 using Xunit;
@@ -44,6 +46,35 @@ namespace BravoNor.Tests
 			{
 				// A download of the ended run may still be writing here; the folder is temporary.
 			}
+		}
+	}
+
+	/// <summary>
+	/// A scene with the game server stand-in running on a free port (polls and match confirmations
+	/// of two seconds), the client's base URL pointing at it.
+	/// </summary>
+	public abstract class ServerScene : Scene, IDisposable
+	{
+		protected readonly GameServer.Server Server;
+		protected readonly string ServerUrl;
+
+		protected ServerScene()
+		{
+			var probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			Server = new GameServer.Server(port, 2, 2);
+			Server.Start();
+			ServerUrl = "http://127.0.0.1:" + port;
+			Environment.SetEnvironmentVariable("BRAVONOR_GAME_SERVER_URL", ServerUrl);
+		}
+
+		public new void Dispose()
+		{
+			Server.Stop();
+			Environment.SetEnvironmentVariable("BRAVONOR_GAME_SERVER_URL", null);
+			base.Dispose();
 		}
 	}
 }
