@@ -8,6 +8,7 @@ using BravoNor.Engine.Data;
 using BravoNor.Game;
 using BravoNor.Identity;
 using BravoNor.LocalDataStore;
+using BravoNor.PVP;
 using BravoNor.UI;
 using BravoNor.Common;
 using BravoNor.Cheats;
