@@ -125,7 +125,7 @@ namespace BravoNor.Tests
 			Assert.Null(Find("PVEYouLost"));
 			Assert.DoesNotContain(log, l => l.StartsWith("[QUESTS]"));
 			Click("PvpSummary/PvpSummaryScreen/NewBattleButton");
-			Assert.True(RunUntil(() => ServerLines("/matchmaking/v1/makeMatch").Count == 2));
+			Assert.True(RunUntil(() => ServerLines("/matchmaking/v1/makeMatch").Count(l => !l.Contains(" bob POST ")) == 2));
 			Assert.True(RunUntil(() => Find("PvpSummary") == null));
 			Assert.NotNull(Find("HeroSelect/HeroSelectScreen/PlayButton"));
 			Assert.Null(GameObject.Find("GameRoot"));
