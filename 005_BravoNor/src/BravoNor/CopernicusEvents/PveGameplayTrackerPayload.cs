@@ -1,32 +1,16 @@
-using System.Collections.Generic;
 using BravoNor.Core.Services;
 using BravoNor.Multiplayer.Config;
 
 namespace BravoNor.CopernicusEvents
 {
 	/// <summary>
-	/// The report of a PvE game: the common data and the PvE data, the faction of the hero used and
-	/// the version of the content the game was played with, sent as the "GameplayPvE" event.
+	/// The report of a PvE game, sent as the "GameplayPvE" event.
 	/// </summary>
-	public class PveGameplayTrackerPayload : IGameplayTrackerPayload
+	public class PveGameplayTrackerPayload : GameplayTrackerPayload
 	{
-		private readonly Dictionary<string, string> Parameters;
-		private readonly CopernicusClient CopernicusClient;
-
 		public PveGameplayTrackerPayload(PveGameplayEventData pveData, CommonGameplayEventData commonData, HeroDataService heroDataService, AssetBundleInfoProvider assetBundleInfoProvider, CopernicusClient copernicusClient)
+			: base("GameplayPvE", pveData, commonData, heroDataService, assetBundleInfoProvider, copernicusClient)
 		{
-			CopernicusClient = copernicusClient;
-			Parameters = copernicusClient.ToParameters(commonData, pveData);
-			if (!string.IsNullOrEmpty(commonData.HeroUsed))
-			{
-				Parameters["HeroFaction"] = heroDataService.GetHero(commonData.HeroUsed).Faction.ToString();
-			}
-			Parameters["ContentVersion"] = assetBundleInfoProvider.GetLoadedVersion() ?? string.Empty;
-		}
-
-		public void Send()
-		{
-			CopernicusClient.SendEvent("GameplayPvE", Parameters);
 		}
 	}
 }
