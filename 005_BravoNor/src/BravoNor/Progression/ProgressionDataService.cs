@@ -1,7 +1,8 @@
 namespace BravoNor.Progression
 {
 	/// <summary>
-	/// The campaign's progression data. This build has no campaign, so there is none to hold.
+	/// The campaign's progression data. ProgressionUtility reads the progressions, so there is
+	/// none to hold here.
 	/// </summary>
 	public class ProgressionDataService
 	{

@@ -40,11 +40,16 @@ namespace BravoNor.Progression
 		}
 
 		/// <summary>
-		/// Every campaign node, in play order; this build has no campaign, so none.
+		/// Every progression's nodes, the progressions in the data's order.
 		/// </summary>
 		public List<ProgressionNode> GetAllProgressionNodes()
 		{
-			return new List<ProgressionNode>();
+			var nodes = new List<ProgressionNode>();
+			foreach (JProperty progression in LoadProgressions().Properties())
+			{
+				nodes.AddRange(GetProgressionNodesForProgressionName(progression.Name));
+			}
+			return nodes;
 		}
 
 		public bool HasCompletedPlantFtue()
@@ -78,20 +83,25 @@ namespace BravoNor.Progression
 		/// </summary>
 		public List<ProgressionNode> GetProgressionNodesForProgressionName(string progressionName)
 		{
-			if (Progressions == null)
-			{
-				Progressions = JObject.Parse(Resources.Load<TextAsset>(PROGRESSIONS_PATH).text);
-			}
 			var nodes = new List<ProgressionNode>();
-			JToken nodeIds = progressionName != null ? Progressions[progressionName] : null;
+			JToken nodeIds = progressionName != null ? LoadProgressions()[progressionName] : null;
 			if (nodeIds != null)
 			{
 				foreach (JToken nodeId in nodeIds)
 				{
-					nodes.Add(new ProgressionNode { NodeId = (string)nodeId, NodeIndex = nodes.Count, ProgressionName = progressionName });
+					nodes.Add(new ProgressionNode { NodeId = (string)nodeId, NodeIndex = nodes.Count, ProgressionName = progressionName, ProgressionId = progressionName });
 				}
 			}
 			return nodes;
+		}
+
+		private JObject LoadProgressions()
+		{
+			if (Progressions == null)
+			{
+				Progressions = JObject.Parse(Resources.Load<TextAsset>(PROGRESSIONS_PATH).text);
+			}
+			return Progressions;
 		}
 
 		/// <summary>
