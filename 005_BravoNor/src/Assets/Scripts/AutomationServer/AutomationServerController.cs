@@ -35,6 +35,8 @@ namespace Assets.Scripts.AutomationServer
 
 		private AutomationCheatRequestHandler CheatRequestHandler;
 		private AutomationDragAndDropRequestHandler DragAndDropRequestHandler;
+		private AutomationGetGameHierarchyRequestHandler GameHierarchyRequestHandler;
+		private AutomationGetProgressionConfigurationRequestHandler ProgressionConfigurationRequestHandler;
 		private AutomationLocalizedTextRequestHandler LocalizedTextRequestHandler;
 		private AutomationQuitRequestHandler QuitRequestHandler;
 
@@ -43,13 +45,14 @@ namespace Assets.Scripts.AutomationServer
 			IInjectionBinder injectionBinder = AutomationGameObjectUtils.GetAppContext().injectionBinder;
 			CheatRequestHandler = new AutomationCheatRequestHandler(injectionBinder);
 			DragAndDropRequestHandler = new AutomationDragAndDropRequestHandler();
+			GameHierarchyRequestHandler = new AutomationGetGameHierarchyRequestHandler();
+			ProgressionConfigurationRequestHandler = new AutomationGetProgressionConfigurationRequestHandler(injectionBinder);
 			LocalizedTextRequestHandler = new AutomationLocalizedTextRequestHandler(injectionBinder);
 			QuitRequestHandler = new AutomationQuitRequestHandler();
 
 			try
 			{
 				Listener = new TcpListener(IPAddress.Loopback, int.Parse(Settings.Get("BRAVONOR_AUTOMATION_PORT", "8490")));
-				Listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
 				Listener.Start();
 				Port = ((IPEndPoint)Listener.LocalEndpoint).Port;
 				new Thread(Accept) { IsBackground = true, Name = "AutomationServer" }.Start();
@@ -147,6 +150,13 @@ namespace Assets.Scripts.AutomationServer
 				case AutomationRequestType.GetLocalizedText:
 					Send(LocalizedTextRequestHandler.HandleRequest((AutomationLocalizedTextRequest)request));
 					break;
+				case AutomationRequestType.GetAllObjects:
+				case AutomationRequestType.GetMessageHierarchy:
+					Send(GameHierarchyRequestHandler.HandleRequest((AutomationGetGameHierarchyRequest)request));
+					break;
+				case AutomationRequestType.GetProgressionConfiguration:
+					Send(ProgressionConfigurationRequestHandler.HandleRequest((AutomationGetProgressionConfigurationRequest)request));
+					break;
 				case AutomationRequestType.Cheat:
 					CheatRequestHandler.StartCheat((AutomationCheatRequest)request, this);
 					break;
@@ -199,6 +209,11 @@ namespace Assets.Scripts.AutomationServer
 					return new AutomationKeepAliveRequest();
 				case AutomationRequestType.GetLocalizedText:
 					return new AutomationLocalizedTextRequest();
+				case AutomationRequestType.GetAllObjects:
+				case AutomationRequestType.GetMessageHierarchy:
+					return new AutomationGetGameHierarchyRequest();
+				case AutomationRequestType.GetProgressionConfiguration:
+					return new AutomationGetProgressionConfigurationRequest();
 				case AutomationRequestType.Cheat:
 					return new AutomationCheatRequest();
 				case AutomationRequestType.DragAndDrop:
