@@ -140,6 +140,53 @@ namespace BravoNor.Tests
 			Assert.Contains(answer["LocalizedTextDictionary"], pair => (string)pair["Key"] == "BUTTON_OK" && (string)pair["Value"] == "OK");
 		}
 
+		/// <summary>
+		/// GetAllObjects answers every object of the scene, each root before its children;
+		/// GetMessageHierarchy only its GUI elements (buttons, images, texts ...).
+		/// </summary>
+		[Fact]
+		public void GetAllObjectsAndGetMessageHierarchyAnswerTheScenesObjects()
+		{
+			Start();
+
+			JObject all = Ask("{\"Type\":\"GetAllObjects\"}");
+			JObject gui = Ask("{\"Type\":\"GetMessageHierarchy\"}");
+
+			AssertAnswer(all, "GetAllObjects", "Pass");
+			IEnumerable<string> scene = UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null).SelectMany(t => t.GetComponentsInChildren<Transform>(true)).Select(t => t.name);
+			Assert.Equal(scene, all["JsonGameObjectList"].Select(o => (string)o["Id"]));
+			Assert.Contains(all["JsonGameObjectList"], o => (string)o["Id"] == "Label" && (string)o["Text"] == "Play");
+			AssertAnswer(gui, "GetMessageHierarchy", "Pass");
+			Assert.Equal(new[] { "GemCounter", "SilverCounter", "QuestButton", "SettingsButton", "ChatIcon", "StoreButton", "CollectionButton", "ChatButton", "PlayButton" }, gui["JsonGameObjectList"].Select(o => (string)o["Id"]));
+		}
+
+		[Fact]
+		public void GetProgressionConfigurationAnswersTheProgressionsWithTheirNodesInOrder()
+		{
+			Start();
+
+			JObject answer = Ask("{\"Type\":\"GetProgressionConfiguration\"}");
+
+			AssertAnswer(answer, "GetProgressionConfiguration", "Pass");
+			JObject file = JObject.Parse(Resources.Load<TextAsset>("Data/Progressions").text);
+			Assert.Equal(file.Properties().Select(p => p.Name + ": " + string.Join(", ", p.Value.Select((id, order) => order + " " + id))),
+				answer["ProgressionInfoList"].Select(p => p["Name"] + ": " + string.Join(", ", p["NodeInfo"].Select(n => n["Order"] + " " + n["Id"]))));
+		}
+
+		/// <summary>
+		/// JumpToNode wins every node that comes before the one named, the progressions walked in
+		/// their order.
+		/// </summary>
+		[Fact]
+		public void JumpToNodeWinsTheNodesBeforeTheOneNamed()
+		{
+			Start();
+
+			AssertAnswer(Ask("{\"Type\":\"Cheat\",\"Command\":\"JumpToNode\",\"Parameter\":\"ZombieCampaign:1\"}"), "Cheat", "Pass");
+
+			Assert.Equal("{\"PlantCampaign\":[0,1,2],\"ZombieCampaign\":[0]}", JsonConvert.SerializeObject(Saved<Dictionary<string, List<int>>>("PvEProgress")));
+		}
+
 		[Fact]
 		public void QuitIsAnsweredThenTheProgramQuits()
 		{
