@@ -258,7 +258,7 @@ namespace BravoNor.Tests
 
 			Input.PressKey(KeyCode.BackQuote);
 			EngineLoop.RunFrames(2);
-			Assert.Equal(new[] { "User >", "Performance >", "Metagame >", "Draper >", "Purchasing >", "Quest >" }, Labels("Debug"));
+			Assert.Equal(new[] { "User >", "Performance >", "Metagame >", "Draper >", "Purchasing >", "Quest >", "Identity >" }, Labels("Debug"));
 			Click(Menu + "Menu Level Debug Scroll Rect/ViewPort/Panel/Draper");
 			Click(Menu + "Menu Level Draper Scroll Rect/ViewPort/Panel/Draper attributes");
 

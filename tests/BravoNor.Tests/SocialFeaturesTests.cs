@@ -193,6 +193,34 @@ namespace BravoNor.Tests
 			Assert.Equal("yo", unread.Last().Log.Single().Message);
 		}
 
+		/// <summary>
+		/// The debug menu's Identity entry opens the Carrot menu: a group opened, its cheat run
+		/// (the inbox shows), Back goes up, Close removes it.
+		/// </summary>
+		[Fact]
+		public void TheDebugMenusSocialCheatMenuOpensAGroupAndRunsItsCheat()
+		{
+			Start();
+			const string menu = "ApplicationRoot/AntViewHeroes(Clone)/CheatMenu";
+			Action<string> tap = path =>
+			{
+				Assert.True(EventSystem.Click(GameObject.Find(path)), "nothing to click at " + path);
+				EngineLoop.RunFrames(2);
+			};
+			Input.PressKey(KeyCode.BackQuote);
+			EngineLoop.RunFrames(2);
+			tap("ApplicationRoot/DebugMenu/Menu Level Debug Scroll Rect/ViewPort/Panel/Identity");
+			tap("ApplicationRoot/DebugMenu/Menu Level Identity Scroll Rect/ViewPort/Panel/Social cheat menu");
+
+			tap(menu + "/Inbox");
+			tap(menu + "/Show Inbox View");
+			Assert.NotNull(Find("InboxListPrefab(Clone)"));
+			tap(menu + "/Back");
+			Assert.Equal("Inbox >", GameObject.Find(menu + "/Inbox").GetComponentInChildren<Text>().text);
+			tap(menu + "/Close");
+			Assert.Null(GameObject.Find(menu));
+		}
+
 		[Fact]
 		public void PresenceBroadcastsOnlineAfterCoppaOfflineOnPauseWithTheGamesMetadataAndHearsFriends()
 		{

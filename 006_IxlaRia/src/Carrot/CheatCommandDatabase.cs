@@ -12,6 +12,23 @@ namespace Carrot
 			return Root.OpenPath(ownerTag, category);
 		}
 
+		/// <summary>
+		/// The group at a path of group names joined by the separator (the empty path is the root);
+		/// null when a group on the way is missing.
+		/// </summary>
+		public CheatCommandGroup FindPath(string path)
+		{
+			CheatCommandGroup group = Root;
+			foreach(string name in path.Split(CheatPath.PathSeparator))
+			{
+				if(group != null && name != string.Empty)
+				{
+					group = group.FindGroup(name);
+				}
+			}
+			return group;
+		}
+
 		public void Remove(string ownerTag)
 		{
 			Root.Remove(ownerTag);

@@ -31,5 +31,10 @@ namespace BravoNor.Social
 		void GoogleShowAchievementsMenu();
 
 		void SetFriendsListVisibility(IxlaRia.SocialViewLayerAction action);
+
+		/// <summary>
+		/// Opens the social framework's Carrot cheat menu.
+		/// </summary>
+		void CheatShowMenu();
 	}
 }
