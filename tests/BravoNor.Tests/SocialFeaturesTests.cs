@@ -222,6 +222,17 @@ namespace BravoNor.Tests
 		}
 
 		[Fact]
+		public void AScreenTransitionSendsTheScreensPresence()
+		{
+			Start();
+			Assert.True(EngineLoop.RunUntil(() => GameObject.Find("ApplicationRoot/LandingScreen") != null, 600, 5));
+
+			Assert.True(EventSystem.Click(GameObject.Find("ApplicationRoot/TopHUD/BottomHUD/CollectionButton")));
+
+			Assert.True(EngineLoop.RunUntil(() => UserPresenceMessage.Deserialize(World.Presence.StatusOf(me)).State == "COLLECTION", 100, 5));
+		}
+
+		[Fact]
 		public void PresenceBroadcastsOnlineAfterCoppaOfflineOnPauseWithTheGamesMetadataAndHearsFriends()
 		{
 			Start();

@@ -1,5 +1,6 @@
 using System.Collections;
 using BravoNor.Common;
+using BravoNor.Social;
 using BravoNor.UI;
 using UnityEngine;
 
@@ -7,8 +8,9 @@ namespace BravoNor
 {
 	/// <summary>
 	/// One queued change of screens: loads the next screen, destroys the screens it replaces,
-	/// leaves only the top screen interactive, applies the next screen's top-HUD config and tells
-	/// listeners the transition is finished.
+	/// leaves only the top screen interactive, applies the next screen's top-HUD config, sends its
+	/// presence to friends (a screen with none leaves the presence as it is) and tells listeners the
+	/// transition is finished.
 	/// </summary>
 	public class ScreenTransition
 	{
@@ -23,15 +25,17 @@ namespace BravoNor
 		private readonly ResourceInstantiator ResourceInstantiator;
 		private readonly ScreenTransitionFinishedSignal ScreenTransitionFinishedSignal;
 		private readonly TopHudConfigStack TopHudConfigStack;
+		private readonly SocialService SocialService;
 
 		public ScreenTransition(string fromScreenName, string toScreenName, ResourceInstantiator resourceInstantiator,
-			ScreenTransitionFinishedSignal screenTransitionFinishedSignal, TopHudConfigStack topHudConfigStack)
+			ScreenTransitionFinishedSignal screenTransitionFinishedSignal, TopHudConfigStack topHudConfigStack, SocialService socialService)
 		{
 			FromScreenName = fromScreenName;
 			ToScreenName = toScreenName;
 			ResourceInstantiator = resourceInstantiator;
 			ScreenTransitionFinishedSignal = screenTransitionFinishedSignal;
 			TopHudConfigStack = topHudConfigStack;
+			SocialService = socialService;
 		}
 
 		public IEnumerator Run()
@@ -68,6 +72,11 @@ namespace BravoNor
 				if (prefabListScreen != null && prefabListScreen.ScreenConfig.HudConfig != null)
 				{
 					TopHudConfigStack.SetScreenConfig(prefabListScreen.ScreenConfig.HudConfig);
+				}
+				// The status id is the key's name in capitals (Busy: the framework's BUSY).
+				if (prefabListScreen != null && prefabListScreen.ScreenConfig.Presence != HeroesPresenceKey.None)
+				{
+					SocialService.SetPresenceStatus(prefabListScreen.ScreenConfig.Presence.ToString().ToUpperInvariant());
 				}
 			}
 			NextScreen.Request.OnScreenTransitionComplete();

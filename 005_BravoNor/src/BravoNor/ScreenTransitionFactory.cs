@@ -1,4 +1,5 @@
 using BravoNor.Common;
+using BravoNor.Social;
 using BravoNor.UI;
 
 namespace BravoNor
@@ -17,9 +18,12 @@ namespace BravoNor
 		[Inject]
 		public TopHudConfigStack TopHudConfigStack { private get; set; }
 
+		[Inject]
+		public SocialService SocialService { private get; set; }
+
 		public ScreenTransition CreateTransition(string fromScreenName, string toScreenName)
 		{
-			return new ScreenTransition(fromScreenName, toScreenName, ResourceInstantiator, ScreenTransitionFinishedSignal, TopHudConfigStack);
+			return new ScreenTransition(fromScreenName, toScreenName, ResourceInstantiator, ScreenTransitionFinishedSignal, TopHudConfigStack, SocialService);
 		}
 	}
 }

@@ -195,6 +195,11 @@ namespace BravoNor.Social
                 AddListenersForFriendServices();
                 AddListenersForChallengeOverride();
                 AddListenersForChallengeDenialChecks();
+
+                // The collection's presence (ScreenTransition sends it): online to friends.
+                UserPresence collectionPresence = UserPresence.CreateDefault_Online();
+                collectionPresence.StatusID = HeroesPresenceKey.Collection.ToString().ToUpperInvariant();
+                PresenceAddCustomDefinition(collectionPresence);
         		
                 IxlaRiaServiceStatus status = IxlaRiaInterface.GetServiceStatus();
 			

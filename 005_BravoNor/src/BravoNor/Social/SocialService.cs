@@ -33,6 +33,11 @@ namespace BravoNor.Social
 		void SetFriendsListVisibility(IxlaRia.SocialViewLayerAction action);
 
 		/// <summary>
+		/// Broadcasts the player's presence (a status id) to friends.
+		/// </summary>
+		void SetPresenceStatus(string status);
+
+		/// <summary>
 		/// Opens the social framework's Carrot cheat menu.
 		/// </summary>
 		void CheatShowMenu();
