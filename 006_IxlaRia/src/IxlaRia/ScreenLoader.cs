@@ -6,7 +6,7 @@ namespace IxlaRia
 {
 	/// <summary>
 	/// Opens the framework's views from their prefabs under the screen root, and keeps the screen
-	/// views open until they close.
+	/// views until they close; the shown ones (the friends menu may be hidden) count as open.
 	/// </summary>
 	public class ScreenLoader : IScreenLoader
 	{
@@ -35,7 +35,7 @@ namespace IxlaRia
 		public List<GameObject> GetScreenGameObjects()
 		{
 			OpenScreenViews.RemoveAll(view => view == null);
-			return OpenScreenViews.ConvertAll(view => view.gameObject);
+			return OpenScreenViews.FindAll(view => view.gameObject.activeSelf).ConvertAll(view => view.gameObject);
 		}
 
 		/// <summary>

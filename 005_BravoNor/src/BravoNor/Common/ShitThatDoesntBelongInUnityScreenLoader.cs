@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using BravoNor.UI;
 using BravoNor.HeroSelect;
+using BravoNor.Social;
 using BravoNor.VersusScreen;
 
 namespace BravoNor.Common
@@ -14,6 +15,9 @@ namespace BravoNor.Common
 	{
 		[Inject]
 		public ScreenLoader ScreenLoader { private get; set; }
+
+		[Inject]
+		public SocialService SocialService { private get; set; }
 
 		private bool EscapeKeyHandled = false;
 		private int EscapeKeyDownCounter = 0;
@@ -59,6 +63,12 @@ namespace BravoNor.Common
 			if (EscapeKeyDownCounter < 0)
 			{
 				EscapeKeyDownCounter = 1;
+			}
+
+			// An open social view takes the press first.
+			if (SocialService.HandleAndroidBackButton())
+			{
+				return;
 			}
 
 			GameObject rootGameObject;

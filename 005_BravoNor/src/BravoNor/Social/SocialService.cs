@@ -38,6 +38,12 @@ namespace BravoNor.Social
 		void SetPresenceStatus(string status);
 
 		/// <summary>
+		/// True when the social layer took the back press (an open social view with a back-button
+		/// handler).
+		/// </summary>
+		bool HandleAndroidBackButton();
+
+		/// <summary>
 		/// Opens the social framework's Carrot cheat menu.
 		/// </summary>
 		void CheatShowMenu();
