@@ -65,6 +65,7 @@ namespace BravoNor.UI
             // OverrideConfig is always null at registration, so this applies the hidden config
             // straight away.
             ApplyCurrentConfig(DefaultConfig);
+            View.ChatIconView.Button.onClick.AddListener(ToggleFriendsList);
 
             // Passing true includes inactive children, so buttons hidden by a config still get
             // sound handlers.
@@ -77,6 +78,12 @@ namespace BravoNor.UI
             ApplyTopHudConfigSignal.RemoveListener(ApplyCurrentConfig);
             OverrideTopHudConfigSignal.RemoveListener(SetOverrideConfig);
             RemoveOverrideTopHudConfigSignal.RemoveListener(RemoveOverrideConfig);
+            View.ChatIconView.Button.onClick.RemoveListener(ToggleFriendsList);
+        }
+
+        private void ToggleFriendsList()
+        {
+            SocialService.SetFriendsListVisibility(IxlaRia.SocialViewLayerAction.Toggle);
         }
         
         private void ApplyCurrentConfig(TopHudConfig config)
