@@ -31,5 +31,21 @@ namespace BravoNor.Social
 		void GoogleShowAchievementsMenu();
 
 		void SetFriendsListVisibility(IxlaRia.SocialViewLayerAction action);
+
+		/// <summary>
+		/// Broadcasts the player's presence (a status id) to friends.
+		/// </summary>
+		void SetPresenceStatus(string status);
+
+		/// <summary>
+		/// True when the social layer took the back press (an open social view with a back-button
+		/// handler).
+		/// </summary>
+		bool HandleAndroidBackButton();
+
+		/// <summary>
+		/// Opens the social framework's Carrot cheat menu.
+		/// </summary>
+		void CheatShowMenu();
 	}
 }
