@@ -18,6 +18,10 @@ namespace BravoNor.Common
 		/// </summary>
 		public int Read()
 		{
+			if (!File.Exists(FilePath))
+			{
+				throw new FileNotFoundException("No manifest version downloaded", FilePath);
+			}
 			return int.Parse(File.ReadAllText(FilePath).Trim());
 		}
 
