@@ -109,6 +109,26 @@ namespace BravoNor.Tests
 		}
 
 		[Fact]
+		public void AFailedManifestDownloadOnAFreshInstallShowsRetryAndRetryGoesOnToTheLandingScreen()
+		{
+			var serverRoot = Path.Combine(DataFolder, "server");
+			CopyFolder(Path.Combine(UnityEngine.Application.streamingAssetsPath, "Server"), serverRoot);
+			var version = Path.Combine(serverRoot, "Latest", "Android", "ManifestVersion");
+			File.Move(version, version + ".away");
+			Environment.SetEnvironmentVariable("BRAVONOR_BUNDLE_SERVER_ROOT", serverRoot);
+			Start();
+
+			RunUntil(() => Find("InitScreenUI/RetryButton") != null);
+			EngineLoop.RunFrames(5);
+			File.Move(version + ".away", version);
+			Click("InitScreenUI/RetryButton");
+			RunUntil(() => DownloadComplete);
+			EngineLoop.RunFrames(2);
+
+			Assert.NotNull(Find("LandingScreen/LandingScreen"));
+		}
+
+		[Fact]
 		public void PopupsOpenOverTheTopScreenAndCloseBackToIt()
 		{
 			var binder = Start();

@@ -9,8 +9,8 @@ namespace BravoNor.SplashScreen
 {
 	/// <summary>
 	/// Shows the bundle downloads on the init screen: progress while a precacher runs, the tapping
-	/// game while the server download runs, and, when the server download ends with failures, the
-	/// retry button, which asks for the server download again.
+	/// game while the server download runs, and, when a manifest download fails or the server
+	/// download ends with failures, the retry button, which asks for that download again.
 	/// </summary>
 	public class InitScreenViewMediator : Mediator
 	{
@@ -26,7 +26,15 @@ namespace BravoNor.SplashScreen
 		[Inject]
 		public RetryAssetBundleDownloadSignal RetryAssetBundleDownloadSignal { private get; set; }
 
+		[Inject]
+		public ManifestDownloadErrorSignal ManifestDownloadErrorSignal { private get; set; }
+
+		[Inject]
+		public RetryManifestDownloadSignal RetryManifestDownloadSignal { private get; set; }
+
 		private AssetBundlesPrecacher Precacher;
+
+		private bool ManifestDownloadFailed;
 
 		public override void OnRegister()
 		{
@@ -35,6 +43,7 @@ namespace BravoNor.SplashScreen
 			View.StatusText.text = string.Empty;
 			AssetBundleDownloadBeginSignal.AddListener(OnDownloadBegin);
 			AssetBundleDownloadCompleteSignal.AddListener(OnDownloadComplete);
+			ManifestDownloadErrorSignal.AddListener(OnManifestDownloadError);
 			View.RetryButton.TapSignal.AddListener(OnRetryTapped);
 		}
 
@@ -42,6 +51,7 @@ namespace BravoNor.SplashScreen
 		{
 			AssetBundleDownloadBeginSignal.RemoveListener(OnDownloadBegin);
 			AssetBundleDownloadCompleteSignal.RemoveListener(OnDownloadComplete);
+			ManifestDownloadErrorSignal.RemoveListener(OnManifestDownloadError);
 			View.RetryButton.TapSignal.RemoveListener(OnRetryTapped);
 		}
 
@@ -94,9 +104,21 @@ namespace BravoNor.SplashScreen
 			}
 		}
 
+		private void OnManifestDownloadError(AssetBundleDownloadErrorEventArgs args)
+		{
+			ManifestDownloadFailed = true;
+			View.RetryButton.gameObject.SetActive(true);
+		}
+
 		private void OnRetryTapped()
 		{
 			View.RetryButton.gameObject.SetActive(false);
+			if (ManifestDownloadFailed)
+			{
+				ManifestDownloadFailed = false;
+				RetryManifestDownloadSignal.Dispatch();
+				return;
+			}
 			RetryAssetBundleDownloadSignal.Dispatch();
 		}
 
