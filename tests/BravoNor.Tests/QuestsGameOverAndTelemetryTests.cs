@@ -244,7 +244,8 @@ namespace BravoNor.Tests
 		public void TelemetryTellsOfTheSessionFunnelDownloadUIBehavioursAndTheSocialUserOnceComplete()
 		{
 			var app = StartApp();
-			Assert.Single(Tracked("SessionStart"));
+			var session = Assert.Single(Tracked("SessionStart")).Split(',')[0];
+			Assert.StartsWith("FunnelVersion=2, Step=GameStarts, Attempts=0, " + session + ",", Tracked("Funnel")[0]);
 			Assert.Contains(Tracked("Funnel"), e => e.StartsWith("FunnelVersion=2, Step=LandingScreenAppears, Attempts=0"));
 			Assert.Equal(new[] { "Stage=ManifestDownloadStarted", "Stage=AllBundlesCached" }, Tracked("AssetBundleDownload").Select(e => e.Substring(0, e.IndexOf(','))));
 

@@ -74,7 +74,10 @@ namespace BravoNor.Application
 		public override void Launch()
 		{
 			Debug.Log("AppContext launched");
-			injectionBinder.GetInstance<FunnelProgressTracker>().Initialize();
+			// The funnel's GameStarts step goes out in the session: once the start sequence has
+			// started it and sent its start event.
+			FunnelProgressTracker funnelProgressTracker = injectionBinder.GetInstance<FunnelProgressTracker>();
+			injectionBinder.GetInstance<SendCopernicusSessionStartEventSignal>().AddOnce((signal, args) => funnelProgressTracker.Initialize());
 			injectionBinder.GetInstance<AppStartSignal>().Dispatch();
 			((GameObject)contextView).AddComponent<AutomationServerController>();
 		}
