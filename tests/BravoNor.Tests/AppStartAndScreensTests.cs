@@ -71,9 +71,9 @@ namespace BravoNor.Tests
 			Assert.Contains("BottomHUD [BottomHudView, BottomHudViewMediator]", tree);
 			Assert.True(Find("TopHUD/BottomHUD/StoreButton").GetComponent<UnityEngine.UI.Button>().interactable);
 			Assert.True(Caching.IsVersionCached("localization", Hash128.Parse("6c6f63616c697a6174696f6e00000004")));
-			Assert.True(Caching.IsVersionCached("soundbanks/menu", Hash128.Parse("736f756e6462616e6b736d656e750001")));
+			Assert.True(Caching.IsVersionCached("soundbanks/menu", Hash128.Parse("736f756e6462616e6b736d656e750002")));
 			Assert.True(SoundEngine.IsBankLoaded("menu"));
-			Assert.True(File.Exists(Path.Combine(DataFolder, "AssetBundles", "1", "AssetPathsManifest")));
+			Assert.True(File.Exists(Path.Combine(DataFolder, "AssetBundles", "2", "AssetPathsManifest")));
 
 			// An override config wins over the screen's until it is removed.
 			var gems = Find("TopHUD/GemCounter");
@@ -243,10 +243,12 @@ namespace BravoNor.Tests
 			var binder = Start();
 			RunUntil(() => DownloadComplete);
 
+			EngineLoop.RunFrames(2);
+			Click("TopHUD/GemCounter");
 			binder.GetInstance<GenericSoundSignal>().Dispatch(new GenericSoundData("Play_GUI_Popup_Open"));
 			binder.GetInstance<GenericSoundSignal>().Dispatch(new GenericSoundData("Play_Unknown"));
 
-			Assert.Equal(new[] { "Play_GUI_Popup_Open" }, SoundEngine.Played.ToArray());
+			Assert.Equal(new[] { "Play_GUI_Tap_TopHUD_GemCounter", "Play_GUI_Popup_Open" }, SoundEngine.Played.ToArray());
 		}
 
 		[Fact]

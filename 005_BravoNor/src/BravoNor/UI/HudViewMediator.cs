@@ -67,9 +67,9 @@ namespace BravoNor.UI
             ApplyCurrentConfig(DefaultConfig);
 
             // Passing true includes inactive children, so buttons hidden by a config still get
-            // sound handlers.
+            // sound handlers. The events are named after the prefab, not the "(Clone)" copy.
             Button[] buttons = gameObject.GetComponentsInChildren<Button>(true);
-            AutoGUISoundEventGenerator.AddHandlersForButtons(buttons, gameObject.name);
+            AutoGUISoundEventGenerator.AddHandlersForButtons(buttons, gameObject.name.Replace("(Clone)", string.Empty));
         }
 
         public override void OnRemove()
