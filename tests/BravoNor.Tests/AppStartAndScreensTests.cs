@@ -75,14 +75,17 @@ namespace BravoNor.Tests
 			Assert.True(SoundEngine.IsBankLoaded("menu"));
 			Assert.True(File.Exists(Path.Combine(DataFolder, "AssetBundles", "2", "AssetPathsManifest")));
 
-			// An override config wins over the screen's until it is removed.
+			// An override config wins over the screen's until it is removed; the gem counter shows the
+			// inventory's gems.
 			var gems = Find("TopHUD/GemCounter");
+			binder.GetInstance<BravoNor.Inventory.PlayerInventoryHolder>().GetLocalPlayerInventory().GemsEarned = 5;
 			binder.GetInstance<OverrideTopHudConfigSignal>().Dispatch(TopHudConfig.HiddenConfig);
 			Assert.False(gems.activeSelf);
 			binder.GetInstance<ApplyTopHudConfigSignal>().Dispatch(TopHudConfig.VisibleConfig);
 			Assert.False(gems.activeSelf);
 			binder.GetInstance<RemoveOverrideTopHudConfigSignal>().Dispatch();
 			Assert.True(gems.activeSelf);
+			Assert.Equal("5", Find("TopHUD/GemCounter/Count").GetComponent<TMPro.TextMeshProUGUI>().text);
 		}
 
 		[Fact]

@@ -31,6 +31,9 @@ namespace BravoNor.UI
         public SilverCardsInfoProvider SilverCardsInfoProvider { private get; set; }
 
         [Inject]
+        public PlayerInventoryHolder PlayerInventoryHolder { private get; set; }
+
+        [Inject]
         public SocialService SocialService { private get; set; }
 
         [Inject]
@@ -106,6 +109,8 @@ namespace BravoNor.UI
 
             DetermineChatIconStatus(config);
             View.GemCounterView.gameObject.SetActive(config.ShowGemCount);
+            // The gems are read from the inventory whenever a config is applied.
+            View.GemCounterView.SetGemCount(PlayerInventoryHolder.GetLocalPlayerInventory().GetTotalGems());
             View.SilverCounterView.gameObject.SetActive(shouldShowSilverCount);
             View.QuestButtonView.gameObject.SetActive(config.ShowQuestsMarker);
             View.SettingsButton.gameObject.SetActive(config.ShowSettingsButton);
