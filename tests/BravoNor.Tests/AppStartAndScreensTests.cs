@@ -71,18 +71,21 @@ namespace BravoNor.Tests
 			Assert.Contains("BottomHUD [BottomHudView, BottomHudViewMediator]", tree);
 			Assert.True(Find("TopHUD/BottomHUD/StoreButton").GetComponent<UnityEngine.UI.Button>().interactable);
 			Assert.True(Caching.IsVersionCached("localization", Hash128.Parse("6c6f63616c697a6174696f6e00000004")));
-			Assert.True(Caching.IsVersionCached("soundbanks/menu", Hash128.Parse("736f756e6462616e6b736d656e750001")));
+			Assert.True(Caching.IsVersionCached("soundbanks/menu", Hash128.Parse("736f756e6462616e6b736d656e750002")));
 			Assert.True(SoundEngine.IsBankLoaded("menu"));
-			Assert.True(File.Exists(Path.Combine(DataFolder, "AssetBundles", "1", "AssetPathsManifest")));
+			Assert.True(File.Exists(Path.Combine(DataFolder, "AssetBundles", "2", "AssetPathsManifest")));
 
-			// An override config wins over the screen's until it is removed.
+			// An override config wins over the screen's until it is removed; the gem counter shows the
+			// inventory's gems.
 			var gems = Find("TopHUD/GemCounter");
+			binder.GetInstance<BravoNor.Inventory.PlayerInventoryHolder>().GetLocalPlayerInventory().GemsEarned = 5;
 			binder.GetInstance<OverrideTopHudConfigSignal>().Dispatch(TopHudConfig.HiddenConfig);
 			Assert.False(gems.activeSelf);
 			binder.GetInstance<ApplyTopHudConfigSignal>().Dispatch(TopHudConfig.VisibleConfig);
 			Assert.False(gems.activeSelf);
 			binder.GetInstance<RemoveOverrideTopHudConfigSignal>().Dispatch();
 			Assert.True(gems.activeSelf);
+			Assert.Equal("5", Find("TopHUD/GemCounter/Count").GetComponent<TMPro.TextMeshProUGUI>().text);
 		}
 
 		[Fact]
@@ -106,6 +109,26 @@ namespace BravoNor.Tests
 
 			Assert.True(SoundEngine.IsBankLoaded("menu"));
 			Assert.Null(Find("InitScreenUI/RetryButton"));
+		}
+
+		[Fact]
+		public void AFailedManifestDownloadOnAFreshInstallShowsRetryAndRetryGoesOnToTheLandingScreen()
+		{
+			var serverRoot = Path.Combine(DataFolder, "server");
+			CopyFolder(Path.Combine(UnityEngine.Application.streamingAssetsPath, "Server"), serverRoot);
+			var version = Path.Combine(serverRoot, "Latest", "Android", "ManifestVersion");
+			File.Move(version, version + ".away");
+			Environment.SetEnvironmentVariable("BRAVONOR_BUNDLE_SERVER_ROOT", serverRoot);
+			Start();
+
+			RunUntil(() => Find("InitScreenUI/RetryButton") != null);
+			EngineLoop.RunFrames(5);
+			File.Move(version + ".away", version);
+			Click("InitScreenUI/RetryButton");
+			RunUntil(() => DownloadComplete);
+			EngineLoop.RunFrames(2);
+
+			Assert.NotNull(Find("LandingScreen/LandingScreen"));
 		}
 
 		[Fact]
@@ -223,10 +246,12 @@ namespace BravoNor.Tests
 			var binder = Start();
 			RunUntil(() => DownloadComplete);
 
+			EngineLoop.RunFrames(2);
+			Click("TopHUD/GemCounter");
 			binder.GetInstance<GenericSoundSignal>().Dispatch(new GenericSoundData("Play_GUI_Popup_Open"));
 			binder.GetInstance<GenericSoundSignal>().Dispatch(new GenericSoundData("Play_Unknown"));
 
-			Assert.Equal(new[] { "Play_GUI_Popup_Open" }, SoundEngine.Played.ToArray());
+			Assert.Equal(new[] { "Play_GUI_Tap_TopHUD_GemCounter", "Play_GUI_Popup_Open" }, SoundEngine.Played.ToArray());
 		}
 
 		[Fact]

@@ -31,6 +31,9 @@ namespace BravoNor.UI
         public SilverCardsInfoProvider SilverCardsInfoProvider { private get; set; }
 
         [Inject]
+        public PlayerInventoryHolder PlayerInventoryHolder { private get; set; }
+
+        [Inject]
         public SocialService SocialService { private get; set; }
 
         [Inject]
@@ -68,9 +71,9 @@ namespace BravoNor.UI
             View.ChatIconView.Button.onClick.AddListener(ToggleFriendsList);
 
             // Passing true includes inactive children, so buttons hidden by a config still get
-            // sound handlers.
+            // sound handlers. The events are named after the prefab, not the "(Clone)" copy.
             Button[] buttons = gameObject.GetComponentsInChildren<Button>(true);
-            AutoGUISoundEventGenerator.AddHandlersForButtons(buttons, gameObject.name);
+            AutoGUISoundEventGenerator.AddHandlersForButtons(buttons, gameObject.name.Replace("(Clone)", string.Empty));
         }
 
         public override void OnRemove()
@@ -113,6 +116,8 @@ namespace BravoNor.UI
 
             DetermineChatIconStatus(config);
             View.GemCounterView.gameObject.SetActive(config.ShowGemCount);
+            // The gems are read from the inventory whenever a config is applied.
+            View.GemCounterView.SetGemCount(PlayerInventoryHolder.GetLocalPlayerInventory().GetTotalGems());
             View.SilverCounterView.gameObject.SetActive(shouldShowSilverCount);
             View.QuestButtonView.gameObject.SetActive(config.ShowQuestsMarker);
             View.SettingsButton.gameObject.SetActive(config.ShowSettingsButton);
