@@ -1,10 +1,19 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
 using BravoNor.Application;
+using BravoNor.Engine;
+using BravoNor.Engine.Dtos;
+using BravoNor.Matchmaking;
+using BravoNor.Multiplayer.Networking;
 using BravoNor.Social;
 using IxlaRia;
+using Newtonsoft.Json.Linq;
 using NimbleCommands;
+using ProtoBuf.Meta;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -13,10 +22,11 @@ using Xunit;
 namespace BravoNor.Tests
 {
 	/// <summary>
-	/// The social features as the game's start brings them up, against the Nimble stand-in; the
-	/// tests play the other players of the service and the accounts on the device.
+	/// The social features as the game's start brings them up, against the Nimble stand-in (and the
+	/// game server stand-in for a challenge's match); the tests play the other players of the
+	/// service and the accounts on the device.
 	/// </summary>
-	public class SocialFeaturesTests : Scene, IDisposable
+	public class SocialFeaturesTests : ServerScene, IDisposable
 	{
 		const string Root = "ApplicationRoot/IxlaRiaInterface(Clone)/AntViewRoot/";
 		readonly List<string> log = new List<string>();
@@ -292,6 +302,47 @@ namespace BravoNor.Tests
 			EngineLoop.RunFrames(5);
 			Assert.Equal(2, matches.Count);
 			Assert.Equal(ann, matches.Last().PersonaID);
+		}
+
+		[Fact]
+		public void AChallengeBothPlayersAcceptedIsTheirMatchAndBothClientsGetTheBattle()
+		{
+			Start();
+			var bob = Friend("Bob");
+			// Hero select keeps the selection the match is asked with.
+			const string play = "ApplicationRoot/LandingScreen/LandingScreen/PlayButton";
+			Assert.True(EngineLoop.RunUntil(() => GameObject.Find(play) != null, 300));
+			Assert.True(EventSystem.Click(GameObject.Find(play)));
+			Assert.True(EngineLoop.RunUntil(() => GameObject.Find("ApplicationRoot/HeroSelect/HeroSelectScreen/PlayButton") != null, 300));
+
+			// The player challenges Bob, who accepts: the player's client asks for the match against Bob.
+			ixlaRia.DispatchSignalWithValues<ChallengeInviteSignal, string, Action<Carrot.Command>>(bob, c => { });
+			EngineLoop.RunFrames(5);
+			Challenge(bob, NimbleChallengeMessage.AcceptBattle, ixlaRia.GetInstance<ChallengeManager>().ChallengeID);
+			Func<string, string> asked = persona => { lock (Server.Log) { return Server.Log.LastOrDefault(l => l.Contains(" " + persona + " POST /matchmaking/v1/challenge ")); } };
+			Assert.True(EngineLoop.RunUntil(() => asked(me) != null, 300, 10));
+			Assert.Contains("\"o\":\"" + bob + "\"", asked(me));
+
+			// Bob's client asks for the match against the player, confirms it and gets the game's state.
+			var sd = Convert.ToBase64String(new ModelSerializationPlatform(RuntimeTypeModel.Default).Serialize(new PlayerSelectionData { PlayerId = bob, Faction = FactionType.Zombie, HeroId = "CptBrainz", HeroAssetId = "hero_cptbrainz", DeckId = "Default_CptBrainz" }));
+			var bobsGame = Task.Run(() =>
+			{
+				var ticket = (string)Post(bob, "/matchmaking/v1/challenge", new JObject { ["sd"] = sd, ["o"] = me })["gi"];
+				Post(bob, "/matchmaking/v1/joinMatch", new JObject { ["gi"] = ticket, ["f"] = "Z" });
+				return Post(bob, "/pvp/v1/initGame", new JObject { ["gi"] = ticket });
+			});
+			Assert.True(EngineLoop.RunUntil(() => bobsGame.IsCompleted && log.Count(l => l.StartsWith("[GAME] Hero life shown")) == 2, 2000, 10));
+			Assert.Equal("InitialGameState", (string)bobsGame.Result["ty"]);
+			Assert.NotNull(GameObject.Find("GameRoot/Opponent CptBrainz"));
+			Assert.Equal(bob + " Zombie hero CptBrainz deck Default_CptBrainz", App<PvpModel>().OpponentSelectionData.ToString());
+		}
+
+		JObject Post(string persona, string path, JObject body)
+		{
+			var request = new HttpRequestMessage(HttpMethod.Post, ServerUrl + path) { Content = new StringContent(body.ToString(), Encoding.UTF8, "application/json") };
+			request.Headers.Add("PELBERIX-PERSONA-ID", persona);
+			request.Headers.Add("PELBERIX-AUTH-TOKEN", "token-" + persona);
+			return JObject.Parse(new HttpClient().Send(request).Content.ReadAsStringAsync().Result);
 		}
 
 		string MailedCode()

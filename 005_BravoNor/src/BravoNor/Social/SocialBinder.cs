@@ -2,6 +2,7 @@ using BravoNor.Application;
 using BravoNor.Cheats;
 using BravoNor.Common;
 using BravoNor.Identity;
+using BravoNor.PVP;
 using strange.extensions.command.api;
 using strange.extensions.injector.api;
 
@@ -9,8 +10,8 @@ namespace BravoNor.Social
 {
 	/// <summary>
 	/// The game's side of the social layer: HeroesSocialService as the SocialService, what it
-	/// injects, and the look-up of the conflicting personas' data. The start sequence runs
-	/// StartSocialServiceCommand.
+	/// injects, the look-up of the conflicting personas' data and the match of a challenge ready
+	/// for play. The start sequence runs StartSocialServiceCommand.
 	/// </summary>
 	public class SocialBinder : MvcsContextBinder
 	{
@@ -44,6 +45,7 @@ namespace BravoNor.Social
 		protected override void BindCommands(ICommandBinder commandBinder)
 		{
 			commandBinder.Bind<LookUpDataForIdentityReconciliationSignal>().To<LookUpDataForIdentityReconciliationCommand>();
+			commandBinder.Bind<StartChallengeGameSignal>().To<StartChallengeMatchmakingCommand>();
 		}
 	}
 }
