@@ -16,7 +16,8 @@ namespace BravoNor.Multiplayer.Networking
     {
         /// <summary>
         /// The start service is taken when needed: it wraps the game's local one, which exists only
-        /// once a game is under way.
+        /// once a game is under way; so is the deck validation counter, whose retry starts
+        /// matchmaking again through this handler.
         /// </summary>
         [Inject]
         public IInjectionBinder InstanceFactory { private get; set; }
@@ -32,9 +33,13 @@ namespace BravoNor.Multiplayer.Networking
             Logger.LogDebug("PVP", "Waiting for a match, eta " + timeToWait);
         }
 
+        /// <summary>
+        /// The match made ends this matchmaking's invalid-deck retry: the next one may resync again.
+        /// </summary>
         public void HandleMatchMade()
         {
             Logger.LogDebug("PVP", "Match made");
+            InstanceFactory.GetInstance<DeckValidationFailCounter>().Reset();
             MatchMadeSignal.Dispatch();
         }
 
