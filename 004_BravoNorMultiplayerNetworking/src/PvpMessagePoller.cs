@@ -62,6 +62,15 @@ namespace BravoNor.Multiplayer.Networking
         }
 
         /// <summary>
+        /// Ends the polling: the poll under way is cancelled, so its answer is not processed and
+        /// asks for no other.
+        /// </summary>
+        public virtual void StopPolling()
+        {
+            CurrentHandle.Cancel();
+        }
+
+        /// <summary>
         /// Reports whether the latest poll is retrying; each new poll replaces the handle.
         /// </summary>
         public bool IsFailing()

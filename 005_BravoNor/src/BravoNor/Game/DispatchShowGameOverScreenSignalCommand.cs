@@ -4,8 +4,8 @@ using strange.extensions.command.impl;
 namespace BravoNor.Game
 {
 	/// <summary>
-	/// The battle's end: asks the app for the won or the lost screen, for the faction the local
-	/// player played.
+	/// The battle's end: the game is over, and the app is asked for the won or the lost screen,
+	/// for the faction the local player played.
 	/// </summary>
 	public class DispatchShowGameOverScreenSignalCommand : Command
 	{
@@ -16,6 +16,9 @@ namespace BravoNor.Game
 
 		public override void Execute()
 		{
+			// However it ended (a concede, the automation's WinGame/LoseGame), the game is over: its
+			// PvP session polls no more.
+			GameModel.GameState = GameState.COMPLETED;
 			if (MatchResult == MatchResult.PlayerWon)
 			{
 				ShowGameWonScreenSignal.Dispatch(GameModel.GetLocalPlayerFaction());

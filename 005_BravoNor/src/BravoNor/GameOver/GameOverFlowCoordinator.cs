@@ -3,9 +3,11 @@ using BravoNor.CopernicusEvents;
 using BravoNor.Engine;
 using BravoNor.Game;
 using BravoNor.LandingScreen;
+using BravoNor.Multiplayer.Networking;
 using BravoNor.Progression;
 using BravoNor.PVP;
 using BravoNor.Quests;
+using strange.extensions.injector.api;
 using UnityEngine;
 
 namespace BravoNor.GameOver
@@ -14,9 +16,10 @@ namespace BravoNor.GameOver
 	/// Leads the player through the screens after a game, step by step: once the won or lost
 	/// screen is dismissed, the game-over quest flow (its popups), then the summary screen (PvP's
 	/// for a PvP game, else the won or lost summary), whose choice ends the flow: the battle is
-	/// torn down and the player goes back to the menu (the landing screen), or to hero select for a
-	/// new PvP match, or on to a PvE battle (the same or the progression's next). Calls out of step
-	/// (a screen dismissed twice, popups shown outside the flow) change nothing.
+	/// torn down (its PvP session's polling ended) and the player goes back to the menu (the
+	/// landing screen), or to hero select for a new PvP match, or on to a PvE battle (the same or
+	/// the progression's next). Calls out of step (a screen dismissed twice, popups shown outside
+	/// the flow) change nothing.
 	/// </summary>
 	public class GameOverFlowCoordinator
 	{
@@ -41,6 +44,7 @@ namespace BravoNor.GameOver
 		[Inject] public GameConfig GameConfig { private get; set; }
 		[Inject] public ProgressionUtility ProgressionUtility { private get; set; }
 		[Inject] public ChannelLogger Logger { private get; set; }
+		[Inject] public IInjectionBinder InjectionBinder { private get; set; }
 
 		private FlowStep Step;
 
@@ -111,6 +115,8 @@ namespace BravoNor.GameOver
 			Step = FlowStep.None;
 			Logger.LogDebug("GAMEOVER", "Game-over flow finished: " + finalAction + "; the battle is torn down");
 			GameEndedSignal.Dispatch();
+			// The PvP session of the battle (bound anew for each game) polls no more.
+			InjectionBinder.GetInstance<PvpMessagePoller>().StopPolling();
 			GameObject battle = GameObject.Find("GameRoot");
 			if (battle != null)
 			{
