@@ -99,7 +99,7 @@ namespace BravoNor.Tests
 
 			Click("PvpSummary/PvpSummaryScreen/ExitButton");
 			Assert.True(RunUntil(() => Find("LandingScreen/LandingScreen/PlayButton") != null && GameObject.Find("GameRoot") == null));
-			Assert.Equal(new[] { "QuestId=FTUE_WinAGame, State=Completed", "QuestId=FTUE_PlayAGame, State=Active" }, Tracked("Quest").Select(e => e.Substring(0, e.IndexOf(", SessionId"))));
+			Assert.Equal(new[] { "QuestId=FTUE_WinAGame, State=Active", "QuestId=FTUE_WinAGame, State=Completed", "QuestId=FTUE_PlayAGame, State=Active" }, Tracked("Quest").Select(e => e.Substring(0, e.IndexOf(", SessionId"))));
 			var gameplay = Tracked("GameplayPvP").Single();
 			Assert.Contains("HeroUsed=Penelopea", gameplay);
 			Assert.Contains("EndOfGameState=Won", gameplay);
@@ -123,7 +123,7 @@ namespace BravoNor.Tests
 			// quest, so the summary comes next.
 			Assert.True(RunUntil(() => Find("PvpSummary/PvpSummaryScreen/NewBattleButton") != null));
 			Assert.Null(Find("PVEYouLost"));
-			Assert.DoesNotContain(log, l => l.StartsWith("[QUESTS]"));
+			Assert.DoesNotContain(log, l => l.StartsWith("[QUESTS] Quest "));
 			Click("PvpSummary/PvpSummaryScreen/NewBattleButton");
 			Assert.True(RunUntil(() => ServerLines("/matchmaking/v1/makeMatch").Count(l => !l.Contains(" bob POST ")) == 2));
 			Assert.True(RunUntil(() => Find("PvpSummary") == null));
@@ -180,7 +180,7 @@ namespace BravoNor.Tests
 			Assert.Contains("[QUESTS] Unlocking achievement 'MeVsYou'", log);
 			// The last linear quest done, nothing more is offered.
 			Assert.Empty(app.GetInstance<QuestProvider>().GetActiveQuests(PlayerId));
-			Assert.Equal(new[] { "QuestId=FTUE_WinThreeGames, State=Completed" }, Tracked("Quest").Select(e => e.Substring(0, e.IndexOf(", SessionId"))));
+			Assert.Equal(new[] { "QuestId=FTUE_WinAGame, State=Active", "QuestId=FTUE_WinThreeGames, State=Completed" }, Tracked("Quest").Select(e => e.Substring(0, e.IndexOf(", SessionId"))));
 		}
 
 		[Fact]
@@ -281,6 +281,8 @@ namespace BravoNor.Tests
 		{
 			Host.Host.Start();
 			Assert.True(RunUntil(() => Find("LandingScreen/LandingScreen/PlayButton") != null && IxlaRiaUser.StaticPersonaID != null));
+			// The quest offered at the start has shown its popup.
+			Assert.True(RunUntil(() => !App.GetInstance<QuestPopupAnimationQueue>().IsPlaying()));
 			return App;
 		}
 

@@ -13,6 +13,7 @@ using BravoNor.UI;
 using BravoNor.Common;
 using BravoNor.Cheats;
 using BravoNor.Progression;
+using BravoNor.Quests;
 using strange.extensions.signal.impl;
 using UnityEngine;
 
@@ -48,6 +49,12 @@ namespace BravoNor.Social
         
         [Inject]
         public StartChallengeGameSignal StartChallengeGameSignal { private get; set; }
+
+        [Inject]
+        public RefreshAvailableQuestsSignal RefreshAvailableQuestsSignal { private get; set; }
+
+        [Inject]
+        public ShowQuestPopupsSignal ShowQuestPopupsSignal { private get; set; }
         
         [Inject]
         public GatsClientInterface GatsClientInterface { get; set; }
@@ -214,6 +221,9 @@ namespace BravoNor.Social
                 // The listeners are added even when a callback was just called directly above, so
                 // a later dispatch of either signal reaches the same callback again.
                 AddListenersForNimbleInitialization(onNimbleInitializeInvoked, onNimbleInitializeFailedWithoutIdentity);
+                // The player's quests are kept by persona: once Nimble has it, the quests on offer
+                // are refreshed and a new one's popup plays.
+                IxlaRiaInterface.GetSignal<NimbleNexusReadySignal>().AddListener(OnPersonaReady);
             
                 IxlaRiaInterface.GetChallengeReadyForPlaySignal().AddListener(HandleChallengeReadyForPlay);
             }
@@ -231,6 +241,12 @@ namespace BravoNor.Social
         {
             IxlaRiaInterface.GetSignal<OnNimbleInitializeInvokedSignal>().AddListener(onNimbleInitializeInvoked);
             IxlaRiaInterface.GetSignal<OnNimbleInitializeFailedWithoutIdentitySignal>().AddListener(onNimbleInitializeFailedWithoutIdentity);
+        }
+
+        private void OnPersonaReady()
+        {
+            RefreshAvailableQuestsSignal.Dispatch();
+            ShowQuestPopupsSignal.Dispatch();
         }
 
         public void TriggerStandaloneInitiateIdentityComponent()
