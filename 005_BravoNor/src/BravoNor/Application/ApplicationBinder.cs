@@ -259,7 +259,7 @@ namespace BravoNor.Application
 			commandBinder.Bind<ResetCurrentUserSignal>().To<ResetCurrentUserCommand>();
 			// A reset clears the player's saved data (in the editor also the player prefs, under a
 			// new editor identity), then the flow starts again from the landing screen.
-			ICommandBinding resetPlayer = commandBinder.Bind<ResetPlayerSignal>().To<ResetPlayerCommand>();
+			ICommandBinding resetPlayer = commandBinder.Bind<ResetPlayerSignal>().To<ResetPlayerCommand>().To<ResetQuestsCommand>();
 			if (UnityEngine.Application.isEditor)
 			{
 				resetPlayer.To<ResetPlayerFromEditorCommand>();
