@@ -2,6 +2,7 @@ using BravoNor.Core.Services;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine;
 using BravoNor.Engine.Dtos;
+using BravoNor.Game;
 using strange.extensions.injector.api;
 
 namespace BravoNor.Multiplayer.Networking
@@ -10,7 +11,7 @@ namespace BravoNor.Multiplayer.Networking
     /// Carries a PvP match from matchmaking into the game: a match made is signalled (the game's
     /// side sets the battle up and starts the game's initialization), an initialized game starts
     /// the game (and with it the polling for the opponent's moves). Every update and error is
-    /// written to the "PVP" log channel.
+    /// written to the "PVP" log channel; a move received twice is told to the game's telemetry.
     /// </summary>
     public class PvpFlowHandler : MatchmakingStateUpdateHandler, GameStateUpdateHandler
     {
@@ -27,6 +28,9 @@ namespace BravoNor.Multiplayer.Networking
 
         [Inject]
         public PvpMatchMadeSignal MatchMadeSignal { private get; set; }
+
+        [Inject]
+        public DuplicatePlayReceivedSignal DuplicatePlayReceivedSignal { private get; set; }
 
         public void HandleWaitingForMatch(string timeToWait)
         {
@@ -97,6 +101,7 @@ namespace BravoNor.Multiplayer.Networking
         public void HandleDuplicatePlayReceived()
         {
             Logger.LogWarning("PVP", "Duplicate move received");
+            DuplicatePlayReceivedSignal.Dispatch();
         }
 
         public void HandleOpponentGameStateInvalid()

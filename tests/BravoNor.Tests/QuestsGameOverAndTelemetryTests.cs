@@ -102,7 +102,8 @@ namespace BravoNor.Tests
 			Assert.Equal(new[] { "QuestId=FTUE_WinAGame, State=Active", "QuestId=FTUE_WinAGame, State=Completed", "QuestId=FTUE_PlayAGame, State=Active" }, Tracked("Quest").Select(e => e.Substring(0, e.IndexOf(", SessionId"))));
 			var gameplay = Tracked("GameplayPvP").Single();
 			Assert.Contains("HeroUsed=Penelopea", gameplay);
-			Assert.Contains("EndOfGameState=Won", gameplay);
+			Assert.Contains("EndOfGameState=OpponentConceded", gameplay);
+			Assert.Contains("LifetimePvpGames=1", gameplay);
 			Assert.Contains("PvpMatchId=" + App.GetInstance<BravoNor.Multiplayer.Networking.PvpModel>().MatchmakingTicket, gameplay);
 		}
 
@@ -129,7 +130,7 @@ namespace BravoNor.Tests
 			Assert.True(RunUntil(() => Find("PvpSummary") == null));
 			Assert.NotNull(Find("HeroSelect/HeroSelectScreen/PlayButton"));
 			Assert.Null(GameObject.Find("GameRoot"));
-			Assert.Contains("EndOfGameState=Lost", Tracked("GameplayPvP").Single());
+			Assert.Contains("EndOfGameState=PlayerConceded", Tracked("GameplayPvP").Single());
 		}
 
 		[Fact]

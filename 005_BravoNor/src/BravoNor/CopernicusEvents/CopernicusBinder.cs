@@ -30,8 +30,9 @@ namespace BravoNor.CopernicusEvents
 			injectionBinder.Bind<IBatteryLevelMonitor>().To<BatteryLevelMonitor>().ToSingleton();
 
 			injectionBinder.Bind<GameEndedSignal>().ToSingleton();
-			injectionBinder.Bind<PlayerConceededSignal>().ToSingleton();
-			injectionBinder.Bind<OpponentConcededSignal>().ToSingleton();
+			// A battle's concede tells them.
+			injectionBinder.Bind<PlayerConceededSignal>().ToSingleton().CrossContext();
+			injectionBinder.Bind<OpponentConcededSignal>().ToSingleton().CrossContext();
 			injectionBinder.Bind<GameFailedSignal>().ToSingleton();
 			injectionBinder.Bind<DuplicatePlayReceivedSignal>().ToSingleton();
 			injectionBinder.Bind<AppPauseStatusChangedSignal>().ToSingleton();

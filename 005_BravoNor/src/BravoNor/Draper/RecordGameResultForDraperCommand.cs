@@ -20,6 +20,9 @@ namespace BravoNor.Draper
         [Inject]
         public ConsecutiveWinLossUpdaterFactory ConsecutiveWinLossUpdaterFactory { private get; set; }
 
+        [Inject]
+        public MatchType MatchType { private get; set; }
+
         protected RecordGameResultForDraperCommand() : base()
         {
         }
@@ -36,6 +39,14 @@ namespace BravoNor.Draper
             // Only wins are tagged per faction; losses only change the streak updater.
             if (didWin)
                 RecordTotalWinsForFaction();
+
+            // A PvP game, won or lost, adds to the PvP games completed (the gameplay telemetry's
+            // lifetime count).
+            if (MatchType.IsPvp())
+            {
+                UserService.Tag(UserTag.NUM_PVP_COMPLETES, 1);
+                UserService.Save();
+            }
         }
 
         private void RecordTotalWinsForFaction()

@@ -7,7 +7,7 @@ namespace BravoNor.Game
 {
 	/// <summary>
 	/// A player gives up this client's game: the game is over, lost if the local player conceded,
-	/// else won.
+	/// else won; then who conceded is told (the game's telemetry records it).
 	/// </summary>
 	public class LocalConcedeService : ConcedeService
 	{
@@ -22,6 +22,12 @@ namespace BravoNor.Game
 
 		[Inject]
 		public GameLostSignal GameLostSignal { private get; set; }
+
+		[Inject]
+		public PlayerConceededSignal PlayerConceededSignal { private get; set; }
+
+		[Inject]
+		public OpponentConcededSignal OpponentConcededSignal { private get; set; }
 
 		[Inject]
 		public ChannelLogger Logger { private get; set; }
@@ -39,11 +45,13 @@ namespace BravoNor.Game
 			{
 				Logger.LogDebug("GAME", "Game over: lost (the local player conceded), GameLostSignal");
 				GameLostSignal.Dispatch(MatchResult.PlayerLost);
+				PlayerConceededSignal.Dispatch(MatchResult.PlayerLost);
 			}
 			else
 			{
 				Logger.LogDebug("GAME", "Game over: won (the opponent conceded), GameWonSignal");
 				GameWonSignal.Dispatch(MatchResult.PlayerWon);
+				OpponentConcededSignal.Dispatch(MatchResult.PlayerWon);
 			}
 			DispatchSuccessDelegate();
 		}
