@@ -1,10 +1,13 @@
 // Stand-in for the Nimble SDK's identity service (Nexus: anonymous login, the player's persona and
 // display name, persona look-ups, the accounts of other authenticators linked to personas) and its
-// DrateDor account service. In memory for the run: the anonymous login makes one persona; look-ups
-// answer from the personas this run knows (the tests add players of other devices). Logging in to
-// an account that is linked to another persona reports a persona conflict.
+// DrateDor account service. In memory for the run, but the anonymous login, which is the device's:
+// its first run makes a persona, kept (with its name) in the persistent data folder
+// (NimbleAnonymousLogin.json) for the next runs; look-ups answer from the personas this run knows
+// (the tests add players of other devices). Logging in to an account that is linked to another
+// persona reports a persona conflict.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using SimpleJSON;
 using UnityEngine;
@@ -87,13 +90,27 @@ public class NimbleBridge_NexusService
 		this.conflictCallback = conflictCallback;
 		NimbleBridgeRuntime.Later(() =>
 		{
-			persona = Join(null);
+			if (File.Exists(DeviceLoginFile))
+			{
+				persona = JsonUtility.FromJson<NimbleBridge_NexusPersona>(File.ReadAllText(DeviceLoginFile));
+				personas.Add(persona);
+			}
+			else
+			{
+				persona = Join(null);
+				KeepDeviceLogin();
+			}
 			accessToken = Guid.NewGuid().ToString("N");
 			authenticators.Add("AUTHENTICATOR_ANONYMOUS");
 			SetStatus(Status.READY);
 		});
 		return NimbleBridge_Error.None();
 	}
+
+	static string DeviceLoginFile { get { return Path.Combine(Application.persistentDataPath, "NimbleAnonymousLogin.json"); } }
+
+	/// <summary>The device's anonymous login keeps its persona (as named now) for the next runs.</summary>
+	void KeepDeviceLogin() { File.WriteAllText(DeviceLoginFile, JsonUtility.ToJson(persona)); }
 
 	void SetStatus(Status value)
 	{
@@ -213,6 +230,7 @@ public class NimbleBridge_NexusService
 			if (error == null)
 			{
 				persona.displayName = name;
+				KeepDeviceLogin();
 			}
 			callback(persona != null ? persona.displayName : null, error ?? NimbleBridge_Error.None());
 		});
