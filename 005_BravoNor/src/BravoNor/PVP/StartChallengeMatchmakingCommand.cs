@@ -1,39 +1,24 @@
-using BravoNor.Application;
-using BravoNor.Game;
-using BravoNor.Multiplayer.Identity;
 using BravoNor.Multiplayer.Networking;
 using IxlaRia;
 
 namespace BravoNor.PVP
 {
 	/// <summary>
-	/// Asks for the match of a challenge both players accepted, against the other player of the
-	/// challenge (its persona), with the selection hero select keeps (GameConfig.PlayerSelectionData)
-	/// as the signed-in player, as hero select's Play asks for a PvP match.
+	/// Asks for the match of a challenge both players accepted as hero select's Play asks for a PvP
+	/// match (the selection and the persona into PvpModel), but against the other player of the
+	/// challenge, named by its persona id.
 	/// </summary>
-	public class StartChallengeMatchmakingCommand : HeroesCommand
+	public class StartChallengeMatchmakingCommand : StartPvpMatchmakingCommand
 	{
 		[Inject]
 		public ChallengeState ChallengeState { private get; set; }
 
 		[Inject]
-		public GameConfig GameConfig { private get; set; }
-
-		[Inject]
-		public PvpModel PvpModel { private get; set; }
-
-		[Inject]
-		public AuthedIdentityProvider IdentityProvider { private get; set; }
-
-		[Inject]
 		public IChallengeMatchmakingClient ChallengeMatchmakingClient { private get; set; }
 
-		public override void Execute()
+		protected override void Matchmake()
 		{
-			var selection = GameConfig.PlayerSelectionData;
-			selection.PlayerId = IdentityProvider.GetIdentity();
-			PvpModel.PlayerSelectionData = selection;
-			CommandLogger.LogDebug("PVP", "Challenge match against " + ChallengeState.PersonaID + " as " + selection);
+			CommandLogger.LogDebug("PVP", "Challenge match against " + ChallengeState.PersonaID);
 			ChallengeMatchmakingClient.CreateChallengeAsync(ChallengeState.PersonaID);
 		}
 	}

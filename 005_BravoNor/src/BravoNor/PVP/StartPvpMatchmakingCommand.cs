@@ -35,6 +35,11 @@ namespace BravoNor.PVP
 			PvpModel.PlayerSelectionData = selection;
 			PvpModel.Mode = LocalDataProvider.GetLocalData().PvpMode;
 			CommandLogger.LogDebug("PVP", "Matchmaking " + PvpModel.Mode + " as " + selection);
+			Matchmake();
+		}
+
+		protected virtual void Matchmake()
+		{
 			MatchmakingClient.FindMatchAsync();
 		}
 	}
