@@ -147,7 +147,9 @@ namespace BravoNor.Tests
 		[Fact]
 		public void GetAllObjectsAndGetMessageHierarchyAnswerTheScenesObjects()
 		{
-			Start();
+			IInjectionBinder app = Start();
+			// The start has settled: the splash is gone and the quest offered has shown its popup.
+			Assert.True(EngineLoop.RunUntil(() => GameObject.Find("ApplicationRoot/Splash") == null && IxlaRia.IxlaRiaUser.StaticPersonaID != null && !app.GetInstance<QuestPopupAnimationQueue>().IsPlaying(), 600, 5));
 
 			JObject all = Ask("{\"Type\":\"GetAllObjects\"}");
 			JObject gui = Ask("{\"Type\":\"GetMessageHierarchy\"}");
