@@ -15,7 +15,7 @@ namespace BravoNor.Common
 		protected override void PrefabInstantiated(string prefabPath, GameObject instantiatedObject)
 		{
 			GenericYesNoMessageBoxView view = instantiatedObject.GetComponent<GenericYesNoMessageBoxView>();
-			view.MessageText.Key = Parameters.MessageText;
+			view.MessageText.SetKey(Parameters.MessageText);
 			view.NoButton.TapSignal.AddListener(() => ScreenLoader.PopScreens(1));
 			view.YesButton.TapSignal.AddListener(() =>
 			{
