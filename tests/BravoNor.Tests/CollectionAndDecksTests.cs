@@ -262,7 +262,7 @@ namespace BravoNor.Tests
 		}
 
 		[Fact]
-		public void TheValidatorShowsTooSmallUnderFortyOrFourSuperpowersAndWarnsAboveForty()
+		public void TheValidatorShowsTooSmallOutsideFortyToSixtyOrUnderFourSuperpowersAndWarnsAboveForty()
 		{
 			IInjectionBinder binder = Start();
 			CustomDeckValidator validator = binder.GetInstance<CustomDeckValidator>();
@@ -282,10 +282,10 @@ namespace BravoNor.Tests
 			Assert.Equal(new[] { TeamTooSmallBoxParameters.MissingDeckComponent.Teammates, TeamTooSmallBoxParameters.MissingDeckComponent.Superpowers }, tooSmall.Select(p => p.TheMissingDeckComponent));
 			Assert.Equal(new[] { 39, 3 }, tooSmall.Select(p => p.NumCardsCurrentlyInDeck));
 
-			validator.ValidateCustomDeck(deck(41, 4), null, null, () => played++);
+			validator.ValidateCustomDeck(deck(60, 4), null, null, () => played++);
 			validator.ValidateCustomDeck(deck(61, 4), null, null, () => played++);
-			Assert.Equal(2, tooSmall.Count);
-			Assert.Equal(2, warnings.Count);
+			Assert.Equal(3, tooSmall.Count);
+			Assert.Single(warnings);
 			Assert.Equal(0, played);
 
 			validator.ValidateCustomDeck(deck(40, 4), null, null, () => played++);

@@ -51,12 +51,12 @@ namespace BravoNor.HeroSelect
 		}
 
 		/// <summary>
-		/// A main deck under 40 cards is too small; a larger one gets the large-deck warning.
+		/// A valid main deck holds 40 to 60 cards inclusive; 39 or 61 cards are both invalid.
 		/// </summary>
 		private bool IsInvalidMainDeck(DeckData customDeckData)
 		{
 			var size = customDeckData.MainDeckCardIds.Count;
-			return size < 40;
+			return size < 40 || size > 60;
 		}
 
 		private void ShowTeamTooSmallPopup(
