@@ -2,7 +2,8 @@
 // the state last played and the parameters set, and knows no states of a controller, so code that
 // waits for a state finds none and goes on at once. A prefab may give an animator a controller in
 // States (each state's name, tag, length, the state it goes on to at its end, the triggers that
-// leave it and the animation events it sends); such an animator runs it each frame.
+// leave it, the animation events it sends and the children its clip shows and hides); such an
+// animator runs it each frame.
 using System;
 using System.Collections.Generic;
 
@@ -27,6 +28,9 @@ namespace UnityEngine
 		public string Next;
 		public List<AnimatorControllerTransition> Transitions = new List<AnimatorControllerTransition>();
 		public List<AnimationEvent> Events = new List<AnimationEvent>();
+		/// <summary>Paths, from the animator's object, of the children set active and inactive on entering.</summary>
+		public List<string> Show = new List<string>();
+		public List<string> Hide = new List<string>();
 	}
 
 	/// <summary>Leaves a state for To when Trigger is set.</summary>
@@ -98,6 +102,8 @@ namespace UnityEngine
 			current = next;
 			state = StringToHash(next.Name);
 			stateTime = 0;
+			next.Show.ForEach(path => transform.Find(path).gameObject.SetActive(true));
+			next.Hide.ForEach(path => transform.Find(path).gameObject.SetActive(false));
 		}
 
 		/// <summary>Runs the controllers of the animators in the scene by a frame's time (the player loop calls it).</summary>

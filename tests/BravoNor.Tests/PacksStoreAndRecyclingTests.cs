@@ -214,6 +214,8 @@ namespace BravoNor.Tests
 			RunUntil(() => SavedInventory().Sparks == 35);
 			Assert.Equal(new[] { 4, 4, 4 }, new[] { 1, 3, 31 }.Select(id => SavedInventory().Cards[id]));
 			RunUntil(() => Find(SellAll + "SellButton") == null);
+			Assert.Null(Find(Recycle + "Prompt"));
+			RunUntil(() => !Host.Host.Tree().Contains("\"x6\""));
 			Click(Recycle + "Confirmation/ContinueButton");
 			RunUntil(() => Find("RecycleExtraCardsPrompt") == null);
 			Assert.Single(Server.Log, l => l.Contains("POST /crafting/v1/craftSell {\"cards\":{\"1\":2,\"3\":1,\"31\":1}} -> 200"));

@@ -141,6 +141,9 @@ namespace BravoNor.CollectionScreen
         private void OnSellAllCardsSucceeded()
         {
             CollectionScreenCollectionPanelView.HideSellAllCardsWidgetView();
+            // The sale changed the inventory: the counts, then the card views, are made again from it.
+            RebuildCardsAfterInventoryChange();
+            CardSpriteCache.LoadSpritesAsync(CardCounts.GetAllCardTypes(), OnAllCardSpritesLoadedForFactionSwitch);
         }
 
         private void OnSellAllExcessCardsButtonTapped()
