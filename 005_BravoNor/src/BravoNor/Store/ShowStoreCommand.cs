@@ -47,10 +47,10 @@ namespace BravoNor.Store
 		private void OpenPacks(List<UnopenedBoosterPack> packs)
 		{
 			PackOpeningScreenConfig config = new PackOpeningScreenConfig();
-			Dictionary<int, int> cards = new Dictionary<int, int>();
 			PlayerInventory inventory = PlayerInventoryHolder.GetLocalPlayerInventory();
 			foreach (UnopenedBoosterPack pack in packs)
 			{
+				Dictionary<int, int> cards = new Dictionary<int, int>();
 				PackOpeningScreenConfig.PackAndRewards packAndRewards = new PackOpeningScreenConfig.PackAndRewards { PackArtAsset = pack.PackTypeId };
 				foreach (BoosterPackContents item in pack.Contents)
 				{
@@ -71,12 +71,10 @@ namespace BravoNor.Store
 				}
 				config.Packs.Add(packAndRewards);
 				inventory.UnopenedBoosterPacks.Remove(pack);
-			}
 
-			// Adding the cards saves the inventory, with the heroes added and the packs gone.
-			AddCardsToLocalPlayerInventorySignal.Dispatch(cards);
-			foreach (UnopenedBoosterPack pack in packs)
-			{
+				// Adding the cards saves the inventory, with the pack's heroes added and the pack
+				// gone; its metrics then report the balances as this pack left them.
+				AddCardsToLocalPlayerInventorySignal.Dispatch(cards);
 				PackOpenedSignal.Dispatch(pack);
 			}
 			ShowPackOpeningScreenSignal.Dispatch(config);
