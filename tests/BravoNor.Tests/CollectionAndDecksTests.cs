@@ -14,6 +14,7 @@ using BravoNor.HeroReward;
 using BravoNor.HeroSelect;
 using BravoNor.LocalDataStore;
 using BravoNor.PVP;
+using BravoNor.UI;
 using BravoNor.Utilities;
 using strange.extensions.injector.api;
 using TMPro;
@@ -34,6 +35,8 @@ namespace BravoNor.Tests
 		private const string HeroSelect = "HeroSelect/HeroSelectScreen/";
 		private const string DeckChoice = "DeckChoiceScreen/DeckChoiceScreen/";
 		private const string TeamBuilder = "TeamBuilder/TeamBuilderScreen/";
+		private const string DeckSelector = "DeckSelector/DeckSelectorScreen/";
+		private const string DeckEditor = "DeckEditor/DeckEditor/View/";
 
 		private readonly List<string> Exceptions = new List<string>();
 
@@ -308,6 +311,40 @@ namespace BravoNor.Tests
 
 			cards.Sort(new SplitNewAndOldDeckEditorCardSorter(Comparer<int>.Default, byCostThenName, new HashSet<int> { 8, 1 }));
 			Assert.Equal(new[] { 1, 8, 6, 3, 2 }, cards);
+		}
+
+		[Fact]
+		public void TheCollectionsDecksButtonOpensADeckInTheDeckEditorWhereACardAddedIsSavedAndReadBack()
+		{
+			IInjectionBinder binder = Start();
+			// Penelopea's green and yellow cards, four of each but one Green Sprout short.
+			var deck = new DeckData { MainDeckCardIds = new[] { 1, 2, 3, 4, 5, 7, 8, 9, 10, 11 }.SelectMany(id => Enumerable.Repeat(id, 4)).Skip(1).ToList() };
+			binder.GetInstance<CustomDeckListProvider>().PersistDeck("Penelopea", deck, "Short", "Team_Short", null);
+
+			Click("TopHUD/BottomHUD/CollectionButton", Collection + "DecksButton");
+			Click(Collection + "DecksButton", DeckSelector + "Slot1/DeckName");
+			Assert.Equal("Short", Text(DeckSelector + "Slot1/DeckName"));
+			Click(DeckSelector + "Slot1", DeckEditor + "Header/InfoBar/Count");
+			Assert.Equal("39/40", Text(DeckEditor + "Header/InfoBar/Count"));
+
+			// The collection's only copy left, the fourth Green Sprout, is tapped and added.
+			CardGroupView owned = Find(DeckEditor + "Panel").GetComponent<DeckAndCollectionView>().GetCardGroupViews(CardLocation.Owned)[0];
+			RunUntil(() => owned.GetCardCount() == 1);
+			GameObject card = owned.GetCardFrameView(owned.GetAllCardViewIds()[0]).gameObject;
+			Assert.True(EventSystem.Click(card));
+			EngineLoop.RunFrames(3);
+			Assert.Equal("Add", card.transform.Find("CollectionCardButtonUnderlay(Clone)/Button1/Label").GetComponent<TMP_Text>().text);
+			Assert.True(EventSystem.Click(card.transform.Find("CollectionCardButtonUnderlay(Clone)/Button1").gameObject));
+			EngineLoop.RunFrames(3);
+			Assert.Equal("40/40", Text(DeckEditor + "Header/InfoBar/Count"));
+			Click(DeckEditor + "BackButton", Collection + "DecksButton");
+			Assert.Null(Find("DeckEditor"));
+
+			Start();
+			Click("TopHUD/BottomHUD/CollectionButton", Collection + "DecksButton");
+			Click(Collection + "DecksButton", DeckSelector + "Slot1/DeckName");
+			Click(DeckSelector + "Slot1", DeckEditor + "Header/InfoBar/Count");
+			Assert.Equal("40/40", Text(DeckEditor + "Header/InfoBar/Count"));
 		}
 
 		[Fact]

@@ -141,8 +141,8 @@ namespace BravoNor.Application
 			injectionBinder.Bind<SaveTeamQuestSignal>().ToSingleton();
 			injectionBinder.Bind<DeckEditorLoadableScreen>().To<DeckEditorLoadableScreen>();
 			injectionBinder.Bind<CollectionScreenController>().To<CollectionScreenController>();
-			// The card-screen deck editor (a DeckEditorConfig names its controller); no command
-			// shows it in this build: hero select's decks are edited in the team builder.
+			// The card-screen deck editor (a DeckEditorConfig names its controller), opened from the
+			// collection's deck selector; hero select's decks are edited in the team builder.
 			injectionBinder.Bind<DeckEditorController>().To<DeckEditorController>();
 			injectionBinder.Bind<PlayerDeckDeckEditorDataProvider>().To<PlayerDeckDeckEditorDataProvider>();
 			injectionBinder.Bind<DefaultDeckEditorDeckSaver>().To<DefaultDeckEditorDeckSaver>();
@@ -154,9 +154,7 @@ namespace BravoNor.Application
 			injectionBinder.Bind<ExcessCardsDataProvider>().To<ExcessCardsDataProviderImpl>().ToSingleton();
 			injectionBinder.Bind<DeckEditorDeckValidator>().ToSingleton();
 			injectionBinder.Bind<SellAllCardsSucceededSignal>().ToSingleton();
-			// The deck selector and the colour descriptions are not in this build: nothing runs on
-			// these yet.
-			injectionBinder.Bind<ShowDeckSelectorScreenSignal>().ToSingleton();
+			// The colour descriptions are not in this build: nothing runs on this yet.
 			injectionBinder.Bind<ShowCardColorDescriptionSignal>().ToSingleton();
 			injectionBinder.Bind<LockedItemSignal>().ToSingleton();
 
@@ -241,6 +239,7 @@ namespace BravoNor.Application
 			commandBinder.Bind<ShowCardInspectionOverlaySignal>().To<ShowCardInspectionOverlayCommand>();
 			commandBinder.Bind<ShowGenericYesNoMessageBoxSignal>().To<ShowGenericYesNoMessageBoxCommand>();
 			commandBinder.Bind<ShowCollectionScreenSignal>().To<ShowCollectionScreenCommand>();
+			commandBinder.Bind<ShowDeckSelectorScreenSignal>().To<ShowDeckSelectorScreenCommand>();
 
 			commandBinder.Bind<ShowStoreSignal>().To<ShowStoreCommand>();
 			commandBinder.Bind<PackOpenedSignal>().To<PackOpenedMetricsCommand>();
@@ -280,6 +279,7 @@ namespace BravoNor.Application
 			mediationBinder.Bind<PlantHeadquartersNarrativeScreenView>().To<PlantHeadquartersNarrativeScreenViewMediator>();
 			mediationBinder.Bind<HeroSelectScreenView>().To<HeroSelectScreenViewMediator>();
 			mediationBinder.Bind<DeckChoiceScreenView>().To<DeckChoiceScreenViewMediator>();
+			mediationBinder.Bind<DeckSelectorScreenView>().To<DeckSelectorScreenMediator>();
 			mediationBinder.Bind<DeleteTeamConfirmScreenView>().To<DeleteTeamConfirmScreenViewMediator>();
 			mediationBinder.Bind<TeamBuilderScreenView>().To<TeamBuilderScreenViewMediator>();
 			mediationBinder.Bind<CardBookView>().To<CardBookViewMediator>();

@@ -117,6 +117,12 @@ namespace BravoNor.DeckEditor
 		{
 			foreach (CardLocation location in new List<CardLocation>(CardCounts.GetLocations()))
 			{
+				// A location the screen has no group for (the deck editor's superpowers) shows no
+				// card views.
+				if (CardScreenView.CardScreenPanelManager.GetCardGroupViews(location).Count == 0)
+				{
+					continue;
+				}
 				foreach (int cardId in CardCounts.GetCardTypes(location))
 				{
 					AddNewCardViewToLocation(cardId, location);
@@ -175,7 +181,8 @@ namespace BravoNor.DeckEditor
 		}
 
 		/// <summary>
-		/// Unowned cards show greyed and without a count; every card offers the Info button.
+		/// Unowned cards show greyed and without a count; a card offers its group's buttons (Info
+		/// unless the screen's group config says otherwise).
 		/// </summary>
 		protected virtual CollectionCardFrameViewConfiguration GetViewConfiguration(int cardId, CardLocation location)
 		{
@@ -201,7 +208,7 @@ namespace BravoNor.DeckEditor
 				IsFighter = card.IsFighter,
 				IsPower = card.IsPower,
 				CardFace = CardSpriteCache.GetSprite(cardId),
-				ButtonTypes = new[] { CollectionCardButtonUnderlayView.ButtonStyleType.Info }
+				ButtonTypes = CardScreenView.GetGroupConfig(location).ButtonTypes
 			};
 		}
 

@@ -15,13 +15,14 @@ namespace BravoNor.DeckEditor
 	{
 		/// <summary>
 		/// How a location's group keeps its cards: with AllowZeroCards a card whose count falls to
-		/// 0 stays shown.
+		/// 0 stays shown; its cards' buttons are ButtonTypes.
 		/// </summary>
 		[Serializable]
 		public class DeckEditorGroupConfig
 		{
 			public CardLocation Location;
 			public bool AllowZeroCards;
+			public CollectionCardButtonUnderlayView.ButtonStyleType[] ButtonTypes = { CollectionCardButtonUnderlayView.ButtonStyleType.Info };
 		}
 
 		public CardScreenPanelManager CardScreenPanelManager;

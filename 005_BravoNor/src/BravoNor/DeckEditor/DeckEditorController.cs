@@ -96,10 +96,12 @@ namespace BravoNor.DeckEditor
 		{
 			base.SetConfig(config);
 			DeckEditorConfig = (DeckEditorConfig)config;
-			// The data provider and the saver are both keyed by this deck id, so the deck contents
-			// that are read and the saves that are written refer to the same deck.
+			// The data provider and the saver are both keyed by this deck id and hero, so the deck
+			// contents that are read and the saves that are written refer to the same deck.
 			PlayerDeckDeckEditorDataProvider.DeckId = DeckEditorConfig.DeckId;
+			PlayerDeckDeckEditorDataProvider.HeroId = DeckEditorConfig.HeroId;
 			GetDeckEditorDeckSaver().SetDeckId(DeckEditorConfig.DeckId);
+			GetDeckEditorDeckSaver().SetHeroId(DeckEditorConfig.HeroId);
 		}
 
 		public override void SetDeckEditorView(CardScreenView view, DeckEditorInstantiatingView owningView)

@@ -9,6 +9,8 @@ namespace BravoNor.DeckEditor
 	{
 		void SetDeckId(string deckId);
 
+		void SetHeroId(string heroId);
+
 		string GetDeckName();
 
 		void SaveOverDeck(string deckName, IEnumerable<int> cards);

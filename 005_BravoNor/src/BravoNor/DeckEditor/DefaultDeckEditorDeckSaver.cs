@@ -2,15 +2,14 @@ using System.Collections.Generic;
 using BravoNor.Core.Services;
 using BravoNor.Core.Utilities;
 using BravoNor.CustomDeckList;
-using BravoNor.Game;
 
 namespace BravoNor.DeckEditor
 {
 	using CustomDeckList = BravoNor.Engine.Data.CustomDeckList;
 
 	/// <summary>
-	/// Saves the edited deck among the selected hero's custom decks, under its id as the file name;
-	/// the hero's superpowers go with it.
+	/// Saves the edited deck among its hero's custom decks, under its id as the file name; the
+	/// hero's superpowers go with it.
 	/// </summary>
 	public class DefaultDeckEditorDeckSaver : DeckEditorDeckSaver
 	{
@@ -20,14 +19,17 @@ namespace BravoNor.DeckEditor
 		[Inject]
 		public HeroDataService HeroDataService { private get; set; }
 
-		[Inject]
-		public GameConfig GameConfig { private get; set; }
-
 		private string DeckId;
+		private string HeroId;
 
 		public void SetDeckId(string deckId)
 		{
 			DeckId = deckId;
+		}
+
+		public void SetHeroId(string heroId)
+		{
+			HeroId = heroId;
 		}
 
 		/// <summary>
@@ -41,12 +43,11 @@ namespace BravoNor.DeckEditor
 
 		public void SaveOverDeck(string deckName, IEnumerable<int> cards)
 		{
-			string heroId = GameConfig.PlayerSelectionData.HeroId;
 			DeckData deckData = new DeckData { DeckName = deckName };
 			deckData.MainDeckCardIds.AddRange(cards);
-			deckData.SuperpowerPoolCardIds.AddRange(HeroDataService.GetHero(heroId).SuperpowerCardIds);
+			deckData.SuperpowerPoolCardIds.AddRange(HeroDataService.GetHero(HeroId).SuperpowerCardIds);
 			CustomDeckList deck = FindDeck();
-			CustomDeckListProvider.PersistDeck(heroId, deckData, deckName, DeckId, deck != null ? deck.ThemeName : null);
+			CustomDeckListProvider.PersistDeck(HeroId, deckData, deckName, DeckId, deck != null ? deck.ThemeName : null);
 		}
 
 		public void DeleteDeck()
@@ -56,7 +57,7 @@ namespace BravoNor.DeckEditor
 
 		private CustomDeckList FindDeck()
 		{
-			return CustomDeckListProvider.GetDeckListsForHero(GameConfig.PlayerSelectionData.HeroId).Find(deck => deck.DeckFileName == DeckId);
+			return CustomDeckListProvider.GetDeckListsForHero(HeroId).Find(deck => deck.DeckFileName == DeckId);
 		}
 	}
 }

@@ -3,7 +3,6 @@ using BravoNor.Core.Data;
 using BravoNor.Core.Services;
 using BravoNor.Core.Utilities;
 using BravoNor.CustomDeckList;
-using BravoNor.Game;
 using BravoNor.HeroSelect;
 using BravoNor.Inventory;
 
@@ -12,13 +11,14 @@ namespace BravoNor.DeckEditor
 	using CustomDeckList = BravoNor.Engine.Data.CustomDeckList;
 
 	/// <summary>
-	/// The deck editor's cards for the selected hero: the deck's cards (saved under DeckId, or the
+	/// The deck editor's cards for the deck's hero: the deck's cards (saved under DeckId, or the
 	/// override while one is set), the copies the player owns besides them, the hero's cards not
 	/// owned, and the hero's superpowers.
 	/// </summary>
 	public class PlayerDeckDeckEditorDataProvider : CardScreenDataProvider
 	{
 		public string DeckId;
+		public string HeroId;
 
 		[Inject]
 		public CustomDeckListProvider CustomDeckListProvider { private get; set; }
@@ -32,9 +32,6 @@ namespace BravoNor.DeckEditor
 		[Inject]
 		public PlayerInventoryHolder PlayerInventoryHolder { private get; set; }
 
-		[Inject]
-		public GameConfig GameConfig { private get; set; }
-
 		private List<int> DeckContentsOverride;
 
 		public void SetDeckContentsOverride(List<int> cards)
@@ -44,7 +41,7 @@ namespace BravoNor.DeckEditor
 
 		public void AddCardsToHolder(CardScreenCardCountHolder holder)
 		{
-			HeroConfig hero = HeroDataService.GetHero(GameConfig.PlayerSelectionData.HeroId);
+			HeroConfig hero = HeroDataService.GetHero(HeroId);
 			Dictionary<int, int> owned = PlayerInventoryHolder.GetLocalPlayerInventory().Cards;
 			Dictionary<int, int> inDeck = new Dictionary<int, int>();
 			foreach (int cardId in GetDeckCards())
@@ -92,7 +89,7 @@ namespace BravoNor.DeckEditor
 			{
 				return DeckContentsOverride;
 			}
-			CustomDeckList deck = CustomDeckListProvider.GetDeckListsForHero(GameConfig.PlayerSelectionData.HeroId).Find(d => d.DeckFileName == DeckId);
+			CustomDeckList deck = CustomDeckListProvider.GetDeckListsForHero(HeroId).Find(d => d.DeckFileName == DeckId);
 			return deck != null ? deck.Cards : new List<int>();
 		}
 	}
