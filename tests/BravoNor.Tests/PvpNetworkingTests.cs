@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
-using System.Net.Http;
 using System.Net.Sockets;
-using System.Text;
 using BravoNor.Application;
 using BravoNor.Core.Services;
 using BravoNor.Core.Systems.Utilities;
@@ -269,14 +267,6 @@ namespace BravoNor.Tests
 				return Server.Log.Where(l => l.Contains(" POST " + path + " ") || l.Contains(" GET " + path + " "))
 					.Select(l => l.Substring(l.IndexOf(' ') + 1)).ToList();
 			}
-		}
-
-		void Post(string persona, string path, JObject body)
-		{
-			var request = new HttpRequestMessage(HttpMethod.Post, ServerUrl + path) { Content = new StringContent(body.ToString(), Encoding.UTF8, "application/json") };
-			request.Headers.Add("PELBERIX-PERSONA-ID", persona);
-			request.Headers.Add("PELBERIX-AUTH-TOKEN", "token");
-			new HttpClient().Send(request);
 		}
 
 		static bool RunUntil(Func<bool> condition, double seconds = 10)

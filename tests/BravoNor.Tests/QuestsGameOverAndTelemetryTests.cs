@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Http;
 using System.Net.Sockets;
-using System.Text;
 using System.Threading.Tasks;
 using BravoNor.Application;
 using BravoNor.CopernicusEvents;
@@ -307,9 +305,9 @@ namespace BravoNor.Tests
 			var selection = new PlayerSelectionData { PlayerId = "bob", Faction = FactionType.Zombie, HeroId = "CptBrainz", HeroAssetId = "hero_cptbrainz", DeckId = "Default_CptBrainz" };
 			var match = Task.Run(() =>
 			{
-				opponentTicket = (string)Post("/matchmaking/v1/makeMatch", new JObject { ["sd"] = Convert.ToBase64String(Serializer.Serialize(selection)), ["f"] = "Z" })["gi"];
-				Post("/matchmaking/v1/joinMatch", new JObject { ["gi"] = opponentTicket, ["f"] = "Z" });
-				Post("/pvp/v1/initGame", new JObject { ["gi"] = opponentTicket });
+				opponentTicket = (string)Post("bob", "/matchmaking/v1/makeMatch", new JObject { ["sd"] = Convert.ToBase64String(Serializer.Serialize(selection)), ["f"] = "Z" })["gi"];
+				Post("bob", "/matchmaking/v1/joinMatch", new JObject { ["gi"] = opponentTicket, ["f"] = "Z" });
+				Post("bob", "/pvp/v1/initGame", new JObject { ["gi"] = opponentTicket });
 			});
 			Assert.True(RunUntil(() => match.IsCompleted && log.Count(l => l.StartsWith("[GAME] Hero life shown")) == 2));
 			return ((BaseContext)GameObject.Find("GameRoot").GetComponent<GameRoot>().context).injectionBinder.GetInstance<GameModel>();
@@ -317,15 +315,7 @@ namespace BravoNor.Tests
 
 		void OpponentSends(string type, GameCommandDto command)
 		{
-			Post("/pvp/v1/pvpSendUpdate", new JObject { ["gi"] = opponentTicket, ["ty"] = type, ["playId"] = "1", ["p"] = Convert.ToBase64String(Serializer.Serialize(command)) });
-		}
-
-		JObject Post(string path, JObject body)
-		{
-			var request = new HttpRequestMessage(HttpMethod.Post, ServerUrl + path) { Content = new StringContent(body.ToString(), Encoding.UTF8, "application/json") };
-			request.Headers.Add("PELBERIX-PERSONA-ID", "bob");
-			request.Headers.Add("PELBERIX-AUTH-TOKEN", "token-bob");
-			return JObject.Parse(new HttpClient().Send(request).Content.ReadAsStringAsync().Result);
+			Post("bob", "/pvp/v1/pvpSendUpdate", new JObject { ["gi"] = opponentTicket, ["ty"] = type, ["playId"] = "1", ["p"] = Convert.ToBase64String(Serializer.Serialize(command)) });
 		}
 
 		List<string> ServerLines(string path)

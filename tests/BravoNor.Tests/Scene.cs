@@ -1,7 +1,10 @@
 using System;
 using System.IO;
 using System.Net;
+using System.Net.Http;
 using System.Net.Sockets;
+using System.Text;
+using Newtonsoft.Json.Linq;
 using strange.extensions.context.impl;
 using UnityEngine;
 using Xunit;
@@ -68,6 +71,15 @@ namespace BravoNor.Tests
 			Server.Start();
 			ServerUrl = "http://127.0.0.1:" + port;
 			Environment.SetEnvironmentVariable("BRAVONOR_GAME_SERVER_URL", ServerUrl);
+		}
+
+		/// <summary>A request of another player's client (the persona's) to the server stand-in; its JSON answer.</summary>
+		protected JObject Post(string persona, string path, JObject body)
+		{
+			var request = new HttpRequestMessage(HttpMethod.Post, ServerUrl + path) { Content = new StringContent(body.ToString(), Encoding.UTF8, "application/json") };
+			request.Headers.Add("PELBERIX-PERSONA-ID", persona);
+			request.Headers.Add("PELBERIX-AUTH-TOKEN", "token-" + persona);
+			return JObject.Parse(new HttpClient().Send(request).Content.ReadAsStringAsync().Result);
 		}
 
 		public new void Dispose()

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net.Http;
-using System.Text;
 using System.Threading.Tasks;
 using BravoNor.Application;
 using BravoNor.Engine;
@@ -374,14 +372,6 @@ namespace BravoNor.Tests
 			Assert.Equal("InitialGameState", (string)bobsGame.Result["ty"]);
 			Assert.NotNull(GameObject.Find("GameRoot/Opponent CptBrainz"));
 			Assert.Equal(bob + " Zombie hero CptBrainz deck Default_CptBrainz", App<PvpModel>().OpponentSelectionData.ToString());
-		}
-
-		JObject Post(string persona, string path, JObject body)
-		{
-			var request = new HttpRequestMessage(HttpMethod.Post, ServerUrl + path) { Content = new StringContent(body.ToString(), Encoding.UTF8, "application/json") };
-			request.Headers.Add("PELBERIX-PERSONA-ID", persona);
-			request.Headers.Add("PELBERIX-AUTH-TOKEN", "token-" + persona);
-			return JObject.Parse(new HttpClient().Send(request).Content.ReadAsStringAsync().Result);
 		}
 
 		string MailedCode()
