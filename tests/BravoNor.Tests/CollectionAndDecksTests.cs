@@ -317,9 +317,9 @@ namespace BravoNor.Tests
 		public void TheCollectionsDecksButtonOpensADeckInTheDeckEditorWhereACardAddedIsSavedAndReadBack()
 		{
 			IInjectionBinder binder = Start();
-			// Penelopea's green and yellow cards, four of each but one Green Sprout short.
-			var deck = new DeckData { MainDeckCardIds = new[] { 1, 2, 3, 4, 5, 7, 8, 9, 10, 11 }.SelectMany(id => Enumerable.Repeat(id, 4)).Skip(1).ToList() };
-			binder.GetInstance<CustomDeckListProvider>().PersistDeck("Penelopea", deck, "Short", "Team_Short", null);
+			// Thornwick's orange and blue cards, four of each but one Orange Sprout short.
+			var deck = new DeckData { MainDeckCardIds = new[] { 13, 14, 15, 16, 17, 19, 20, 21, 22, 23 }.SelectMany(id => Enumerable.Repeat(id, 4)).Skip(1).ToList() };
+			binder.GetInstance<CustomDeckListProvider>().PersistDeck("Thornwick", deck, "Short", "Team_Short", null);
 
 			Click("TopHUD/BottomHUD/CollectionButton", Collection + "DecksButton");
 			Click(Collection + "DecksButton", DeckSelector + "Slot1/DeckName");
@@ -327,7 +327,7 @@ namespace BravoNor.Tests
 			Click(DeckSelector + "Slot1", DeckEditor + "Header/InfoBar/Count");
 			Assert.Equal("39/40", Text(DeckEditor + "Header/InfoBar/Count"));
 
-			// The collection's only copy left, the fourth Green Sprout, is tapped and added.
+			// The collection's only copy left, the fourth Orange Sprout, is tapped and added.
 			CardGroupView owned = Find(DeckEditor + "Panel").GetComponent<DeckAndCollectionView>().GetCardGroupViews(CardLocation.Owned)[0];
 			RunUntil(() => owned.GetCardCount() == 1);
 			GameObject card = owned.GetCardFrameView(owned.GetAllCardViewIds()[0]).gameObject;
@@ -339,6 +339,11 @@ namespace BravoNor.Tests
 			Assert.Equal("40/40", Text(DeckEditor + "Header/InfoBar/Count"));
 			Click(DeckEditor + "BackButton", Collection + "DecksButton");
 			Assert.Null(Find("DeckEditor"));
+			// The deck saved is the one selected to play with, and its hero.
+			Click(Collection + "BackButton", "LandingScreen/LandingScreen");
+			Click("LandingScreen/LandingScreen/PlayButton", HeroSelect + "Team/Cards");
+			Assert.Equal("Thornwick", Text(HeroSelect + "HeroName"));
+			Assert.Equal("Short", Text(HeroSelect + "DeckButton/DeckName"));
 
 			Start();
 			Click("TopHUD/BottomHUD/CollectionButton", Collection + "DecksButton");

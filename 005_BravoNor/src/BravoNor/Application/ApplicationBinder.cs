@@ -240,6 +240,7 @@ namespace BravoNor.Application
 			commandBinder.Bind<ShowGenericYesNoMessageBoxSignal>().To<ShowGenericYesNoMessageBoxCommand>();
 			commandBinder.Bind<ShowCollectionScreenSignal>().To<ShowCollectionScreenCommand>();
 			commandBinder.Bind<ShowDeckSelectorScreenSignal>().To<ShowDeckSelectorScreenCommand>();
+			commandBinder.Bind<DeckSelectedSignal>().To<SelectDeckCommand>();
 
 			commandBinder.Bind<ShowStoreSignal>().To<ShowStoreCommand>();
 			commandBinder.Bind<PackOpenedSignal>().To<PackOpenedMetricsCommand>();
