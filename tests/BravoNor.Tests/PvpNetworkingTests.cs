@@ -246,7 +246,6 @@ namespace BravoNor.Tests
 			var headers = new Dictionary<string, string>();
 			request.HeaderProviders.ForEach(p => p.AddHeaders(headers));
 			Assert.Equal(new[] { "Content-Type", "PELBERIX-AUTH-TOKEN", "PELBERIX-PERSONA-ID", "X-Pvzh-Platform", "X-Pvzh-Content-Version", "X-Pvzh-Client-Version" }, headers.Keys);
-			Assert.Equal("unknown", headers["X-Pvzh-Content-Version"]);
 			Assert.Single(ServerLines("/v1/craftSell"), l => l.StartsWith("alice POST"));
 		}
 

@@ -102,6 +102,7 @@ namespace BravoNor.Tests
 			Assert.Contains("HeroUsed=Penelopea", gameplay);
 			Assert.Contains("EndOfGameState=OpponentConceded", gameplay);
 			Assert.Contains("LifetimePvpGames=1", gameplay);
+			Assert.Contains("ContentVersion=2", gameplay);
 			Assert.Contains("PvpMatchId=" + App.GetInstance<BravoNor.Multiplayer.Networking.PvpModel>().MatchmakingTicket, gameplay);
 		}
 

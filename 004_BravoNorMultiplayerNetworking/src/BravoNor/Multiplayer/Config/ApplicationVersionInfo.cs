@@ -1,13 +1,20 @@
+using BravoNor.Common;
 using UnityEngine;
 
 namespace BravoNor.Multiplayer.Config
 {
     /// <summary>
-    /// The running application's platform and version. This build loads no asset bundle content,
-    /// so it has no content version.
+    /// The running application's platform and version, and the version of the asset bundle
+    /// content loaded (the manifest's; none before the manifest is loaded).
     /// </summary>
     public class ApplicationVersionInfo : BuildInfoProvider, PlatformProvider, AssetBundleInfoProvider
     {
+        [Inject]
+        public ManifestVersion ManifestVersion { private get; set; }
+
+        [Inject]
+        public LoadedAssetBundleDirectoryInterface LoadedAssetBundles { private get; set; }
+
         public string GetBuildVersion()
         {
             return UnityEngine.Application.version;
@@ -30,7 +37,7 @@ namespace BravoNor.Multiplayer.Config
 
         public string GetLoadedVersion()
         {
-            return null;
+            return LoadedAssetBundles.Manifest == null ? null : ManifestVersion.Read().ToString();
         }
     }
 }
