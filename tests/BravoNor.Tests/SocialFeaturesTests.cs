@@ -166,6 +166,19 @@ namespace BravoNor.Tests
 		}
 
 		[Fact]
+		public void EscapeClosesTheTopSocialScreenAndNotTheOneBelow()
+		{
+			Start();
+			Assert.True(EventSystem.Click(GameObject.Find("ApplicationRoot/TopHUD/ChatIcon")));
+			EngineLoop.RunFrames(5);
+			Click("MenuFriends(Clone)/AddFriendButton");
+			Input.PressKey(KeyCode.Escape);
+			EngineLoop.RunFrames(5);
+			Assert.Null(Find("MenuAddFriend(Clone)"));
+			Assert.NotNull(Find("MenuFriends(Clone)"));
+		}
+
+		[Fact]
 		public void ChatSendsTheValidatedMessageIntoTheChannelAndCountsTheFriendsUnreadOnceSubscribed()
 		{
 			Start();
