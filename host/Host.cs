@@ -19,13 +19,20 @@ namespace Host
 		static readonly ConcurrentQueue<string> lines = new ConcurrentQueue<string>();
 
 		/// <summary>
-		/// Starts the bundle server stand-in, then creates the scene: the app's root, whose AppRoot
-		/// starts the app context as it wakes (the app's start sequence creates the social layer),
-		/// with the back button handler and the debug menu, and the scene's main camera.
+		/// Starts the bundle server stand-in, then creates the scene (and again when it is loaded
+		/// anew): the app's root, whose AppRoot starts the app context as it wakes (the app's start
+		/// sequence creates the social layer), with the back button handler and the debug menu, and
+		/// the scene's main camera.
 		/// </summary>
 		public static void Start()
 		{
 			BundleServer.FileServer.Start();
+			EngineLoop.BuildScene = BuildScene;
+			BuildScene();
+		}
+
+		static void BuildScene()
+		{
 			new GameObject("Main Camera").AddComponent<Camera>().tag = "MainCamera";
 			var app = new GameObject("ApplicationRoot");
 			app.AddComponent<AppRoot>();

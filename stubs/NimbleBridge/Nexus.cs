@@ -4,7 +4,7 @@
 // its first run makes a persona, kept (with its name) in the persistent data folder
 // (NimbleAnonymousLogin.json) for the next runs; look-ups answer from the personas this run knows
 // (the tests add players of other devices). Logging in to an account that is linked to another
-// persona reports a persona conflict.
+// persona reports a persona conflict; the persona kept is the device's login from then on.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -25,6 +25,9 @@ public class NimbleBridge_NexusPersonaConflictResolver
 	bool resolved;
 
 	internal NimbleBridge_NexusPersonaConflictResolver(string[] conflicted) { this.conflicted = conflicted; }
+
+	/// <summary>A made-up conflict (the social framework's cheat) between a new persona and the player's.</summary>
+	public NimbleBridge_NexusPersonaConflictResolver() : this(new[] { NimbleBridgeRuntime.World.Nexus.Join(null).personaId, NimbleBridgeRuntime.World.Nexus.PersonaId }) { }
 
 	public bool IsInvalid { get { return resolved; } }
 	public string[] GetConflictedPersonaIds() { return conflicted; }
@@ -154,9 +157,11 @@ public class NimbleBridge_NexusService
 
 	internal void LogOut(string authenticator) { authenticators.Remove(authenticator); }
 
+	/// <summary>The persona kept: the device's anonymous login from now on.</summary>
 	internal void Activate(string personaId)
 	{
 		persona = personas.FirstOrDefault(p => p.personaId == personaId) ?? persona;
+		KeepDeviceLogin();
 	}
 
 	internal NimbleBridge_NexusPersona Find(string personaId) { return personas.FirstOrDefault(p => p.personaId == personaId); }

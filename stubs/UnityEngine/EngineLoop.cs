@@ -37,6 +37,22 @@ namespace UnityEngine
 
 		static int generation;
 
+		/// <summary>Creates the scene's root objects (the host sets it); a scene loaded anew is built by it again.</summary>
+		public static Action BuildScene { get; set; }
+
+		/// <summary>At the start of the next frame: the scene's objects are destroyed and the scene built again.</summary>
+		internal static void LoadScene()
+		{
+			Post(() =>
+			{
+				foreach (var r in roots.ToArray())
+				{
+					DestroyNow(r);
+				}
+				BuildScene();
+			});
+		}
+
 		/// <summary>Runs an action on the main thread at the start of the next frame (safe from any thread); dropped if the scene is reset first.</summary>
 		public static void Post(Action action)
 		{

@@ -494,15 +494,42 @@ namespace BravoNor.Tests
 			EventSystem.Click(entries[1].AcceptIdentityButton.gameObject);
 			Click("MenuIdentityReconciliation(Clone)/LoadProfileButton");
 			Assert.Equal("Ann", Text("MenuIdentityReconciliationConfirmation(Clone)/ProfileNameText"));
-			Click("MenuIdentityReconciliationConfirmation(Clone)/ConfirmButton");
+			EventSystem.Click(Find("MenuIdentityReconciliationConfirmation(Clone)/ConfirmButton"));
 
 			Assert.Equal(ann, World.Nexus.GetPersona().personaId);
-			Assert.Equal(ann, IxlaRiaUser.StaticPersonaID);
 			Assert.False(SocialService.IdentityHasConflicts());
 			Assert.Equal(1, identityChanged);
 			var history = App<BravoNor.LocalDataStore.LocalDataProvider>().LoadOrCreate().ProfileSelectionHistory.Selections.Single();
 			Assert.Equal(new[] { me, ann }, history.IdentitiesToPickFrom);
 			Assert.Equal(ann, history.IdentityPicked);
+		}
+
+		/// <summary>
+		/// The Carrot cheat's made-up conflict shows the reconciliation; the other profile chosen,
+		/// the scene is loaded anew and the app starts again, signed in as that persona.
+		/// </summary>
+		[Fact]
+		public void TheFakeConflictsOtherProfileChosenStartsTheGameAgainAsThatPersona()
+		{
+			Start();
+			SocialService.CheatShowMenu();
+			EngineLoop.RunFrames(2);
+			foreach (string entry in new[] { "Identity", "Fake Persona Conflict" })
+			{
+				EventSystem.Click(GameObject.Find("ApplicationRoot/AntViewHeroes(Clone)/CheatMenu/" + entry));
+				EngineLoop.RunFrames(2);
+			}
+			var other = SocialService.GetConflictedPersonaIDs().Except(new[] { me }).Single();
+			Click("MenuIdentityReconciliation(Clone)/LoadProfileButton");
+			var oldRoot = GameObject.Find("ApplicationRoot");
+			log.Clear();
+			Click("MenuIdentityReconciliationConfirmation(Clone)/ConfirmButton");
+
+			Assert.True(EngineLoop.RunUntil(() => log.Contains("Initialization: social services connected, BootstrapDone"), 600, 5));
+			Assert.True(oldRoot == null);
+			Assert.Contains("AppContext launched", log);
+			Assert.Equal(other, IxlaRiaUser.StaticPersonaID);
+			Assert.Contains("=> Nimble persona: " + other + " (" + World.Nexus.GetDisplayName() + ")", log);
 		}
 
 		[Fact]

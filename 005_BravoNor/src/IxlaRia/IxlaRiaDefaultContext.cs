@@ -199,6 +199,7 @@ namespace IxlaRia
             commandBinder.Bind<FriendPresenceUpdatedSignal>().To<FriendPresenceUpdatedCommand>();
             commandBinder.Bind<FriendCameOnlineSignal>().To<SubscribeToChannelOnFriendOnlineCommand>();
             commandBinder.Bind<IdentityPersonaReportConflictSignal>().To<IdentityPersonaReportConflictCommand>();
+            commandBinder.Bind<IdentityFakeConflictSignal>().To<IdentityFakeConflictCommand>();
             commandBinder.Bind<IdentityResolveConflictSignal>().To<IdentityResolveConflictCommand>();
             commandBinder.Bind<StartedLoginToSecondaryAuthenticatorSignal>().To<StartedLoginToSecondaryAuthenticatorCommand>();
             commandBinder.Bind<LoginToSecondaryAuthenticatorSuccessfulSignal>().To<LoginToSecondaryAuthenticatorSuccessfulCommand>();

@@ -10,8 +10,9 @@ namespace BravoNor.Social
 {
 	/// <summary>
 	/// The game's side of the social layer: HeroesSocialService as the SocialService, what it
-	/// injects, the look-up of the conflicting personas' data and the match of a challenge ready
-	/// for play. The start sequence runs StartSocialServiceCommand.
+	/// injects, the look-up of the conflicting personas' data, the match of a challenge ready for
+	/// play and the restart once the identity changed.
+	/// The start sequence runs StartSocialServiceCommand.
 	/// </summary>
 	public class SocialBinder : MvcsContextBinder
 	{
@@ -46,6 +47,7 @@ namespace BravoNor.Social
 		{
 			commandBinder.Bind<LookUpDataForIdentityReconciliationSignal>().To<LookUpDataForIdentityReconciliationCommand>();
 			commandBinder.Bind<StartChallengeGameSignal>().To<StartChallengeMatchmakingCommand>();
+			commandBinder.Bind<IdentityChangedSignal>().To<RestartGameCommand>();
 		}
 	}
 }
