@@ -11,7 +11,7 @@ namespace BravoNor.Social
 	/// <summary>
 	/// The game's side of the social layer: HeroesSocialService as the SocialService, what it
 	/// injects, the look-up of the conflicting personas' data, the match of a challenge ready for
-	/// play and the restart once the identity changed.
+	/// play and the restart once the identity changed (offline, the not-connected screen instead).
 	/// The start sequence runs StartSocialServiceCommand.
 	/// </summary>
 	public class SocialBinder : MvcsContextBinder
@@ -48,6 +48,7 @@ namespace BravoNor.Social
 			commandBinder.Bind<LookUpDataForIdentityReconciliationSignal>().To<LookUpDataForIdentityReconciliationCommand>();
 			commandBinder.Bind<StartChallengeGameSignal>().To<StartChallengeMatchmakingCommand>();
 			commandBinder.Bind<IdentityChangedSignal>().To<RestartGameCommand>();
+			commandBinder.Bind<OnlineRequiredForIdentityReconciliationSignal>().To<ShowOnlineRequiredScreenCommand>();
 		}
 	}
 }
