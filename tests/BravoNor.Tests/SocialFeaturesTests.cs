@@ -166,6 +166,26 @@ namespace BravoNor.Tests
 		}
 
 		[Fact]
+		public void AFriendsProfileOpenedFromTheChatRemovesTheFriend()
+		{
+			Start();
+			Friend("Ann");
+			SocialService.SetFriendsListVisibility(SocialViewLayerAction.Show);
+			EngineLoop.RunFrames(5);
+			Click("MenuFriends(Clone)/OnlineList/FriendListItem(Clone)/ChatButton");
+			Click("PlayerChatPrefab(Clone)/ProfileButton");
+			Assert.Equal("Ann", Find("PlayerProfilePrefab(Clone)/ProfileTitleText").GetComponent<TMPro.TextMeshProUGUI>().text);
+			Click("PlayerProfilePrefab(Clone)/RemoveButton");
+			Click("MenuRemoveFriend(Clone)/RemoveButton");
+
+			Assert.Null(Find("PlayerProfilePrefab(Clone)"));
+			Assert.Null(Find("MenuFriends(Clone)/OnlineList/FriendListItem(Clone)"));
+			ixlaRia.DispatchSignal<FriendsFetchWithPresenceSubscribeSignal>();
+			EngineLoop.RunFrames(10);
+			Assert.Empty(IxlaRiaWrapper.Instance.GetFriendsDatabase().FriendRecords);
+		}
+
+		[Fact]
 		public void ChatSendsTheValidatedMessageIntoTheChannelAndCountsTheFriendsUnreadOnceSubscribed()
 		{
 			Start();

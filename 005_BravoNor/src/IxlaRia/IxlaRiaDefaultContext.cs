@@ -206,6 +206,7 @@ namespace IxlaRia
             commandBinder.Bind<LogoutFomSecondaryAuthenticatorSuccessfulSignal>().To<LogoutFomSecondaryAuthenticatorSuccessfulCommand>();
             injectionBinder.Bind<ChallengeGetReadyForPlaySignal>().ToSingleton();
             injectionBinder.Bind<ChallengeReadyForPlaySignal>().ToSingleton();
+            injectionBinder.Bind<ChallengeScreenVisibleSignal>().ToSingleton();
 
             var setup = commandBinder.Bind<IxlaRiaStartSignal>().InSequence()
                 .To<SetupAntViewRootCommand>()

@@ -32,12 +32,11 @@ namespace IxlaRia
 		private void OnRemoveButtonClicked()
 		{
 			FriendRecord friend = View.FriendRecord;
+			// The command takes the friend out of the database whatever the server answers (a
+			// fake friend is unknown to it), so the screens drop the friend either way.
 			IxlaRiaWrapper.StartNimbleCommand("FriendDelete", new NimbleCommand_Friend_Delete(friend.PersonaId, true), command =>
 			{
-				if (command.IsSuccess)
-				{
-					FriendRemoveSignal.Dispatch(friend);
-				}
+				FriendRemoveSignal.Dispatch(friend);
 				if (View != null)
 				{
 					View.Close();
