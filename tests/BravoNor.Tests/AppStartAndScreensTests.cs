@@ -70,7 +70,7 @@ namespace BravoNor.Tests
 			Assert.Contains("TopHUD [Canvas, HudView, HudViewMediator]", tree);
 			Assert.Contains("BottomHUD [BottomHudView, BottomHudViewMediator]", tree);
 			Assert.True(Find("TopHUD/BottomHUD/StoreButton").GetComponent<UnityEngine.UI.Button>().interactable);
-			Assert.True(Caching.IsVersionCached("localization", Hash128.Parse("6c6f63616c697a6174696f6e00000005")));
+			Assert.True(Caching.IsVersionCached("localization", Hash128.Parse("6c6f63616c697a6174696f6e00000006")));
 			Assert.True(Caching.IsVersionCached("soundbanks/menu", Hash128.Parse("736f756e6462616e6b736d656e750002")));
 			Assert.True(SoundEngine.IsBankLoaded("menu"));
 			Assert.True(File.Exists(Path.Combine(DataFolder, "AssetBundles", "2", "AssetPathsManifest")));
