@@ -361,24 +361,52 @@ namespace BravoNor.Tests
 			Assert.Equal(ann, matches.Last().PersonaID);
 		}
 
+		/// <summary>Hero select, which keeps the selection a match is asked with.</summary>
+		static void HeroSelect()
+		{
+			const string play = "ApplicationRoot/LandingScreen/LandingScreen/PlayButton";
+			Assert.True(EngineLoop.RunUntil(() => GameObject.Find(play) != null, 300));
+			Assert.True(EventSystem.Click(GameObject.Find(play)));
+			Assert.True(EngineLoop.RunUntil(() => GameObject.Find("ApplicationRoot/HeroSelect/HeroSelectScreen/PlayButton") != null, 300));
+		}
+
+		/// <summary>The persona's last challenge match request in the server stand-in's log.</summary>
+		string Asked(string persona)
+		{
+			lock (Server.Log)
+			{
+				return Server.Log.LastOrDefault(l => l.Contains(" " + persona + " POST /matchmaking/v1/challenge "));
+			}
+		}
+
+		[Fact]
+		public void AnIncomingChallengeAcceptedInTheChallengeMenuAsksForTheChallengesMatch()
+		{
+			Start();
+			var bob = Friend("Bob");
+			HeroSelect();
+
+			Challenge(bob, NimbleChallengeMessage.InviteToBattle, "c1");
+			Assert.Equal("Bob challenges you", Text("MenuChallenge(Clone)/TitleText"));
+			Click("MenuChallenge(Clone)/AcceptButton");
+			Assert.True(EngineLoop.RunUntil(() => Asked(me) != null, 300, 10));
+			Assert.Contains("\"o\":\"" + bob + "\"", Asked(me));
+			Assert.Null(Find("MenuChallenge(Clone)"));
+		}
+
 		[Fact]
 		public void AChallengeBothPlayersAcceptedIsTheirMatchAndBothClientsGetTheBattle()
 		{
 			Start();
 			var bob = Friend("Bob");
-			// Hero select keeps the selection the match is asked with.
-			const string play = "ApplicationRoot/LandingScreen/LandingScreen/PlayButton";
-			Assert.True(EngineLoop.RunUntil(() => GameObject.Find(play) != null, 300));
-			Assert.True(EventSystem.Click(GameObject.Find(play)));
-			Assert.True(EngineLoop.RunUntil(() => GameObject.Find("ApplicationRoot/HeroSelect/HeroSelectScreen/PlayButton") != null, 300));
+			HeroSelect();
 
 			// The player challenges Bob, who accepts: the player's client asks for the match against Bob.
 			ixlaRia.DispatchSignalWithValues<ChallengeInviteSignal, string, Action<Carrot.Command>>(bob, c => { });
 			EngineLoop.RunFrames(5);
 			Challenge(bob, NimbleChallengeMessage.AcceptBattle, ixlaRia.GetInstance<ChallengeManager>().ChallengeID);
-			Func<string, string> asked = persona => { lock (Server.Log) { return Server.Log.LastOrDefault(l => l.Contains(" " + persona + " POST /matchmaking/v1/challenge ")); } };
-			Assert.True(EngineLoop.RunUntil(() => asked(me) != null, 300, 10));
-			Assert.Contains("\"o\":\"" + bob + "\"", asked(me));
+			Assert.True(EngineLoop.RunUntil(() => Asked(me) != null, 300, 10));
+			Assert.Contains("\"o\":\"" + bob + "\"", Asked(me));
 
 			// Bob's client asks for the match against the player, confirms it and gets the game's state.
 			var sd = Convert.ToBase64String(new ModelSerializationPlatform(RuntimeTypeModel.Default).Serialize(new PlayerSelectionData { PlayerId = bob, Faction = FactionType.Zombie, HeroId = "CptBrainz", HeroAssetId = "hero_cptbrainz", DeckId = "Default_CptBrainz" }));

@@ -139,7 +139,7 @@ namespace IxlaRia
         }
 
         /// <summary>
-        /// The friends menu and its screens, and the chat, that no binder binds.
+        /// The friends menu and its screens, the chat and the challenge menu, that no binder binds.
         /// </summary>
         private void BindMediators()
         {
@@ -150,6 +150,7 @@ namespace IxlaRia
             mediationBinder.Bind<RemoveFriendView>().To<RemoveFriendMediator>();
             mediationBinder.Bind<PlayerChatView>().To<PlayerChatMediator>();
             mediationBinder.Bind<PlayerProfileView>().To<PlayerProfileMediator>();
+            mediationBinder.Bind<ChallengeMenuView>().To<ChallengeMenuMediator>();
         }
 
         /// <summary>
@@ -189,6 +190,7 @@ namespace IxlaRia
             commandBinder.Bind<ChallengeSetLocalMetadataSignal>().To<ChallengeSetLocalMetadataCommand>();
             commandBinder.Bind<ChallengeShowOpponentIncompatibleToastSignal>().To<ChallengeShowOpponentIncompatibleToastCommand>();
             commandBinder.Bind<ChallengeShowToastSignal>().To<ChallengeShowToastCommand>();
+            commandBinder.Bind<ChallengeShowScreenSignal>().To<ChallengeShowScreenCommand>();
             commandBinder.Bind<OnChallengeStatusChangedSignal>().To<ChallengeSendNimbleTelemetryCommand>();
             commandBinder.Bind<FriendScreenSetVisibilitySignal>().To<FriendScreenSetVisibilityCommand>();
             commandBinder.Bind<FriendScreenCheatAddEntrySignal>().To<FriendScreenAddCheatEntriesCommand>();
