@@ -45,12 +45,17 @@ namespace UnityEngine
 		{
 			Post(() =>
 			{
-				foreach (var r in roots.ToArray())
-				{
-					DestroyNow(r);
-				}
+				DestroyRoots();
 				BuildScene();
 			});
+		}
+
+		static void DestroyRoots()
+		{
+			foreach (var r in roots.ToArray())
+			{
+				DestroyNow(r);
+			}
 		}
 
 		/// <summary>Runs an action on the main thread at the start of the next frame (safe from any thread); dropped if the scene is reset first.</summary>
@@ -75,10 +80,7 @@ namespace UnityEngine
 		/// <summary>Clears the scene and all engine state (tests).</summary>
 		public static void Reset()
 		{
-			foreach (var r in roots.ToArray())
-			{
-				DestroyNow(r);
-			}
+			DestroyRoots();
 			roots.Clear();
 			awake.Clear();
 			pendingStart.Clear();
