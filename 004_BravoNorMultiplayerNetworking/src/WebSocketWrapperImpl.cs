@@ -97,7 +97,7 @@ namespace BravoNor.Multiplayer.Networking
             if (_OnMessageAction != null)
             {
                 // RawData is captured in the lambda and read when the main thread runs it.
-                Routem.RouteActionToMainThread(() => _OnMessageAction(e.RawData));
+                Routem.RouteActionToMainThread(() => _OnMessageAction?.Invoke(e.RawData));
             }
         }
 
@@ -125,7 +125,7 @@ namespace BravoNor.Multiplayer.Networking
 			Log($"Websocket OnError {e.Message}");
 			if (_OnErrorAction != null)
 			{
-				Routem.RouteActionToMainThread(() => _OnErrorAction(e.Exception, e.Message));
+				Routem.RouteActionToMainThread(() => _OnErrorAction?.Invoke(e.Exception, e.Message));
 			}
         }
 
