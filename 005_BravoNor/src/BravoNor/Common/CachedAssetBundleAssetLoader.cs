@@ -180,18 +180,27 @@ namespace BravoNor.Common
 			{
 				// Entirely new load we have never seen.
 
-				AssetBundle bundle = LoadAssetBundleHelper( AssetBundleUri );
+				AssetBundle bundle;
+				try
+				{
+					bundle = LoadAssetBundleHelper( AssetBundleUri );
 
 				
-				// If this throws, the URI is never untracked, so later loads of the same URI wait
-				// for it forever.
-				if( bundle == null )
+					// If this throws, the URI is untracked first, so later loads of the same URI
+					// do not wait for it.
+					if( bundle == null )
+					{
+						string errorMessage = "AssetBundle object for asset name is null: " + assetName;
+
+						Debug.LogError( errorMessage );
+
+						throw new ArgumentNullException( errorMessage );
+					}
+				}
+				catch
 				{
-					string errorMessage = "AssetBundle object for asset name is null: " + assetName;
-
-					Debug.LogError( errorMessage );
-
-					throw new ArgumentNullException( errorMessage );
+					AssetBundleLoaderTracker.StopTrackingLoadedAssetBundle(AssetBundleUri);
+					throw;
 				}
 
 				AssetBundleRequest asyncRequest = bundle.LoadAssetAsync<T>( assetName );
