@@ -273,12 +273,16 @@ namespace BravoNor.Social
                 return;
             }
             
-            // Visible events return here for every view, so the per-view handlers below only ever
-            // see the other actions.
+            // Visible events return here for every view; only the conflict resolver handler also
+            // sees them, the other per-view handlers only see the other actions.
             if (data.Action == SocialViewAction.Visible)
             {
                 PlayScreenViewLoadedSound(data.ViewObject);
                 IxlaRiaLog.Log("Play screen view sound for " + data.ViewObject.name);
+                if (data.View == SocialViewLayer.IdentityConflictResolver)
+                {
+                    OnSocialViewStatusEventIdentityConflictResolver(data);
+                }
                 return;
             }
             
@@ -805,7 +809,10 @@ namespace BravoNor.Social
         
         private void SetupLocalizer()
         {
-            IxlaRiaInterface.ViewSetLocalizer(HeroesSocialLocalizer);
+            if (IxlaRiaInterface != null)
+            {
+                IxlaRiaInterface.ViewSetLocalizer(HeroesSocialLocalizer);
+            }
         }
 
         public void InitiateSocialComponents()
