@@ -91,7 +91,7 @@ namespace BravoNor.UI
           MoveToRight(parentRect, RightObjectRectTransform);
           break;
         case PositionTarget.Right:
-          MoveToRight(parentRect, LeftObjectRectTransform);
+          MoveToRight(parentRect, RightObjectRectTransform);
           break;
         default:
           // An unknown enum value throws during the layout pass.
