@@ -442,9 +442,9 @@ namespace BravoNor.UI
         {
             var target = FindCardHolder(cardViewId);
             target.CardConfiguration = viewConfig;
-            // The new configuration is always stored, but it is applied to the view right away
-            // only while the card is in the visible region.
-            if (target.WithinVisibleRegion)
+            // The new configuration is always stored, and it is applied to the card's view right
+            // away whether or not the card is in the visible region.
+            if (target.CardView != null)
             {
                 viewConfig.Apply(target.CardView);
             }
