@@ -262,12 +262,14 @@ namespace BravoNor.UI
                     if( SunCostImage != null )
                     {
                         SunCostImage.overrideSprite = null;
+                        SunCostImage.gameObject.SetActive(true);
                     }
                     break;
 				case FactionType.ZOMBIE:
 					if( SunCostImage != null )
 					{
 						SunCostImage.overrideSprite = ZombieCostSprite;
+						SunCostImage.gameObject.SetActive(true);
 					}
 					break;
 				case FactionType.chosenOne:
