@@ -7,7 +7,7 @@ namespace BravoNor.UI
   /// Splits the container between a top and bottom panel. The top height is stored in
   /// TopPanel.sizeDelta.y, and every other height is derived from it.
   /// </summary>
-  public class ResizablePanelSplitter : MonoBehaviour, IDragHandler, IPointerDownHandler
+  public class ResizablePanelSplitter : MonoBehaviour, IDragHandler, IPointerDownHandler, IPointerUpHandler
   {
     public RectTransform ContainingPanel;
     public RectTransform TopPanel;
@@ -165,6 +165,14 @@ namespace BravoNor.UI
       MovementState = SplitterMovementState.ManualDrag;
     }
 
+    public void OnPointerUp(PointerEventData eventData)
+    {
+      if (MovementState == SplitterMovementState.ManualDrag)
+      {
+        MovementState = SplitterMovementState.Idle;
+      }
+    }
+
     public void OnDrag(PointerEventData eventData)
     {
       if (MovementState != SplitterMovementState.ManualDrag)
@@ -204,7 +212,7 @@ namespace BravoNor.UI
       TopPanel.sizeDelta = new Vector2(TopPanel.sizeDelta.x, newTopHeight);
 
       float totalHeight = GetTotalHeight();
-      float newBottomHeight = totalHeight - newTopHeight;
+      float newBottomHeight = totalHeight - newTopHeight - GetSplitterHeight();
       BottomPanel.sizeDelta = new Vector2(BottomPanel.sizeDelta.x, newBottomHeight);
     }
   }
