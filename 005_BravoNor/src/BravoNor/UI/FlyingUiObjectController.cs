@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using BravoNor.Utilities;
 
 namespace BravoNor.UI
 {
@@ -58,7 +59,7 @@ namespace BravoNor.UI
 		{
 			FlyingObject.transform.SetParent(OverlayCanvas.transform, false);
 			FlyingObject.SetActive(true);
-			CanvasGroup fader = FlyingObject.GetComponent<CanvasGroup>() ?? FlyingObject.AddComponent<CanvasGroup>();
+			CanvasGroup fader = FlyingObject.GetOrAddComponent<CanvasGroup>();
 			fader.alpha = 1f;
 			Fly(0f);
 			LTDescr flight = LeanTween.value(gameObject, Fly, 0f, 1f, FlightTime);

@@ -9,7 +9,8 @@ namespace BravoNor.Utilities
         /// </summary>
         public static T GetComponentOrDefault<T, D>(this MonoBehaviour behaviour) where D : MonoBehaviour, T where T : class
         {
-            return behaviour.GetComponent<T>() ?? behaviour.gameObject.AddComponent<D>();
+            T component = behaviour.GetComponent<T>();
+            return (component as Object) != null ? component : behaviour.gameObject.AddComponent<D>();
         }
 
         /// <summary>
@@ -25,7 +26,8 @@ namespace BravoNor.Utilities
         /// </summary>
         public static T GetOrAddComponent<T>(this GameObject gameObject) where T : Component
         {
-            return gameObject.GetComponent<T>() ?? gameObject.AddComponent<T>();
+            T component = gameObject.GetComponent<T>();
+            return component != null ? component : gameObject.AddComponent<T>();
         }
     }
 }
