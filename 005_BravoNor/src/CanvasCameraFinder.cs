@@ -30,7 +30,7 @@ public class CanvasCameraFinder : MonoBehaviour
       }
 
       // If not requiring all layers, check that the camera's layers contains at least one camera layer of interest.
-      if ((cameras[i].cullingMask & _cameraLayers.value) != 0)
+      if (!_mustIncludeAll && (cameras[i].cullingMask & _cameraLayers.value) != 0)
       {
         canvas.worldCamera = cameras[i];
         break;
