@@ -73,6 +73,7 @@ namespace IxlaRia
 		#region Private Methods
 		void OnMessageRemoved(InboxRecord message)
 		{
+			MessageViews.RemoveAll(v => v == null);
 			foreach (var messageView in MessageViews)
 			{
 				if (messageView.IsRecord(message))
@@ -80,6 +81,7 @@ namespace IxlaRia
 					UnityEngine.Object.Destroy(messageView.gameObject);
 				}
 			}
+			MessageViews.RemoveAll(v => v.IsRecord(message));
 		}
 
 		void OnMessageAdded(InboxRecord message)
