@@ -53,7 +53,7 @@ namespace IxlaRia
 			// Submit stays disabled while the request is in flight. On failure the mediator
 			// re-enables it when the text changes and passes validation.
 			NameEntryView.SubmitButtonSetInteractable(false);
-			// Both status events read NameEntryView.gameObject when the command completes.
+			// Both status events carry the view's object, or null once the view was closed.
 			IxlaRiaWrapper.StartNimbleCommand("NameEntryController", new NimbleService_Persona_SetDisplayName(name), (Carrot.Command command) =>
 				{
 					if (command.IsSuccess)
@@ -76,12 +76,12 @@ namespace IxlaRia
 
 		private void EventSubmitNameFailed()
 		{
-			SocialViewStatusEventSignal.Dispatch(new SocialViewStatusParams(NameEntryView.gameObject, SocialViewLayer.NameEntry, SocialViewAction.FailureNimbleSubmitData));
+			SocialViewStatusEventSignal.Dispatch(new SocialViewStatusParams(NameEntryView != null ? NameEntryView.gameObject : null, SocialViewLayer.NameEntry, SocialViewAction.FailureNimbleSubmitData));
 		}
 
 		private void EventSubmitNameSuccessful()
 		{
-			SocialViewStatusEventSignal.Dispatch(new SocialViewStatusParams(NameEntryView.gameObject, SocialViewLayer.NameEntry, SocialViewAction.Completed));
+			SocialViewStatusEventSignal.Dispatch(new SocialViewStatusParams(NameEntryView != null ? NameEntryView.gameObject : null, SocialViewLayer.NameEntry, SocialViewAction.Completed));
 		}
 
 		#endregion
