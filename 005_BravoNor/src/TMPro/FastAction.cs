@@ -37,10 +37,11 @@ namespace TMPro
             var node = delegates.First;
             while (node != null)
             {
-                // The next node is read after the call, so a handler that removes itself during
-                // Call ends the walk early.
+                // The next node is read before the call, so a handler that removes itself during
+                // Call does not end the walk early.
+                var next = node.Next;
                 node.Value();
-                node = node.Next;
+                node = next;
             }
         }
     }
@@ -78,8 +79,9 @@ namespace TMPro
             var node = delegates.First;
             while (node != null)
             {
+                var next = node.Next;
                 node.Value(arg1);
-                node = node.Next;
+                node = next;
             }
         }
     }
