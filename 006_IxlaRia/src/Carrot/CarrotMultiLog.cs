@@ -27,9 +27,11 @@ namespace Carrot
 		/// </summary>
 		public readonly int MaxCharacterLimit = 16383;
 		
+		private bool isRepeating = false;
+		
 		public void Add(string text)
 		{
-			if(!Debug.isDebugBuild)
+			if(!Debug.isDebugBuild || isRepeating)
 			{
 				return;
 			}
@@ -47,7 +49,7 @@ namespace Carrot
 		
 		public void Add(string text, CarrotLogVerbosity verbosity)
 		{
-			if(!Debug.isDebugBuild)
+			if(!Debug.isDebugBuild || isRepeating)
 			{
 				return;
 			}
@@ -72,8 +74,17 @@ namespace Carrot
 			
 			if(RepeatToConsole)
 			{
-				// Debug.Log here would also reach CarrotDebugLog if it is listening.
-				Debug.Log(entry.Text);
+				// Debug.Log here also reaches CarrotDebugLog if it is listening, which must not add
+				// the entry again.
+				isRepeating = true;
+				try
+				{
+					Debug.Log(entry.Text);
+				}
+				finally
+				{
+					isRepeating = false;
+				}
 			}
 		}
 		
