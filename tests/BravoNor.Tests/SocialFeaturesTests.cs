@@ -161,6 +161,19 @@ namespace BravoNor.Tests
 			Assert.Equal(new[] { ann, bob }.OrderBy(p => p), IxlaRiaWrapper.Instance.GetFriendsDatabase().FriendRecords.Select(f => f.PersonaId).OrderBy(p => p));
 		}
 
+		/// <summary>A friend still has Nimble's default name, so the menu waits for the names.</summary>
+		[Fact]
+		public void TheChatIconTappedTwiceWhileTheFriendsNamesAreAskedForOpensOneFriendsMenu()
+		{
+			Start();
+			Friend(null);
+			var chatIcon = GameObject.Find("ApplicationRoot/TopHUD/ChatIcon");
+			EventSystem.Click(chatIcon);
+			EventSystem.Click(chatIcon);
+			EngineLoop.RunFrames(10);
+			Assert.Single(UnityEngine.Object.FindObjectsOfType<FriendsMenuView>());
+		}
+
 		[Fact]
 		public void EscapeClosesTheTopSocialScreenAndNotTheOneBelow()
 		{

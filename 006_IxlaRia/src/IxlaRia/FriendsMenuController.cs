@@ -11,6 +11,7 @@ namespace IxlaRia
     public class FriendsMenuController
     {
         private FriendsMenuView View;
+        private bool displayNamesRequestPending;
 
         private FriendsDatabase FriendsDatabase;
         private FriendsDatabase InvitationsDatabase;
@@ -117,6 +118,7 @@ namespace IxlaRia
             }
             else
             {
+                displayNamesRequestPending = true;
                 IxlaRiaWrapper.Instance.RequestPersonaForPersonaIds(personaIds, OnFriendsInformationReceived);
             }
         }
@@ -127,6 +129,7 @@ namespace IxlaRia
         /// </summary>
         private void OnFriendsInformationReceived(Dictionary<string, NimbleBridge_NexusPersona> personaMap, NimbleBridge_Error error)
         {
+            displayNamesRequestPending = false;
             if (error != null && !error.IsNull())
             {
                 IxlaRiaLog.LogError("=> Unable to fetch display names from Nimble: " + error.GetReason() + ". Will continue showing gibberish for players :(");
@@ -233,7 +236,7 @@ namespace IxlaRia
         /// </summary>
         public void Show()
         {
-            if (View == null)
+            if (View == null && !displayNamesRequestPending)
             {
                 CreateFriendsMenu();
             }
