@@ -99,8 +99,8 @@ namespace IxlaRia
 
         /// <summary>
         /// Each candidate gets its position as its index, which SetSelectedIdentity later compares
-        /// against entry positions. The persona list keeps every id, including corrupt ones pruned
-        /// later, and is what gets saved to history.
+        /// against the indices of the listed profiles. The persona list keeps every id, including
+        /// corrupt ones pruned later, and is what gets saved to history.
         /// </summary>
         public void InitiateIdentityReconciliationFlow(string[] ids)
         {
@@ -274,7 +274,7 @@ namespace IxlaRia
         }
 
         /// <summary>
-        /// Highlights the entry whose position equals the stored index; entries that failed to load
+        /// Highlights the entry whose profile carries the stored index; entries that failed to load
         /// are skipped.
         /// </summary>
         public void SetSelectedIdentity(IdentityData data)
@@ -290,7 +290,7 @@ namespace IxlaRia
                 {
                     continue;
                 }
-                if (SelectedIdentity.GetIndex() == i)
+                if (SelectedIdentity.GetIndex() == IdentityData[i].GetIndex())
                 {
                     Entries[i].SelectIdentity(true);
                 }
