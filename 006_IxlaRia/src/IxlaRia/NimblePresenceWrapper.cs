@@ -175,6 +175,7 @@ namespace IxlaRia
 
 		public void DisconnectFromPresenceService ()
 		{
+			isConnected = false;
 			RemovePresenceListeners ();
 			presenceServiceInstance.Disconnect ();
 		}
