@@ -134,6 +134,12 @@ namespace IxlaRia
                     continue;
                 }
 
+                // Nameless channels are named and bound from their members in OnChannelReceived.
+                if (string.IsNullOrEmpty(OpenChannels[i].Name))
+                {
+                    continue;
+                }
+
                 string personaId = GetPersonaIdFromChannelName(OpenChannels[i].Name);
                 // While the database has not been found, nothing is unbound or left.
                 if (FriendsDatabase)
@@ -285,6 +291,7 @@ namespace IxlaRia
             if (friend.ChatChannel != null)
             {
                 LeaveChannel(friend.ChatChannel);
+                OpenChannels.Remove(friend.ChatChannel);
                 // Clearing both lets a later SubscribeToChannel create a fresh listener.
                 friend.ChatChannel = null;
                 friend.ChannelListernerInstance = null;
