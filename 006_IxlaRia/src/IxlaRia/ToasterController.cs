@@ -80,7 +80,7 @@ namespace IxlaRia
 			ToasterView = null;
 			
 			// Empty queue simply leaves the slot free for the next incoming toast.
-			if(ToasterQueue.Count > 0)
+			while(ToasterView == null && ToasterQueue.Count > 0)
 			{
 				ToasterQueueItem item = ToasterQueue.Dequeue();
 				ShowToasterView(item.ChatEventRecord, item.FriendRecord, true);
