@@ -121,10 +121,10 @@ namespace NimbleCommands
 				}
 				List<string> newInGameFriendPersonaIDs = new List<string>();
 
-                // The listener is attached before the database null check, so a missing database
-                // throws here.
+                // The listener is attached only when a friends database is available.
                 FriendsDatabase friendsDatabase = GetFriendsDatabase();
-                friendsDatabase.FriendAddedSignal.AddListener(FriendAdded);
+                if(friendsDatabase != null)
+                    friendsDatabase.FriendAddedSignal.AddListener(FriendAdded);
                 
 
                 // The static map is replaced rather than merged, so friends dropped from Facebook
@@ -152,7 +152,8 @@ namespace NimbleCommands
                 if(newInGameFriendPersonaIDs.Count > 0)
                     NimblePresence.SubscribeToUserPresenceUpdates(newInGameFriendPersonaIDs);
                     
-                friendsDatabase.FriendAddedSignal.RemoveListener(FriendAdded);
+                if(friendsDatabase != null)
+                    friendsDatabase.FriendAddedSignal.RemoveListener(FriendAdded);
                 IxlaRiaWrapper.Instance.ixlaRiaInterface.DispatchSignal<OnFacebookFriendsFetchedSignal>();
                 status = CommandStatus.Success;
 				OnDone();
