@@ -55,9 +55,9 @@ namespace NimbleCommands
 
                 //Only those who are present in FriendsMap
                 for(int i = 0; i < users.Length ; i++) {
-                    // friendsDatabase is used here without a null check, although the lines above
+                    // friendsDatabase is checked for null here, as the lines above
                     // allow it to be null.
-                    if(friendsDatabase.IsKeyPresentInFriendsMap(users[i].UserId)) {
+                    if(friendsDatabase != null && friendsDatabase.IsKeyPresentInFriendsMap(users[i].UserId)) {
                         newInGameFriendPersonaIDs.Add(users[i].UserId);
                     }
                 }
