@@ -14,397 +14,397 @@ using System.Collections.Generic;
 public sealed partial class GalveTix : TypeModel
 {
 	/// <summary>
-	/// Each of these methods adapts one type to an untyped reader call. A non-null `a` is an
-	/// existing value to read into. A null `a` means nothing exists yet, so reading starts from the
-	/// type's default. The result comes back as object, and callers must keep it rather than `a`:
-	/// for value types, unboxing copies, so `a` itself never changes.
+	/// Each of these methods adapts one type to an untyped reader call. A non-null `value` is an
+	/// existing value to read into. A null `value` means nothing exists yet, so reading starts from the
+	/// type's default. The result comes back as object, and callers must keep it rather than `value`:
+	/// for value types, unboxing copies, so `value` itself never changes.
 	/// </summary>
-	internal static object _328(object a, ProtoReader b)
+	internal static object ReadBoxedEffectTag(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
-			// The cast succeeds only if `a` holds exactly this type (an enum boxed as its
+			// The cast succeeds only if `value` holds exactly this type (an enum boxed as its
 			// underlying int is also accepted). Any other boxed type throws InvalidCastException
 			// before anything is read.
-			return Read((EffectTag)a, b);
+			return Read((EffectTag)value, reader);
 		}
 		// For an enum, default is the value 0 whether or not a named member has that value. For a
 		// class type it is null.
-		return Read(default(EffectTag), b);
+		return Read(default(EffectTag), reader);
 	}
-	internal static object _341(object a, ProtoReader b)
+	internal static object ReadBoxedBoosterPackContents(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
-			return Read((BoosterPackContents)a, b);
+			return Read((BoosterPackContents)value, reader);
 		}
-		return Read(default(BoosterPackContents), b);
+		return Read(default(BoosterPackContents), reader);
 	}
-	internal static object _378(object a, ProtoReader b)
+	internal static object ReadBoxedDeckResponseDto(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
-			return Read((DeckResponseDto)a, b);
+			return Read((DeckResponseDto)value, reader);
 		}
-		return Read(default(DeckResponseDto), b);
+		return Read(default(DeckResponseDto), reader);
 	}
-	internal static object _385(object a, ProtoReader b)
+	internal static object ReadBoxedInAdjacentLaneQueryDirection(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
-			return Read((InAdjacentLaneQuery.Direction)a, b);
+			return Read((InAdjacentLaneQuery.Direction)value, reader);
 		}
-		return Read(default(InAdjacentLaneQuery.Direction), b);
+		return Read(default(InAdjacentLaneQuery.Direction), reader);
 	}
-	internal static object _386(object a, ProtoReader b)
+	internal static object ReadBoxedStatComparisonOperator(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
-			return Read((StatComparisonOperator)a, b);
+			return Read((StatComparisonOperator)value, reader);
 		}
-		return Read(default(StatComparisonOperator), b);
+		return Read(default(StatComparisonOperator), reader);
 	}
-	internal static object _387(object a, ProtoReader b)
+	internal static object ReadBoxedInt32ToInt32ListPair(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
 			// The default pair has key 0 and a null list. The Read overload receives that null
 			// list when no existing pair is passed in.
-			return Read((KeyValuePair<int, List<int>>)a, b);
+			return Read((KeyValuePair<int, List<int>>)value, reader);
 		}
-		return Read(default(KeyValuePair<int, List<int>>), b);
+		return Read(default(KeyValuePair<int, List<int>>), reader);
 	}
-	internal static object _388(object a, ProtoReader b)
+	internal static object ReadBoxedRarityValue(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
-			return Read((RarityValue)a, b);
+			return Read((RarityValue)value, reader);
 		}
-		return Read(default(RarityValue), b);
+		return Read(default(RarityValue), reader);
 	}
-	internal static object _389(object a, ProtoReader b)
+	internal static object ReadBoxedLaneType(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
-			return Read((LaneType)a, b);
+			return Read((LaneType)value, reader);
 		}
-		return Read(default(LaneType), b);
+		return Read(default(LaneType), reader);
 	}
-	internal static object _390(object a, ProtoReader b)
+	internal static object ReadBoxedInt32ToBooleanPair(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
-			return Read((KeyValuePair<int, bool>)a, b);
+			return Read((KeyValuePair<int, bool>)value, reader);
 		}
 		// Starting point when there is no existing pair: key 0, value false.
-		return Read(default(KeyValuePair<int, bool>), b);
+		return Read(default(KeyValuePair<int, bool>), reader);
 	}
-	internal static object _391(object a, ProtoReader b)
+	internal static object ReadBoxedEffectValueToEffectValuePair(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
-			return Read((KeyValuePair<EffectValue, EffectValue>)a, b);
+			return Read((KeyValuePair<EffectValue, EffectValue>)value, reader);
 		}
 		// Both halves start as default(EffectValue), so whatever that type's default means applies
 		// to the key and the value alike.
-		return Read(default(KeyValuePair<EffectValue, EffectValue>), b);
+		return Read(default(KeyValuePair<EffectValue, EffectValue>), reader);
 	}
-	internal static object _392(object a, ProtoReader b)
+	internal static object ReadBoxedInt32ToInt32Pair(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
-			return Read((KeyValuePair<int, int>)a, b);
+			return Read((KeyValuePair<int, int>)value, reader);
 		}
-		return Read(default(KeyValuePair<int, int>), b);
+		return Read(default(KeyValuePair<int, int>), reader);
 	}
-	internal static object _393(object a, ProtoReader b)
+	internal static object ReadBoxedFactionType(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
-			return Read((FactionType)a, b);
+			return Read((FactionType)value, reader);
 		}
-		return Read(default(FactionType), b);
+		return Read(default(FactionType), reader);
 	}
-	internal static object _394(object a, ProtoReader b)
+	internal static object ReadBoxedEffectDuration(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
-			return Read((EffectDuration)a, b);
+			return Read((EffectDuration)value, reader);
 		}
-		return Read(default(EffectDuration), b);
+		return Read(default(EffectDuration), reader);
 	}
-	internal static object _395(object a, ProtoReader b)
+	internal static object ReadBoxedActivationTime(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
-			return Read((ActivationTime)a, b);
+			return Read((ActivationTime)value, reader);
 		}
-		return Read(default(ActivationTime), b);
+		return Read(default(ActivationTime), reader);
 	}
-	internal static object _396(object a, ProtoReader b)
+	internal static object ReadBoxedDeckPosition(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
-			return Read((DeckPosition)a, b);
+			return Read((DeckPosition)value, reader);
 		}
-		return Read(default(DeckPosition), b);
+		return Read(default(DeckPosition), reader);
 	}
-	internal static object _397(object a, ProtoReader b)
+	internal static object ReadBoxedGrantableAbilityType(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
-			return Read((GrantableAbilityType)a, b);
+			return Read((GrantableAbilityType)value, reader);
 		}
-		return Read(default(GrantableAbilityType), b);
+		return Read(default(GrantableAbilityType), reader);
 	}
-	internal static object _398(object a, ProtoReader b)
+	internal static object ReadBoxedTargetSelectionType(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
-			return Read((TargetSelectionType)a, b);
+			return Read((TargetSelectionType)value, reader);
 		}
-		return Read(default(TargetSelectionType), b);
+		return Read(default(TargetSelectionType), reader);
 	}
-	internal static object _399(object a, ProtoReader b)
+	internal static object ReadBoxedTargetScopeType(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
-			return Read((TargetScopeType)a, b);
+			return Read((TargetScopeType)value, reader);
 		}
-		return Read(default(TargetScopeType), b);
+		return Read(default(TargetScopeType), reader);
 	}
-	internal static object _400(object a, ProtoReader b)
+	internal static object ReadBoxedTargetScopeSortValue(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
-			return Read((TargetScopeSortValue)a, b);
+			return Read((TargetScopeSortValue)value, reader);
 		}
-		return Read(default(TargetScopeSortValue), b);
+		return Read(default(TargetScopeSortValue), reader);
 	}
-	internal static object _401(object a, ProtoReader b)
+	internal static object ReadBoxedTargetScopeSortMethod(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
-			return Read((TargetScopeSortMethod)a, b);
+			return Read((TargetScopeSortMethod)value, reader);
 		}
-		return Read(default(TargetScopeSortMethod), b);
+		return Read(default(TargetScopeSortMethod), reader);
 	}
-	internal static object _402(object a, ProtoReader b)
+	internal static object ReadBoxedAdditionalTargetType(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
-			return Read((AdditionalTargetType)a, b);
+			return Read((AdditionalTargetType)value, reader);
 		}
-		return Read(default(AdditionalTargetType), b);
+		return Read(default(AdditionalTargetType), reader);
 	}
-	internal static object _403(object a, ProtoReader b)
+	internal static object ReadBoxedQueryEntityConditionEvaluationType(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
-			return Read((QueryEntityConditionEvaluationType)a, b);
+			return Read((QueryEntityConditionEvaluationType)value, reader);
 		}
-		return Read(default(QueryEntityConditionEvaluationType), b);
+		return Read(default(QueryEntityConditionEvaluationType), reader);
 	}
-	internal static object _404(object a, ProtoReader b)
+	internal static object ReadBoxedEffectValue(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
-			return Read((EffectValue)a, b);
+			return Read((EffectValue)value, reader);
 		}
-		return Read(default(EffectValue), b);
+		return Read(default(EffectValue), reader);
 	}
-	internal static object _405(object a, ProtoReader b)
+	internal static object ReadBoxedEffectTagType(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
-			return Read((EffectTagType)a, b);
+			return Read((EffectTagType)value, reader);
 		}
-		return Read(default(EffectTagType), b);
+		return Read(default(EffectTagType), reader);
 	}
-	internal static object _406(object a, ProtoReader b)
+	internal static object ReadBoxedInt32ToNodeWinLossRecordPair(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
-			return Read((KeyValuePair<int, NodeWinLossRecord>)a, b);
+			return Read((KeyValuePair<int, NodeWinLossRecord>)value, reader);
 		}
-		return Read(default(KeyValuePair<int, NodeWinLossRecord>), b);
+		return Read(default(KeyValuePair<int, NodeWinLossRecord>), reader);
 	}
-	internal static object _407(object a, ProtoReader b)
+	internal static object ReadBoxedInt32ToProgressionNodeRecordPair(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
-			return Read((KeyValuePair<int, ProgressionNodeRecord>)a, b);
+			return Read((KeyValuePair<int, ProgressionNodeRecord>)value, reader);
 		}
-		return Read(default(KeyValuePair<int, ProgressionNodeRecord>), b);
+		return Read(default(KeyValuePair<int, ProgressionNodeRecord>), reader);
 	}
-	internal static object _408(object a, ProtoReader b)
+	internal static object ReadBoxedStringToStringPair(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
-			return Read((KeyValuePair<string, string>)a, b);
+			return Read((KeyValuePair<string, string>)value, reader);
 		}
 		// The default pair has a null key and a null value. Unless the stream supplies them, the
 		// result can carry nulls.
-		return Read(default(KeyValuePair<string, string>), b);
+		return Read(default(KeyValuePair<string, string>), reader);
 	}
-	internal static object _409(object a, ProtoReader b)
+	internal static object ReadBoxedStringToInt32Pair(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
-			return Read((KeyValuePair<string, int>)a, b);
+			return Read((KeyValuePair<string, int>)value, reader);
 		}
-		return Read(default(KeyValuePair<string, int>), b);
+		return Read(default(KeyValuePair<string, int>), reader);
 	}
-	internal static object _410(object a, ProtoReader b)
+	internal static object ReadBoxedStringToEventProgressPair(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
-			return Read((KeyValuePair<string, EventProgress>)a, b);
+			return Read((KeyValuePair<string, EventProgress>)value, reader);
 		}
-		return Read(default(KeyValuePair<string, EventProgress>), b);
+		return Read(default(KeyValuePair<string, EventProgress>), reader);
 	}
-	internal static object _411(object a, ProtoReader b)
+	internal static object ReadBoxedStringToStringToInt64DictionaryPair(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
-			return Read((KeyValuePair<string, Dictionary<string, Int64>>)a, b);
+			return Read((KeyValuePair<string, Dictionary<string, Int64>>)value, reader);
 		}
 		// The default pair holds a null dictionary, so nothing here creates the inner map up
 		// front.
-		return Read(default(KeyValuePair<string, Dictionary<string, Int64>>), b);
+		return Read(default(KeyValuePair<string, Dictionary<string, Int64>>), reader);
 	}
-	internal static object _412(object a, ProtoReader b)
+	internal static object ReadBoxedStringToDateTimePair(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
-			return Read((KeyValuePair<string, DateTime>)a, b);
+			return Read((KeyValuePair<string, DateTime>)value, reader);
 		}
 		// The default value is DateTime.MinValue with key null.
-		return Read(default(KeyValuePair<string, DateTime>), b);
+		return Read(default(KeyValuePair<string, DateTime>), reader);
 	}
-	internal static object _413(object a, ProtoReader b)
+	internal static object ReadBoxedFactionTypeToStringToStringPairPair(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
-			return Read((KeyValuePair<FactionType, KeyValuePair<string, string>>)a, b);
+			return Read((KeyValuePair<FactionType, KeyValuePair<string, string>>)value, reader);
 		}
 		// The inner pair starts as its own default too: null key and null value under faction
 		// value 0.
-		return Read(default(KeyValuePair<FactionType, KeyValuePair<string, string>>), b);
+		return Read(default(KeyValuePair<FactionType, KeyValuePair<string, string>>), reader);
 	}
-	internal static object _414(object a, ProtoReader b)
+	internal static object ReadBoxedPvpMode(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
-			return Read((PvpMode)a, b);
+			return Read((PvpMode)value, reader);
 		}
-		return Read(default(PvpMode), b);
+		return Read(default(PvpMode), reader);
 	}
-	internal static object _415(object a, ProtoReader b)
+	internal static object ReadBoxedFactionTypeToStringToStringPairListPair(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
-			return Read((KeyValuePair<FactionType, List<KeyValuePair<string, string>>>)a, b);
+			return Read((KeyValuePair<FactionType, List<KeyValuePair<string, string>>>)value, reader);
 		}
 		// Both the faction (0) and the list (null) start empty. An existing pair, if given, keeps
 		// its list reference.
-		return Read(default(KeyValuePair<FactionType, List<KeyValuePair<string, string>>>), b);
+		return Read(default(KeyValuePair<FactionType, List<KeyValuePair<string, string>>>), reader);
 	}
-	internal static object _416(object a, ProtoReader b)
+	internal static object ReadBoxedPlayerDataLevel(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
-			return Read((PlayerDataLevel)a, b);
+			return Read((PlayerDataLevel)value, reader);
 		}
-		return Read(default(PlayerDataLevel), b);
+		return Read(default(PlayerDataLevel), reader);
 	}
-	internal static object _417(object a, ProtoReader b)
+	internal static object ReadBoxedStringToCustomDeckListListPair(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
-			return Read((KeyValuePair<string, List<CustomDeckList>>)a, b);
+			return Read((KeyValuePair<string, List<CustomDeckList>>)value, reader);
 		}
-		return Read(default(KeyValuePair<string, List<CustomDeckList>>), b);
+		return Read(default(KeyValuePair<string, List<CustomDeckList>>), reader);
 	}
-	internal static object _418(object a, ProtoReader b)
+	internal static object ReadBoxedQuestType(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
-			return Read((QuestType)a, b);
+			return Read((QuestType)value, reader);
 		}
-		return Read(default(QuestType), b);
+		return Read(default(QuestType), reader);
 	}
-	internal static object _419(object a, ProtoReader b)
+	internal static object ReadBoxedQuestProgressionState(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
-			return Read((QuestProgression.ProgressionState)a, b);
+			return Read((QuestProgression.ProgressionState)value, reader);
 		}
-		return Read(default(QuestProgression.ProgressionState), b);
+		return Read(default(QuestProgression.ProgressionState), reader);
 	}
-	internal static object _420(object a, ProtoReader b)
+	internal static object ReadBoxedStringToFriendInformationPair(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
-			return Read((KeyValuePair<string, FriendInformation>)a, b);
+			return Read((KeyValuePair<string, FriendInformation>)value, reader);
 		}
-		return Read(default(KeyValuePair<string, FriendInformation>), b);
+		return Read(default(KeyValuePair<string, FriendInformation>), reader);
 	}
-	internal static object _421(object a, ProtoReader b)
+	internal static object ReadBoxedStringToInt32ToNewCardDataDictionaryPair(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
-			return Read((KeyValuePair<string, Dictionary<int, NewCardData>>)a, b);
+			return Read((KeyValuePair<string, Dictionary<int, NewCardData>>)value, reader);
 		}
-		return Read(default(KeyValuePair<string, Dictionary<int, NewCardData>>), b);
+		return Read(default(KeyValuePair<string, Dictionary<int, NewCardData>>), reader);
 	}
-	internal static object _422(object a, ProtoReader b)
+	internal static object ReadBoxedPlayType(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
-			return Read((PlayType)a, b);
+			return Read((PlayType)value, reader);
 		}
-		return Read(default(PlayType), b);
+		return Read(default(PlayType), reader);
 	}
-	internal static object _423(object a, ProtoReader b)
+	internal static object ReadBoxedStringToInt32ToInt32DictionaryPair(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
-			return Read((KeyValuePair<string, Dictionary<int, int>>)a, b);
+			return Read((KeyValuePair<string, Dictionary<int, int>>)value, reader);
 		}
-		return Read(default(KeyValuePair<string, Dictionary<int, int>>), b);
+		return Read(default(KeyValuePair<string, Dictionary<int, int>>), reader);
 	}
-	internal static object _424(object a, ProtoReader b)
+	internal static object ReadBoxedTargetingPhase(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
-			return Read((TargetingPhase)a, b);
+			return Read((TargetingPhase)value, reader);
 		}
-		return Read(default(TargetingPhase), b);
+		return Read(default(TargetingPhase), reader);
 	}
-	internal static object _425(object a, ProtoReader b)
+	internal static object ReadBoxedTriggerDataToEffectListPair(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
-			return Read((KeyValuePair<TriggerData, List<Effect>>)a, b);
+			return Read((KeyValuePair<TriggerData, List<Effect>>)value, reader);
 		}
 		// The default key is default(TriggerData) and the default list is null.
-		return Read(default(KeyValuePair<TriggerData, List<Effect>>), b);
+		return Read(default(KeyValuePair<TriggerData, List<Effect>>), reader);
 	}
-	internal static object _426(object a, ProtoReader b)
+	internal static object ReadBoxedStringToInt64Pair(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
-			return Read((KeyValuePair<string, long>)a, b);
+			return Read((KeyValuePair<string, long>)value, reader);
 		}
-		return Read(default(KeyValuePair<string, long>), b);
+		return Read(default(KeyValuePair<string, long>), reader);
 	}
-	internal static object _427(object a, ProtoReader b)
+	internal static object ReadBoxedInt32ToNewCardDataPair(object value, ProtoReader reader)
 	{
-		if (a != null)
+		if (value != null)
 		{
-			return Read((KeyValuePair<int, NewCardData>)a, b);
+			return Read((KeyValuePair<int, NewCardData>)value, reader);
 		}
-		return Read(default(KeyValuePair<int, NewCardData>), b);
+		return Read(default(KeyValuePair<int, NewCardData>), reader);
 	}
 }
