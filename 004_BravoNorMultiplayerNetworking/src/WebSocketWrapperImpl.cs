@@ -12,7 +12,7 @@ namespace BravoNor.Multiplayer.Networking
 	/// </summary>
 	public class WebSocketWrapperImpl : IWebSocketWrapper
 	{
-        private readonly IActionRouter Routem;
+        private readonly IActionRouter ActionRouter;
         private readonly ChannelLogger Logger;
 
 		private WebSocket _webSocket;
@@ -22,9 +22,9 @@ namespace BravoNor.Multiplayer.Networking
         private Action _OnCloseAction;
 
         [Construct]
-		public WebSocketWrapperImpl(IActionRouter routem, ChannelLogger logger)
+		public WebSocketWrapperImpl(IActionRouter actionRouter, ChannelLogger logger)
 		{
-            Routem = routem;
+            ActionRouter = actionRouter;
             Logger = logger;
 		}
 
@@ -66,7 +66,7 @@ namespace BravoNor.Multiplayer.Networking
         /// </summary>
         public void Destroy()
         {
-            Routem.RouteActionToMainThread(ScheduledDestroy);
+            ActionRouter.RouteActionToMainThread(ScheduledDestroy);
         }
 
         /// <summary>
@@ -97,7 +97,7 @@ namespace BravoNor.Multiplayer.Networking
             if (_OnMessageAction != null)
             {
                 // RawData is captured in the lambda and read when the main thread runs it.
-                Routem.RouteActionToMainThread(() => _OnMessageAction?.Invoke(e.RawData));
+                ActionRouter.RouteActionToMainThread(() => _OnMessageAction?.Invoke(e.RawData));
             }
         }
 
@@ -108,7 +108,7 @@ namespace BravoNor.Multiplayer.Networking
 
 		private void Log(string message)
 		{
-            Routem.RouteActionToMainThread(() => Logger.LogDebug("PVP", message));
+            ActionRouter.RouteActionToMainThread(() => Logger.LogDebug("PVP", message));
         }
 
 		private void OnClose(object sender, CloseEventArgs e)
@@ -116,7 +116,7 @@ namespace BravoNor.Multiplayer.Networking
 			Log($"Websocket OnClose");
 			if (_OnCloseAction != null)
 			{
-				Routem.RouteActionToMainThread(_OnCloseAction);
+				ActionRouter.RouteActionToMainThread(_OnCloseAction);
 			}
         }
 
@@ -125,7 +125,7 @@ namespace BravoNor.Multiplayer.Networking
 			Log($"Websocket OnError {e.Message}");
 			if (_OnErrorAction != null)
 			{
-				Routem.RouteActionToMainThread(() => _OnErrorAction?.Invoke(e.Exception, e.Message));
+				ActionRouter.RouteActionToMainThread(() => _OnErrorAction?.Invoke(e.Exception, e.Message));
 			}
         }
 
@@ -134,7 +134,7 @@ namespace BravoNor.Multiplayer.Networking
 			Log($"Websocket Connected");
 			if (_OnOpenAction != null)
 			{
-                Routem.RouteActionToMainThread(_OnOpenAction);
+                ActionRouter.RouteActionToMainThread(_OnOpenAction);
 			}
         }
 
