@@ -28,8 +28,8 @@ namespace IxlaRia
 			IxlaRiaLog.Log("Inbox Action Claimed");
 			InboxDatabase inboxDb = IxlaRiaWrapper.GetInboxDatabase();
 			// Deletes every record matching the key; no match means nothing is deleted.
-			List<ICarrotDatabaseElement> las = inboxDb.Find(RecordKey);
-			foreach(InboxRecord record in las)
+			List<ICarrotDatabaseElement> matchingRecords = inboxDb.Find(RecordKey);
+			foreach(InboxRecord record in matchingRecords)
 			{
 				InboxDeleteMessageSignal.Dispatch(record);
 			}
