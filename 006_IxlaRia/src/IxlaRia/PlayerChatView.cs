@@ -211,12 +211,12 @@ namespace IxlaRia
 		/// </summary>
 		private int CompareTimeStamp(TextMessageView a, TextMessageView b)
 		{
-			int num = a.TimeStamp.CompareTo(b.TimeStamp);
-			if (num == 0)
+			int comparison = a.TimeStamp.CompareTo(b.TimeStamp);
+			if (comparison == 0)
 			{
 				return a.GetInstanceID().CompareTo(b.GetInstanceID());
 			}
-			return num;
+			return comparison;
 		}
 
 		public void MessageAdded(ChatEventRecord.ChatEventDirection eventDirection, ChatEventRecord.ChatEventType eventType)
@@ -224,8 +224,8 @@ namespace IxlaRia
 			// Counts how many to trim so that the cap holds. For example, with 53 children and a
 			// cap of 50, the three at index 0 go. Destroy is deferred to the end of the frame, so
 			// those children still count during this call.
-			int num = Mathf.Max(0, this.MessagesContainer.transform.childCount - this.MaxChatMessagesInContainer);
-			for (int i = 0; i < num; i++)
+			int excessCount = Mathf.Max(0, this.MessagesContainer.transform.childCount - this.MaxChatMessagesInContainer);
+			for (int i = 0; i < excessCount; i++)
 			{
 				// The oldest messages come first after the previous sort; those destroyed earlier in
 				// this loop are still children until the frame ends, so each pass takes the next.
