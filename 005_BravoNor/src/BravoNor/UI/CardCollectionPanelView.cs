@@ -64,7 +64,7 @@ namespace BravoNor.UI
             catcher.OnTapped.AddListener(HandleUserTappedOutsidePanel);
         }
 
-        private void HandleScrollRectMoved(Vector2 arg0)
+        private void HandleScrollRectMoved(Vector2 normalizedPosition)
         {
             NeedChildVisibilityUpdate = true;
         }
