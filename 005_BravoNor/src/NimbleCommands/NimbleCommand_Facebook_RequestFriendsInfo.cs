@@ -97,7 +97,7 @@ namespace NimbleCommands
                         FBIDToFBInfoMap.Add(friendFacebookId, new IxlaRiaFriend(string.Empty, friendName, profilePictureLink));
                         IxlaRiaLog.Log("=> Friend FB ID: " + friendFacebookId + ", Name: " + friendName + ", URL: " + profilePictureLink);
 
-                        // ANT-21109 - Adding FB Friends doesn't necessarily mean they're personas.  When the call to RequestPersonaForFriends returns, 
+                        // Adding FB Friends doesn't necessarily mean they're personas.  When the call to RequestPersonaForFriends returns, 
                         //             only personas are returned and added to the FB friend list.  The friendsFacebookIDs is a list of all FB friends,
                         //             some of which aren't personas on the Nimble Server.  When the persona is found (or not), Facebook friends are done
                         //             loading, which it is not.  The quickfix is to determine, before anything executes RequestPersonaForFriends, if the
