@@ -69,12 +69,12 @@ namespace BravoNor.UI
             NeedChildVisibilityUpdate = true;
         }
 
-        private void HandleUserStartedScrolling(PointerEventData obj)
+        private void HandleUserStartedScrolling(PointerEventData eventData)
         {
             OnUserScrolledPanel.Dispatch();
         }
 
-        private void HandleUserTappedOutsidePanel(PointerEventData obj)
+        private void HandleUserTappedOutsidePanel(PointerEventData eventData)
         {
             OnUserTappedOutsidePanel.Dispatch();
         }

@@ -27,9 +27,9 @@ namespace BravoNor.UI
 			ResourceInstantiator.InstantiatePrefabAsync<HudView>( HUD_PATH, HandleHudCreated, ContextView );
 		}
 
-		private void HandleHudCreated( HudView obj )
+		private void HandleHudCreated( HudView hudView )
 		{
-			TopHudProvider.SetTopHud( obj );
+			TopHudProvider.SetTopHud( hudView );
 
 			Release();
 		}
