@@ -64,17 +64,17 @@ namespace BravoNor.UI
             catcher.OnTapped.AddListener(HandleUserTappedOutsidePanel);
         }
 
-        private void HandleScrollRectMoved(Vector2 arg0)
+        private void HandleScrollRectMoved(Vector2 normalizedPosition)
         {
             NeedChildVisibilityUpdate = true;
         }
 
-        private void HandleUserStartedScrolling(PointerEventData obj)
+        private void HandleUserStartedScrolling(PointerEventData eventData)
         {
             OnUserScrolledPanel.Dispatch();
         }
 
-        private void HandleUserTappedOutsidePanel(PointerEventData obj)
+        private void HandleUserTappedOutsidePanel(PointerEventData eventData)
         {
             OnUserTappedOutsidePanel.Dispatch();
         }
