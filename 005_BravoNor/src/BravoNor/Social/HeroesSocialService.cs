@@ -273,17 +273,11 @@ namespace BravoNor.Social
                 return;
             }
             
-            // Visible events return here for every view; only the conflict resolver handler also
-            // sees them, the other per-view handlers only see the other actions.
+            // A visible view plays its sound; every action then goes on to the view's handler.
             if (data.Action == SocialViewAction.Visible)
             {
                 PlayScreenViewLoadedSound(data.ViewObject);
                 IxlaRiaLog.Log("Play screen view sound for " + data.ViewObject.name);
-                if (data.View == SocialViewLayer.IdentityConflictResolver)
-                {
-                    OnSocialViewStatusEventIdentityConflictResolver(data);
-                }
-                return;
             }
             
             switch (data.View)
