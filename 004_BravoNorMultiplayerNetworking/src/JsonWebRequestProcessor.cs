@@ -123,12 +123,11 @@ namespace BravoNor.Multiplayer.Networking
                     throw new Exception("Attempting to re-process a WebRequest that is not in-flight");
                 }
 
-                var cancelable = DoPostOrGetRequest(request);
-
-                var outstandingState = OutstandingWebRequests[request];
-                // IsRetrying stays true until success, cancel, or removal clears it.
-                outstandingState.CurrentCancelableHttpRequest.IsRetrying = true;
-                outstandingState.CurrentCancelableHttpRequest.Cancelable = cancelable;
+                // Read before sending: a response callback that fires synchronously may untrack the
+                // request. IsRetrying stays true until success, cancel, or removal clears it.
+                var wrappedCancelable = OutstandingWebRequests[request].CurrentCancelableHttpRequest;
+                wrappedCancelable.IsRetrying = true;
+                wrappedCancelable.Cancelable = DoPostOrGetRequest(request);
             }
 
             private Dictionary<string, string> BuildHeadersFromRequest(WebRequest request)
