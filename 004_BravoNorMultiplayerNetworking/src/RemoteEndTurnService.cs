@@ -33,11 +33,12 @@ namespace BravoNor.Multiplayer.Networking
         {
             // Unsubscribing first keeps a later EndTurn from firing these handlers twice.
             UnsubscribeFromLocalService();
-            DispatchSuccessDelegate();
 
-            // Here success is dispatched before sending, the reverse of the other remote services.
+            // The server is told before the success is dispatched, so a move made by a success
+            // listener follows this one.
             var envelope = SerializeEnvelope();
             GameConnector.Send("EndTurn", envelope);
+            DispatchSuccessDelegate();
         }
 
         private void HandleLocalServiceFailure(ServiceFailure failureReason)

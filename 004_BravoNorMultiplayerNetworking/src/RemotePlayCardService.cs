@@ -52,12 +52,12 @@ namespace BravoNor.Multiplayer.Networking
 
         private void LocalPlaySucceeded(Play play)
         {
-            // Local gameplay is released before the network send, so callers never wait on the
-            // server.
-            AllowLocalGameplayToContinue();
+            // The send only queues the move, so callers never wait on the server; a move made by a
+            // success listener follows this one.
             var serializedDto = SerializePlayCommand(play);
             GameConnector.Send("PlayCard", serializedDto);
             PlayBuilder.ReturnToSender(play);
+            AllowLocalGameplayToContinue();
         }
         
         private void AllowLocalGameplayToContinue()

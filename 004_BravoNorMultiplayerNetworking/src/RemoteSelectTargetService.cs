@@ -46,9 +46,9 @@ namespace BravoNor.Multiplayer.Networking
             // Unsubscribe first so a re-entrant SelectTarget from a success listener does not
             // trigger this handler again.
             UnsubscribeFromLocalService();
-            DispatchSuccessDelegate();
             var serializedEnvelope = SerializeEnvelope(PlayerId, TargetId, OrderInLane);
             GameConnector.Send("SelectTarget", serializedEnvelope);
+            DispatchSuccessDelegate();
         }
 
         private void HandleLocalServiceFailure(ServiceFailure failureReason)
