@@ -160,6 +160,29 @@ namespace BravoNor.Tests
 		}
 
 		[Fact]
+		public void AMoveMadeWhenTheLastSucceedsIsSentAfterItAndTheLastKeepsItsValues()
+		{
+			var (plant, zombie) = StartGame();
+			var me = plant.Game.LocalPlayerId;
+			var selectTarget = plant.Get<SelectTargetService>();
+			var playCard = plant.Get<PlayCardService>();
+			var endTurn = plant.Get<EndTurnService>();
+			Action targetAgain = null, end = null, concede = null;
+			targetAgain = () => { selectTarget.OnSuccess -= targetAgain; selectTarget.SelectTarget(me, 3, 2); };
+			end = () => { playCard.OnSuccess -= end; endTurn.EndTurn(me); };
+			concede = () => { endTurn.OnSuccess -= concede; plant.Get<ConcedeService>().Concede(new Play { PlayerId = me }); };
+			selectTarget.OnSuccess += targetAgain;
+			playCard.OnSuccess += end;
+			endTurn.OnSuccess += concede;
+
+			selectTarget.SelectTarget(me, 2, 1);
+			playCard.PlayCard(new Play { PlayerId = me });
+
+			Assert.True(RunUntil(() => zombie.Moves.Count == 6));
+			Assert.Equal(new[] { $"SelectTarget {me} 2 1", $"SelectTarget {me} 3 2", $"PlayCard {me}", $"EndTurn {me}", $"Concede {me}" }, zombie.Moves.Skip(1));
+		}
+
+		[Fact]
 		public void MovesGoOutOneAtATimeInOrderAndAMoveReceivedTwiceIsNotReplayed()
 		{
 			var (plant, zombie) = StartGame();
@@ -197,6 +220,25 @@ namespace BravoNor.Tests
 			Assert.Contains("Sending a move failed: PlayResponseError 404 None unknown ticket \"gi\"", plant.Log.First(l => l.Contains("Sending a move failed")));
 			var tries = plant.Times("DoPost url: " + ServerUrl + "/pvp/v1/pvpSendUpdate").Take(4).ToList();
 			Assert.All(tries.Zip(tries.Skip(1)), pair => Assert.InRange(pair.Second - pair.First, 5f, 10f));
+		}
+
+		[Fact]
+		public void ARetryAnsweredAtOnceEndsTheRequestWithItsAnswer()
+		{
+			var client = Client("alice", FactionType.Plant);
+			var http = new AtOnceHttp();
+			client.Binder.Bind<HttpFactory>().ToValue(http);
+			var answers = new List<string>();
+			var request = client.Get<WebRequestFactory>().CreateStringGetRequest(ServerUrl + "/x", answers.Add, e => answers.Add("error " + e.StatusCode));
+			request.RetryCount = 1;
+
+			client.Get<WebRequestProcessor>().Process(request);
+			Assert.Equal(new[] { "answer 2" }, answers);
+
+			// The last try fails at once too: its error is the answer.
+			http.Status = 500;
+			client.Get<WebRequestProcessor>().Process(request);
+			Assert.Equal(new[] { "answer 2", "error 500" }, answers);
 		}
 
 		[Fact]
@@ -364,6 +406,24 @@ namespace BravoNor.Tests
 			public void AddSyncCompleteAction(Action<ServerSyncResults> action) { done.Add(action); }
 			public void RemoveSyncCompleteAction(Action<ServerSyncResults> action) { done.Remove(action); }
 			public void SyncData() { OnSync(); done.ToList().ForEach(a => a(new ServerSyncResults())); }
+		}
+
+		/// <summary>An HTTP client that answers at once: its first call fails (503), the next with Status.</summary>
+		class AtOnceHttp : HttpFactory, IHttp
+		{
+			int calls;
+			public int Status = 200;
+			public IHttp Create() { return this; }
+			public IHttp CreateWithoutUsingUnity() { return this; }
+			public Cancelable Get(string url, HttpResponseDelegate answer) { return Post(url, null, answer, null); }
+			public Cancelable Get(string url, HttpResponseDelegate answer, Dictionary<string, string> headers) { return Post(url, null, answer, headers); }
+			public Cancelable Post(string url, string body, HttpResponseDelegate answer) { return Post(url, body, answer, null); }
+			public Cancelable Post(string url, string body, HttpResponseDelegate answer, Dictionary<string, string> headers)
+			{
+				calls++;
+				answer(calls % 2 == 1 ? 503 : Status, "answer " + calls);
+				return NullCancelable.Instance;
+			}
 		}
 
 		class Instances : InstanceManager
