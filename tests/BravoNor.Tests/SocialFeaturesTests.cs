@@ -461,6 +461,10 @@ namespace BravoNor.Tests
 			Assert.Equal("Invalid email format.", Find("DrateDorLoginPrefab(Clone)/MoreInfo").GetComponent<TMPro.TextMeshProUGUI>().text);
 
 			Find("DrateDorLoginPrefab(Clone)/Email").GetComponent<InputField>().text = "me@example.com";
+			// An error the commands do not know shows the default error.
+			ixlaRia.DispatchSignalWithValue<CheatTestRegistrationResponseSignal, string>("SERVICE_UNAVAILABLE");
+			Click("DrateDorLoginPrefab(Clone)/RegisterEmailButton");
+			Assert.True(EngineLoop.RunUntil(() => Find("DrateDorLoginPrefab(Clone)/MoreInfo").GetComponent<TMPro.TextMeshProUGUI>().text == "Default", 200, 10));
 			Click("DrateDorLoginPrefab(Clone)/RegisterEmailButton");
 			var first = MailedCode();
 			Click("DrateDorLoginPrefab(Clone)/ResendCodeButton");

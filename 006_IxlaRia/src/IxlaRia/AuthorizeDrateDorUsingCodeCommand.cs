@@ -41,7 +41,7 @@ namespace IxlaRia
                 String errorDescription = IxlaRiaUtilities.GetErrorDescriptionFromNimbleErrorReason(error.GetReason());
                 IxlaRiaLog.Log("=> LoginToDrateDorWithCode failed with error code: " + error.GetCode() + " Reason: " + error.GetReason()+"Error_Description: "+ errorDescription);
                 // Matching is exact on the description string. Any other text falls to the default
-                // and is only logged, so the controller is not told.
+                // error.
                 switch (errorDescription)
                 {
                     case "sig is invalid":
@@ -58,6 +58,7 @@ namespace IxlaRia
                         break;
                     default:
                         IxlaRiaLog.LogError("=> Not sure how to handle the error!");
+                        DrateDorLoginController.HandleError(DrateDorErrors.DEFAULT);
                         break;
                 }
                 

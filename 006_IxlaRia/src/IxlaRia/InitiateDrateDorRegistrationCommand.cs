@@ -78,8 +78,8 @@ namespace IxlaRia
         }
 
         /// <summary>
-        /// Maps the service's error text exactly. Unmatched text is only logged and does not reach
-        /// the controller.
+        /// Maps the service's error text exactly. Unmatched text is logged and shown as the default
+        /// error.
         /// </summary>
         private void HandleErrorResponses(String errorDescription)
         {
@@ -111,6 +111,7 @@ namespace IxlaRia
                     break;
                 default:
                     IxlaRiaLog.LogError("=> Not sure how to handle the error!");
+                    DrateDorLoginController.HandleError(DrateDorErrors.DEFAULT);
                     break;
             }
         }

@@ -55,6 +55,7 @@ namespace IxlaRia
                         break;
                     default:
                          IxlaRiaLog.LogError("=> Not sure how to handle the error!");
+                        DrateDorLoginController.HandleError(DrateDorErrors.DEFAULT);
                         break;
                 }
                 

@@ -30,7 +30,7 @@ namespace IxlaRia
             {
                 String errorDescription = IxlaRiaUtilities.GetErrorDescriptionFromNimbleErrorReason(error.GetReason());
                 IxlaRiaLog.Log("=> ResendUserRegistrationCode failed with error code: " + error.GetCode() + " Reason: " + errorDescription);
-                // Only two descriptions are mapped. Others are just logged.
+                // Only two descriptions are mapped. Others show the default error.
                 switch (errorDescription)
                 {
                     case "Invalid email format.":
@@ -41,6 +41,7 @@ namespace IxlaRia
                         break;
                     default:
                         IxlaRiaLog.LogError("=> Not sure how to handle the error!");
+                        DrateDorLoginController.HandleError(DrateDorErrors.DEFAULT);
                         break;
                 }
                 
