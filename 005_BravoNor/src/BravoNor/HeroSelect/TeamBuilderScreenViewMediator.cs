@@ -161,8 +161,8 @@ public class TeamBuilderScreenViewMediator : Mediator
 		View.PanGesture.Panned += PanGestureOnPanned;
 		View.TapGesture.Tapped += TapGestureOnTapped;
 		View.ReleaseGesture.Released += ReleaseGestureOnReleased;
-		// Any nonzero tag turns Show All on, including the negative values SaveShowAllStatus
-		// writes.
+		// Any nonzero tag turns Show All on; SaveShowAllStatus brings it back to 0 when Show All is
+		// switched off.
 		ShowingAll = UserService.GetTagValue(BravoNor.Engine.Data.UserTag.ShowAllCards) != 0;
 		View.OnToggleAll(ShowingAll);
 		PushTopHudConfigSignal.Dispatch(BravoNor.UI.TopHudConfig.HiddenConfig);
